@@ -1,0 +1,99 @@
+using System;
+using UnityEngine;
+
+namespace ZALLEZO.CatchballBasket
+{
+    public class BonusGameTimer : MonoBehaviour
+    {
+        private static BonusGameTimer instance;
+        public float _rewardTime;
+        public bool timerOn;
+
+        private float elapsed;
+
+        public void CheckBonusGame()
+        {
+            if (!GameManager.Instance2.bonusGameActive)
+            {
+                _rewardTime = GameManager.Instance2.gameSetting.bonusGameCoolTime;
+                // DateTime.Parse throws on a string it cannot read, and it parses using the
+                // current culture.
+                DateTime lastTime = DateTime.Parse(GameManager.Instance2.user.freeRewardLastTime);
+                TimeSpan timeSpan = DateTime.Now - lastTime;
+                // Convert.ToInt32 rounds to nearest, while the check below uses the unrounded
+                // seconds. For example, a cooldown of 3600 and 600.4 seconds passed leaves 3000,
+                // shown as 0 h, 50 min, 0 s.
+                int subTime = Convert.ToInt32(timeSpan.TotalSeconds);
+                if (timeSpan.TotalSeconds > _rewardTime)
+                {
+                    GameManager.Instance2.bonusGameActive = true;
+                    GameManager.Instance2.CheckBonusGameButton();
+                }
+                else
+                {
+                    timerOn = true;
+                    _rewardTime -= subTime;
+                    GameManager.Instance2.bonusGameActive = false;
+                    TimeSpan time = TimeSpan.FromSeconds(_rewardTime);
+                    GameManager.Instance2.bonusGameTime.time.text = FormatTime(time);
+                }
+            }
+        }
+
+        public static BonusGameTimer Current => instance;
+
+        private void Awake()
+        {
+            instance = this;
+        }
+
+        private void Update()
+        {
+            if (timerOn)
+            {
+                // Clamping caps elapsed at 1, so any overshoot past one second is dropped and the
+                // countdown ticks at most once per frame.
+                elapsed = Mathf.Clamp01(elapsed + Time.deltaTime);
+                if (elapsed >= 1f)
+                {
+                    _rewardTime--;
+                    TimeSpan time = TimeSpan.FromSeconds(_rewardTime);
+                    // Outside these states the timer stops, and only CheckBonusGame restarts it.
+                    if (GameManager.Instance2.currentState == FindComponent.GameState.Init || GameManager.Instance2.currentState == FindComponent.GameState.Init || GameManager.Instance2.currentState == FindComponent.GameState.Setting)
+                    {
+                        GameManager.Instance2.bonusGameTime.time.text = FormatTime(time);
+                    }
+                    else
+                    {
+                        timerOn = false;
+                    }
+                    // This fires only when the remaining time is exactly zero.
+                    if (time.TotalSeconds == 0.0)
+                    {
+                        _rewardTime = GameManager.Instance2.gameSetting.bonusGameCoolTime;
+                        GameManager.Instance2.save = true;
+                        GameManager.Instance2.bonusGameActive = true;
+                        GameManager.Instance2.CheckBonusGameButton();
+                        timerOn = false;
+                    }
+                    elapsed = 0f;
+                }
+            }
+        }
+
+        public void On()
+        {
+            GameManager.Instance2.bonusGameActive = true;
+            GameManager.Instance2.CheckBonusGameButton();
+        }
+
+        private string FormatTime(TimeSpan a)
+        {
+            // Only the Hours component is shown, so whole days are dropped: 90000 seconds displays
+            // as 1 h, 0 min, 0 s.
+            return GameManager.Instance2.TimeToString(a.Hours) + separator + GameManager.Instance2.TimeToString(a.Minutes) + separator + GameManager.Instance2.TimeToString(a.Seconds);
+        }
+
+        private readonly string separator = ":";
+    }
+}

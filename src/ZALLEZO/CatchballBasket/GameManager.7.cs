@@ -1,0 +1,10 @@
+namespace ZALLEZO.CatchballBasket
+{
+    public partial class GameManager : GameProperties ,IGameCallbacks,IGameStateHandler
+    {
+        /// <summary>
+        /// Parameterless callback type, so deferred game actions carry no arguments.
+        /// </summary>
+        public delegate void DelayedAction();
+    }
+}
