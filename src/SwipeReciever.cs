@@ -55,12 +55,39 @@ public class SwipeReciever : MonoBehaviour {
 
 	protected virtual void OnSwipeStarted (Vector2 pos) {}
 	protected virtual void OnSwipeBeginAt (Vector2 pos) {}
-	protected virtual void OnSwipeMoving (Vector2 pos) {}
+	protected virtual void OnSwipeMoving (Vector2 pos) { OnDragPlayTracking(pos); }
 	protected virtual void OnSwipeDragged (Vector2 pos) {}
 	protected virtual void OnTouchHeld (Vector2 pos) {}
 	protected virtual void OnTouchReleased (Vector2 pos) {}
 	protected virtual void OnPinchStarted (Vector2 pos) {}
 	protected virtual void OnPinchMoved (Vector2 pos) {}
+
+	// The names Controller gives the hooks above. Only the per-frame drag is reached: OnSwipeMoving
+	// hands it on to OnDragPlayTracking.
+	protected virtual void OnTouchMoveQuit (Vector2 pos) {}
+	protected virtual void OnTouchMoveContinue (Vector2 pos) {}
+	protected virtual void OnTapResultBonus (Vector2 pos) {}
+	protected virtual void OnDragQuitBonus (Vector2 pos) {}
+	protected virtual void OnDragLobbyPlay (Vector2 pos) {}
+	protected virtual void OnDragBonusLobby (Vector2 pos) {}
+	protected virtual void OnDragBonusQuit (Vector2 pos) {}
+	protected virtual void OnDragQuitGameover (Vector2 pos) {}
+	protected virtual void OnDragInitQuit (Vector2 pos) {}
+	protected virtual void OnDragLobbyInit (Vector2 pos) {}
+	protected virtual void OnDragBonusLobbyAlt (Vector2 pos) {}
+	protected virtual void OnDragPlayTracking (Vector2 pos) {}
+	protected virtual void OnDragPlayContinue (Vector2 pos) {}
+	protected virtual void OnDragContinueTracking (Vector2 pos) {}
+	protected virtual void OnDragPlayGameover (Vector2 pos) {}
+	protected virtual void OnDragResultCustomize (Vector2 pos) {}
+	protected virtual void OnDragInitInit (Vector2 pos) {}
+	protected virtual void OnDragResultContinue (Vector2 pos) {}
+	protected virtual void OnSwipeEndMid () {}
+	protected virtual void OnSwipeEndPlay () {}
+	protected virtual void OnSwipeEndBonus () {}
+	protected virtual void OnSwipeEndSlow () {}
+	protected virtual void OnSwipeEndSetup () {}
+	protected virtual void OnSwipeStartFast () {}
 
 	protected virtual void ProcessSwipeOnFirstTouch () {
 		if (GameManager.Instance2.isClick)

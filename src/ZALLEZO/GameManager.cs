@@ -6,8 +6,6 @@ namespace ZALLEZO
 {
     namespace CatchballBasket
     {
-        using FindComponent;
-
         public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
         {
             //-------------------- Variables

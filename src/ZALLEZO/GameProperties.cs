@@ -8,6 +8,7 @@ using UnityEngine.UI;
 
 using ZALLEZO;
 using ZALLEZO.CatchballBasket;
+using ieagaiYiffe = ZALLEZO.CatchballBasket.FindComponent.TwoRendererFader;
 
 namespace ZALLEZO
 {
@@ -17,7 +18,7 @@ namespace ZALLEZO
 		/// Holds the scene references used during play. The fields stay unset until one of the Run
 		/// coroutines below has taken its first step.
 		/// </summary>
-		public class GameProperties : FindComponent
+		public partial class GameProperties : FindComponent
 		{
 			// CAMERA
 			[HideInInspector]
@@ -272,7 +273,7 @@ namespace ZALLEZO
 			/// one call and yields null, which makes Unity wait a frame. State 1 finishes. A state
 			/// of -1 means it is done.
 			/// </summary>
-			private sealed class SetupEnumerator : IEnumerator, IDisposable, IEnumerator<object>
+			private sealed partial class SetupEnumerator : IEnumerator, IDisposable, IEnumerator<object>
 			{
 				internal Transform
 				rootT;
@@ -614,7 +615,7 @@ namespace ZALLEZO
 
 				bool IEnumerator.MoveNext()
 				{
-					return MoveNext2();
+					return MoveNext();
 				}
 
 				void IEnumerator.Reset()

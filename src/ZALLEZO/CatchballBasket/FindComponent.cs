@@ -167,13 +167,27 @@ namespace ZALLEZO.CatchballBasket
             BonusResult,
             Quit,
             Transition,
-            Setting
+            Setting,
+            // Other names the parts of the game use for the states above.
+            GameOver = Gameover,
+            Start = Lobby,
+            Ready = Transition,
+            Result = Transition,
+            Option = Setting,
+            Pause = Transition,
+            Title = Transition,
+            FadeToMain = Transition,
+            Suspended = Transition,
+            Shop = Transition,
+            Exit = Transition,
+            ContinueBonusGame = Transition
         }
         public enum QualityLevel
         {
             High,
             Miduem,
-            Low
+            Low,
+            Medium = Miduem
         }
         public enum ButtonId
         {
@@ -204,12 +218,18 @@ namespace ZALLEZO.CatchballBasket
         {
             Common,
             Rare,
-            Epic
+            Epic,
+            Normal = Common,
+            Undefined = Rare,
+            Heroic = Epic,
+            Legendary = Epic
         }
         public enum ContentKind
         {
             Ball,
-            Stand
+            Stand,
+            Skin = Ball,
+            None = Ball
         }
         /// <summary>
         /// Plain pair of bounds. The constructor does not check that min is less than or equal to

@@ -67,7 +67,7 @@ namespace ZALLEZO.CatchballBasket
         {
             // The save time is stored as a culture-dependent string, so reading it back must parse
             // it with the same culture.
-            user.saveLastTime = DateTime.Now.ToString();
+            this.user.saveLastTime = DateTime.Now.ToString();
             string text = GetSaveFilePath("player.dat");
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             FileStream fileStream = File.Create(text);
@@ -286,7 +286,7 @@ namespace ZALLEZO.CatchballBasket
         /// entries, and the index i becomes the button id that selection code uses as the item
         /// index.
         /// </summary>
-        private void CreateItemButtons(List<bool> unlockStates, FindComponent.Content[] contents, FindComponent.ItemSlot[] slots, GameObject prefab, RectTransform parent)
+        private void CreateItemButtons(List<bool> unlockStates, FindComponent.Content[] contents, FindComponent.TwoRendererFader[] slots, GameObject prefab, RectTransform parent)
         {
             Image image_ = null;
             UiButton uiButton_ = null;

@@ -22,13 +22,13 @@ namespace ZALLEZO.CatchballBasket
 
             var contentPrefab = Resources.Load("Prefabs/Contents_Ball") as GameObject;
             // Sized to the full ball catalogue, one slot per ball, whether it is unlocked or not.
-            ballArray = new Image[balls.Length];
+            ballArray = new FindComponent.TwoRendererFader[balls.Length];
 
             CreateItemButtons(user.unlockBall, balls, ballArray, contentPrefab, parent);
 
             parent = FindComponent.GetComponentOf<RectTransform>(StandContents.Find("Stands"));
             contentPrefab = Resources.Load("Prefabs/Contents_Stand") as GameObject;
-            standArray = new Image[stands.Length];
+            standArray = new FindComponent.TwoRendererFader[stands.Length];
 
             CreateItemButtons(user.unlockStand, stands, standArray, contentPrefab, parent);
 

@@ -9,15 +9,6 @@ namespace ZALLEZO.CatchballBasket
     {
         private sealed partial class SetupEnumerator : IEnumerator, System.IDisposable, IEnumerator<object>
         {
-            object IEnumerator<object>.Current { get { return GetCurrent(); } }
-
-            object IEnumerator.Current { get { return GetCurrentObject(); } }
-
-            void IEnumerator.Reset()
-            {
-                Reset2();
-            }
-
             private object GetCurrent()
             {
                 return current;
