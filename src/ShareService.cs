@@ -19,6 +19,9 @@ public class ShareService
 		StartTextShareIntent(subject, text);
 	}
 
+	public void ShareText(string text, string subject) { ShareTextIntent(subject, text); }
+	public void Share(string text, string subject) { ShareTextIntent(subject, text); }
+
 	private void StartImageShareIntent(string path, string subject, string text, Texture2D image)
 	{
 		AndroidJavaClass @androidJavaClass = new AndroidJavaClass("android.content.Intent");

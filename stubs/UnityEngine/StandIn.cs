@@ -57,6 +57,7 @@ namespace UnityEngine
             Screen.ResetState();
             EventSystem.ResetState();
             Random.InitState(0);
+            AdMobManager.ResetState();
         }
 
         /// <summary>Runs whole frames until the given game time has passed.</summary>

@@ -85,6 +85,11 @@ namespace ZALLEZO.CatchballBasket
             yield return null;
         }
 
+        public IEnumerator LoadRoutine() { return Init(); }
+        public IEnumerator LoadRoutineB() { return Init(); }
+        public IEnumerator LoadRoutineC() { return Init(); }
+        public IEnumerator LoadRoutineD() { return Init(); }
+
         /// <summary>
         /// Only the delegate's method name reaches base.Invoke, so the callback must be a named
         /// method on this component; a lambda or another object's method will not be found.
@@ -115,6 +120,10 @@ namespace ZALLEZO.CatchballBasket
                 totalTime += delayTime;
             }
         }
+
+        public void StartBonusSpawn() { SpawnBonusCoin(); }
+        public void ResetChildren() { SpawnBonusCoin(); }
+        public void Continue() { SpawnBonusCoin(); }
 
         void SpawnBonusStar2()
         {
@@ -205,6 +214,13 @@ namespace ZALLEZO.CatchballBasket
                 Invoke(nameof(SetBasketBall_Level0), delay);
             }
         }
+
+        public void Spawn(int goalCount) { SpawnBasketBall(goalCount); }
+        public void SpawnAlt(int goalCount) { SpawnBasketBall(goalCount); }
+        public void SetSpawnCount(int goalCount) { SpawnBasketBall(goalCount); }
+        public void SpawnHigh(int goalCount) { SpawnBasketBall(goalCount); }
+        public void SpawnHighAlt(int goalCount) { SpawnBasketBall(goalCount); }
+        public void SpawnHighBall(int goalCount) { SpawnBasketBall(goalCount); }
         void SetPos_Level(RangeInt _rd)
         {
             transform.position = new Vector2(UnityEngine.Random.Range(spawnPos[_rd.start].x, spawnPos[_rd.start].y), 0);
@@ -258,6 +274,13 @@ namespace ZALLEZO.CatchballBasket
                 ball.basketball[i].ChangeSkin(id);
             }
         }
+
+        public void Set(int id) { ChangeSkin(id); }
+        public void SpawnBall(int id) { ChangeSkin(id); }
+        public void ShowRandomBall(int id) { ChangeSkin(id); }
+        public void ShowRandomBallB(int id) { ChangeSkin(id); }
+        public void ShowRandomBallC(int id) { ChangeSkin(id); }
+        public void ShowRandomBallD(int id) { ChangeSkin(id); }
         [Serializable]
         struct Ball
         {

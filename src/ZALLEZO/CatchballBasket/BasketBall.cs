@@ -39,6 +39,8 @@ namespace ZALLEZO.CatchballBasket
             }
         }
 
+        public Transform ballRect { get { return ballTransform; } }
+
         public void Shot(Vector2 vel)
         {
             // A current ball id of -1 means a random skin: each shot picks one of the unlocked ids

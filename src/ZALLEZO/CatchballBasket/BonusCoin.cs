@@ -33,6 +33,8 @@ namespace ZALLEZO.CatchballBasket
             get { return transform; }
         }
 
+        public Transform coinRect { get { return cachedTransform; } }
+
         private Transform bodyTransform
         {
             get { return transform.GetChild(0); }

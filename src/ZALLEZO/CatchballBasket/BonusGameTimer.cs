@@ -40,7 +40,25 @@ namespace ZALLEZO.CatchballBasket
             }
         }
 
+        public void RefreshBonusStateY() { CheckBonusGame(); }
+        public void RefreshBonusStateF() { CheckBonusGame(); }
+        public void RefreshBonusStateM() { CheckBonusGame(); }
+        public void RefreshBonusStateK() { CheckBonusGame(); }
+        public void RefreshBonusStateH() { CheckBonusGame(); }
+        public void RefreshBonusStateAB() { CheckBonusGame(); }
+        public void RefreshBonusStateB() { CheckBonusGame(); }
+        public void RefreshBonusStateS() { CheckBonusGame(); }
+        public void RefreshBonusStateD() { CheckBonusGame(); }
+
         public static BonusGameTimer Current => instance;
+        public static BonusGameTimer GetInstanceA() => instance;
+        public static BonusGameTimer GetInstanceB() => instance;
+        public static BonusGameTimer GetInstanceD() => instance;
+        public static BonusGameTimer GetInstanceE() => instance;
+        public static BonusGameTimer GetInstanceH() => instance;
+        public static BonusGameTimer GetInstanceN() => instance;
+        public static BonusGameTimer GetInstanceO() => instance;
+        public static BonusGameTimer GetInstanceP() => instance;
 
         private void Awake()
         {

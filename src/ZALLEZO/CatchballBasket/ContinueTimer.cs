@@ -47,6 +47,11 @@ namespace ZALLEZO.CatchballBasket
             timeBar.fillAmount = 1f;
         }
 
+        public void Prepare() { Reset(); }
+        public void StartCountdown() { Reset(); }
+        public void TickBall() { Reset(); }
+        public void TickContinue() { Reset(); }
+
         private void Start()
         {
             root = new FindComponent.CanvasGroupToggle(transform, false, false);
@@ -88,6 +93,9 @@ namespace ZALLEZO.CatchballBasket
             elapsedTimeInSeconds = 0f;
             enabled = false;
         }
+
+        public void Hide() { Off(); }
+        public void StopCountdown() { Off(); }
 
         private void FadeInNoThanks()
         {

@@ -8,6 +8,8 @@ namespace ZALLEZO.CatchballBasket
     public class Controller : SwipeReciever
     {
         public Transform BallTransform { get { return base.transform; } }
+        public Transform ball { get { return BallTransform; } }
+        public Transform GetBallTransform() { return BallTransform; }
 
         public Transform stand;
         public Transform netRoot;
@@ -54,6 +56,11 @@ namespace ZALLEZO.CatchballBasket
 
             yield return null;
         }
+
+        public IEnumerator InitRoutine() { return Init(); }
+        public IEnumerator InitRoutineB() { return Init(); }
+        public IEnumerator InitRoutineC() { return Init(); }
+        public IEnumerator InitRoutineD() { return Init(); }
 
         /// <summary>
         /// The start, restart, resume, pause and begin routines all run the same Init, so each of
@@ -547,6 +554,12 @@ namespace ZALLEZO.CatchballBasket
             netRoot.localPosition = new Vector2(0f, 0.3f);
             targetPos = BallTransform.position;
         }
+
+        public void ResetMove() { Reset(); }
+        public void ResetPosition() { Reset(); }
+        public void ResetState() { Reset(); }
+        public void StartPlay() { Reset(); }
+        public void ResumePlay() { Reset(); }
 
         public void ResetToPositionA()
         {

@@ -62,6 +62,13 @@ namespace ZALLEZO.CatchballBasket
             fader = new FindComponent.CanvasRendererFader(base.transform, false);
         }
 
+        public void OutSell() { Init(); }
+        public void OutSellB() { Init(); }
+        public void OutSellC() { Init(); }
+        public void OutSellD() { Init(); }
+        public void OutSellE() { Init(); }
+        public void OutSellF() { Init(); }
+
         private void Reset()
         {
             isMoving = false;

@@ -1195,7 +1195,7 @@ namespace ZALLEZO.CatchballBasket
         public void RestoreAds()
         {
             user.noAds = false;
-            AdMobManager.Instance().BannerClose();
+            AdMobManager.Instance.BannerClose();
             save = false;
             resultPanels[1].SetPurchased(true);
             SpiralTween.canvasRAlpha(resultPanels[0].noAdsGroup, 1786, 713).setDelay(1327);

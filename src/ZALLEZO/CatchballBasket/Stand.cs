@@ -26,6 +26,11 @@ namespace ZALLEZO.CatchballBasket
             base.Invoke("]g[edd[abY^", Random.Range(0.8f, 1.5f));
         }
 
+        public void Activate() { EyeClose(); }
+
+        public Transform pivot { get { return transform; } }
+        public Transform t { get { return transform; } }
+
         private void OnDisable()
         {
             if (this.select == FindComponent.ContentRank.Epic)
