@@ -69,6 +69,13 @@ namespace GooglePlayGames
 
         public void ShowLeaderboardUI() => ShowLeaderboardUI(null);
 
+        internal static void ResetState()
+        {
+            instance = null;
+            LocalUser.ShowBoard = null;
+            Social.user.authenticated = false;
+        }
+
         public void ShowLeaderboardUI(string leaderboardId)
         {
             if (signedIn) ShownBoards.Add(leaderboardId);

@@ -39,5 +39,12 @@ namespace UnityEngine.Advertisements
             NextResult = ShowResult.Finished;
             options?.resultCallback?.Invoke(result);
         }
+
+        internal static void ResetState()
+        {
+            initialized = false;
+            NextResult = ShowResult.Finished;
+            Shown.Clear();
+        }
     }
 }

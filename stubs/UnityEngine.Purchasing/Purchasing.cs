@@ -142,6 +142,8 @@ namespace UnityEngine.Purchasing
         /// <summary>The stand-in's own, for tests only: the product counts as bought from now on.</summary>
         public static void TestMarkBought(string productId) => bought.Add(productId);
 
+        internal static void ResetState() => bought.Clear();
+
         /// <summary>The controller and the extensions handed to the listener.</summary>
         private sealed class Store : IStoreController, IExtensionProvider, IAppleExtensions
         {

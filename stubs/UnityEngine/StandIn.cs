@@ -58,6 +58,12 @@ namespace UnityEngine
             EventSystem.ResetState();
             Random.InitState(0);
             AdMobManager.ResetState();
+            Advertisements.Advertisement.ResetState();
+            Purchasing.UnityPurchasing.ResetState();
+            GooglePlayGames.PlayGamesPlatform.ResetState();
+            Google.Developers.JavaObjWrapper.CallLog.Clear();
+            AndroidJavaObject.CallLog.Clear();
+            Gizmos.Lines.Clear();
         }
 
         /// <summary>Runs whole frames until the given game time has passed.</summary>
