@@ -286,6 +286,9 @@ namespace ZALLEZO.CatchballBasket
                 Label = FindComponent.GetComponentOf<Text>(parent.Find(name));
                 CanvasRenderer.SetAlpha((!visible) ? 0f : 1f);
             }
+
+            // Other names the game's parts use for the members above.
+            public Text time => Label;
         }
         /// <summary>
         /// Controls a whole subtree through a CanvasGroup. The group's alpha multiplies the alpha
@@ -408,6 +411,9 @@ namespace ZALLEZO.CatchballBasket
             {
                 ImageRenderer.SetAlpha((!show) ? 0f : 1f);
             }
+
+            // Other names the game's parts use for the members above.
+            public RectTransform rectT => ImageRect;
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
