@@ -80,6 +80,10 @@ public class Tween {
         showOnStart = true;
         return this;
     }
+    public Tween setActiveOnStart(CanvasRenderer canvasRenderer) => UseCanvasRendererOnStart(canvasRenderer);
+    public Tween OnCanvasGroupAlpha(CanvasRenderer canvasRenderer) => UseCanvasRendererOnStart(canvasRenderer);
+    public Tween BindOnEnd(CanvasRenderer canvasRenderer) => UseCanvasRendererOnStart(canvasRenderer);
+    public Tween SetLoopPingPong(CanvasRenderer canvasRenderer) => UseCanvasRendererOnStart(canvasRenderer);
 
     /// <summary>
     /// The raycast flag chooses the kind that also toggles blocksRaycasts when showing or hiding.
@@ -90,6 +94,12 @@ public class Tween {
         showOnStart = true;
         return this;
     }
+    public Tween setActiveOnStart(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnStart(canvasGroup, raycast);
+    public Tween OnCanvasGroupAlpha(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnStart(canvasGroup, raycast);
+    public Tween BindOnEnd(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnStart(canvasGroup, raycast);
+    public Tween fel(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnStart(canvasGroup, raycast);
+    // Stands in the show-on-start place of its slide-in copies, whatever its name says.
+    public Tween OnComplete(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnStart(canvasGroup, raycast);
 
 
     /// <summary>
@@ -265,6 +275,7 @@ public class Tween {
         difference = (To - From);
         return this;
     }
+    public Tween setFrom(Vector3 value) => SetFromVector(value);
 
     /// <summary>
     /// this function hides the ui or any particular game on finishing it
@@ -325,12 +336,17 @@ public class Tween {
         delay = value;
         return this;
     }
+    public Tween setDelay(float value) => SetDelay(value);
+    public Tween few(float value) => SetDelay(value);
 
     public Tween UseGameObjectOnStart() {
         targetKind = TweenTargetKind.GameObject;
         showOnStart = true;
         return this;
     }
+    public Tween fel() => UseGameObjectOnStart();
+    public Tween BindOnEnd() => UseGameObjectOnStart();
+    public Tween SetLoopPingPong() => UseGameObjectOnStart();
 
     public Vector3 From { get { return fromValue; } set { fromValue = value; } }
 
@@ -372,6 +388,23 @@ public class Tween {
     public Tween SetFromFloat(float value) {
         return SetFromVector(new Vector3(value, 0, 0));
     }
+    // The game's spellings of setFrom(float). Some name a time, a target or a delay, but all set From.
+    public Tween SetFrom(float value) => SetFromFloat(value);
+    public Tween setFrom(float value) => SetFromFloat(value);
+    public Tween setFromValue(float value) => SetFromFloat(value);
+    public Tween SetStartValue(float value) => SetFromFloat(value);
+    public Tween SetBeginValue(float value) => SetFromFloat(value);
+    public Tween SetToPosition(float value) => SetFromFloat(value);
+    public Tween SetTarget(float value) => SetFromFloat(value);
+    public Tween ToY(float value) => SetFromFloat(value);
+    public Tween SetExtraDelay(float value) => SetFromFloat(value);
+    public Tween SetDuration(float value) => SetFromFloat(value);
+    public Tween SetSpeed(float value) => SetFromFloat(value);
+    public Tween setTime(float value) => SetFromFloat(value);
+    public Tween easeOut(float value) => SetFromFloat(value);
+    public Tween feq(float value) => SetFromFloat(value);
+    public Tween fez(float value) => SetFromFloat(value);
+    public Tween fcXiZZgiibi(float value) => SetFromFloat(value);
 
     /// <summary>
     /// Advances the tween by one frame and returns true only when the final loop has finished.
@@ -468,11 +501,21 @@ public class Tween {
         return this;
 
     }
+    public Tween setEase(AnimationCurve curve) => UseEaseCurve(curve);
+    public Tween SetEase(AnimationCurve curve) => UseEaseCurve(curve);
+    public Tween SetEasing(AnimationCurve curve) => UseEaseCurve(curve);
+    public Tween SetEasingCurve(AnimationCurve curve) => UseEaseCurve(curve);
+    public Tween setCurve(AnimationCurve curve) => UseEaseCurve(curve);
+    public Tween SetCurve(AnimationCurve curve) => UseEaseCurve(curve);
 
     public Tween SetEaseType(EaseType type) {
         easeType = type;
         return this;
     }
+    public Tween setEase(EaseType type) => SetEaseType(type);
+    public Tween SetEase(EaseType type) => SetEaseType(type);
+    public Tween SetEasing(EaseType type) => SetEaseType(type);
+    public Tween ffd(EaseType type) => SetEaseType(type);
 
     public Tween UseImageOnComplete(CanvasRenderer canvasRenderer, Image image, bool raycast) {
         targetCanvasRenderer = canvasRenderer;
@@ -530,6 +573,9 @@ public class Tween {
         targetText = null;
         targetMaterial = null;
         targetCamera = null;
+        targetTrailRenderer = null;
+        easeCurve = null;
+        showOnStart = hideOnComplete = notifyStart = notifyComplete = false;
         elapsedTime = delay = 0;
         loopType = LoopType.once;
         property = TweenProperty.NotUsed;
@@ -555,6 +601,11 @@ public class Tween {
         hideOnComplete = true;
         return this;
     }
+    public Tween setActiveOnComplete(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnComplete(canvasGroup, raycast);
+    public Tween BindCanvasOnEnd(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnComplete(canvasGroup, raycast);
+    public Tween OnCanvasGroupFade(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnComplete(canvasGroup, raycast);
+    public Tween SetAlphaTarget(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnComplete(canvasGroup, raycast);
+    public Tween fej(CanvasGroup canvasGroup, bool raycast) => UseCanvasGroupOnComplete(canvasGroup, raycast);
 
     public Tween UseImageRendererNoStart(CanvasRenderer canvasRenderer, Image image, bool hideOnStop) {
         targetCanvasRenderer = canvasRenderer;
@@ -586,6 +637,7 @@ public class Tween {
     float EvaluateEase() {
         switch (easeType) {
             case EaseType.Linear:
+            default:
                 easedValue = linearProgress;
                 break;
             
@@ -620,9 +672,20 @@ public class Tween {
                 easedValue = easeCurve.Evaluate(linearProgress);
                 break;
 
-            // Evaluates whatever curve was stored last. Set the curve with SetCustomEaseCurve or
-            // UseEaseCurve, or it may be a built-in curve left over from another ease type.
+            case EaseType.EaseOutBack:
+                easeCurve = SpiralTween.easeOutBack;
+                easedValue = easeCurve.Evaluate(linearProgress);
+                break;
+
+            case EaseType.EaseOutBounce:
+                easeCurve = SpiralTween.easeOutBounce;
+                easedValue = easeCurve.Evaluate(linearProgress);
+                break;
+
+            // Evaluates the curve set with SetCustomEaseCurve or UseEaseCurve, or runs linear
+            // when none was set.
             case EaseType.AnimationCureve:
+                if (easeCurve == null) goto case EaseType.Linear;
 
                 easedValue = easeCurve.Evaluate(linearProgress);
                 break;
@@ -640,6 +703,9 @@ public class Tween {
         notifyStart = true;
         return this;
     }
+    public Tween setOnStart(ITweenListener listener, int param) => SetStartListener(listener, param);
+    public Tween SetStartCallback(ITweenListener listener, int param) => SetStartListener(listener, param);
+    public Tween ffm(ITweenListener listener, int param) => SetStartListener(listener, param);
 
     /// <summary>
     /// Reads the target's current value into From and recomputes difference from the current To.
@@ -684,6 +750,10 @@ public class Tween {
                 break;
             case TweenProperty.SCALE_Z:
                 fromValue.x = targetTransform.localScale.z;
+                break;
+            case TweenProperty.CANVAS_ROTATE_Z:
+                // Read as -180..180, so a turn to -45 and back to 45 passes through 0.
+                fromValue.x = (targetRectTransform.eulerAngles.z + 180) % 360 - 180;
                 break;
             case TweenProperty.CANVAS_SCALE:
                 From = targetRectTransform.transform.localScale;
@@ -751,6 +821,12 @@ public class Tween {
         remainingLoops = loops;
         return this;
     }
+    public Tween setLoopPingPong(int loops) => SetPingPongLoops(loops);
+    public Tween SetLoops(int loops) => SetPingPongLoops(loops);
+    public Tween SetLoop(int loops) => SetPingPongLoops(loops);
+    public Tween SetLoopCount(int loops) => SetPingPongLoops(loops);
+    public Tween SetRepeat(int loops) => SetPingPongLoops(loops);
+    public Tween ffq(int loops) => SetPingPongLoops(loops);
 
     public Tween SetProperty(TweenProperty value) {
         property = value;
@@ -789,6 +865,24 @@ public class Tween {
         completeParam = param;
         notifyComplete = true;
         return this;
+    }
+    public Tween setOnComplete(ITweenListener listener, int param) => SetCompleteListener(listener, param);
+    public Tween SetOnComplete(ITweenListener listener, int param) => SetCompleteListener(listener, param);
+    public Tween OnComplete(ITweenListener listener, int param) => SetCompleteListener(listener, param);
+    public Tween OnCompleteAction(ITweenListener listener, int param) => SetCompleteListener(listener, param);
+    public Tween SetCallback(ITweenListener listener, int param) => SetCompleteListener(listener, param);
+    public Tween setCallback(ITweenListener listener, int param) => SetCompleteListener(listener, param);
+    public Tween Set(ITweenListener listener, int param) => SetCompleteListener(listener, param);
+    public Tween ffu(ITweenListener listener, int param) => SetCompleteListener(listener, param);
+
+    /// <summary>
+    /// Sends the armed complete notification now, for a tween cancelled with callOnComplete.
+    /// </summary>
+    public void NotifyComplete() {
+        if (completeListener != null && notifyComplete) {
+            notifyComplete = false;
+            completeListener.TweenComplete(completeParam);
+        }
     }
 
     public Tween UseImageRaycast(Image image) {
