@@ -289,6 +289,7 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public Text time => Label;
+            public CanvasRenderer alphaR => CanvasRenderer;
         }
         /// <summary>
         /// Controls a whole subtree through a CanvasGroup. The group's alpha multiplies the alpha
@@ -343,6 +344,13 @@ namespace ZALLEZO.CatchballBasket
                 GroupCanvas.alpha = (visible ? 1f : 0f);
                 GroupCanvas.blocksRaycasts = ((!interactive) ? false : true);
             }
+
+            // Other names the game's parts use for the members above.
+            public RectTransform rootRectT => GroupRect;
+            public void SetShown(bool show) => ToggleGroupStep04(show);
+            public CanvasGroup rootCanvasR => GroupCanvas;
+            public RectTransform RectTransform => GroupRect;
+            public CanvasGroup Start_Off_MoveCompleteNextAction => GroupCanvas;
         }
         /// <summary>
         /// Fades a single element through its CanvasRenderer. This affects only that element's own
@@ -382,6 +390,13 @@ namespace ZALLEZO.CatchballBasket
 
                 RendererFaderStep05(visible);
             }
+
+            // Other names the game's parts use for the members above.
+            public RectTransform rectT => FaderRect;
+            public CanvasRenderer canvasR => FaderRenderer;
+            public void SetEnabled(bool show) => RendererFaderStep05(show);
+            public void SetVisible(bool show) => RendererFaderStep05(show);
+            public Transform transform => FaderRect;
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -414,6 +429,8 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public RectTransform rectT => ImageRect;
+            public CanvasRenderer backgroundR => ImageRenderer;
+            public Transform transform => ImageRect;
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
@@ -555,6 +572,11 @@ namespace ZALLEZO.CatchballBasket
                 FirstRenderer.SetAlpha((!show) ? 0f : 1f);
                 SecondRenderer.SetAlpha((!show) ? 1f : 1f);
             }
+
+            // Other names the game's parts use for the members above.
+            public RectTransform rectT => TwoRendererRect;
+            public void SetUnlocked(bool show) => TwoRendererStep07(show);
+            public void SetLocked(bool show) => TwoRendererStep07(show);
         }
         /// <summary>
         /// Wraps an Image whose input is switched through raycastTarget. When raycastTarget is
@@ -693,6 +715,13 @@ namespace ZALLEZO.CatchballBasket
 
                 ImageRaycastStep42(visible);
             }
+
+            // Other names the game's parts use for the members above.
+            public void MarkComplete(bool show) => ImageRaycastStep01(show);
+            public CanvasRenderer canvasR => RaycastRenderer;
+            public void SetInteractable(bool show) => ImageRaycastStep01(show);
+            public void SetVisible(bool show) => ImageRaycastStep42(show);
+            public void SetButtonActive(bool show) => ImageRaycastStep01(show);
         }
         /// <summary>
         /// Slot element with optional children. When hasChildren is true, child 0 holds a Text with
@@ -1066,6 +1095,9 @@ namespace ZALLEZO.CatchballBasket
                 MovieGroup.blocksRaycasts = show;
                 MovieComponent.play = show;
             }
+
+            // Other names the game's parts use for the members above.
+            public void SetVisible(bool show) => AdsMovieStep10(show);
         }
         /// <summary>
         /// Holds a CanvasGroup plus up to two child renderers. DualRenderers[1] stays null when the
@@ -1298,6 +1330,14 @@ namespace ZALLEZO.CatchballBasket
                 DualRenderers[0].SetAlpha((!show) ? 1f : 1f);
                 DualRenderers[0].SetAlpha((!show) ? 1f : 0f);
             }
+
+            // Other names the game's parts use for the members above.
+            public void SetToggle(bool show) => DualGroupStep06(show);
+            public void SetInteractable(bool show) => DualGroupStep22(show);
+            public void SetOpen(bool show) => DualGroupStep22(show);
+            public void SetExpanded(bool show) => DualGroupStep22(show);
+            public void SetRevealed(bool show) => DualGroupStep22(show);
+            public RectTransform rootT => DualRect;
         }
         /// <summary>
         /// Two-state element that needs exactly two renderers, on child 0 and child 1. It shows one
@@ -1508,6 +1548,9 @@ namespace ZALLEZO.CatchballBasket
                 ToggleRenderers[1].SetAlpha((!show) ? 0f : 1f);
                 ToggleRenderers[0].SetAlpha((!show) ? 0f : 1f);
             }
+
+            // Other names the game's parts use for the members above.
+            public void SetHighlight(bool show) => DualToggleStep02(show);
         }
         /// <summary>
         /// Switches a whole Canvas. Turning off the Canvas stops it from being drawn, and turning
@@ -1588,6 +1631,9 @@ namespace ZALLEZO.CatchballBasket
                 CanvasRootCanvas.enabled = show;
                 CanvasRaycaster.enabled = show;
             }
+
+            // Other names the game's parts use for the members above.
+            public void SetBlocking(bool show) => CanvasToggleStep04(show);
         }
     }
 }

@@ -9,6 +9,44 @@ namespace ZALLEZO.CatchballBasket
 {
     public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
     {
+        // Names this part uses for the interface objects that GameProperties finds at setup.
+        CanvasRenderer bonusGameR => BonusRenderer;
+        ref CanvasRendererFader bonusGameRObj => ref InvitationFinder;
+        ImageRaycastFader[] rewardAds => BonusSlots;
+        UnityEngine.UI.ScrollRect storeScrollRect => PlayerScroll;
+        ref CanvasGroupToggle contentManagerUI => ref AddCoinText;
+        ref CanvasGroupToggle contentManagerUI2 => ref ConnectionLabel;
+        ref DualRendererToggle standStoreButtonRT => ref BottomBarFinder;
+        ref DualRendererToggle ballStoreButtonRT => ref TopBarFinder;
+        Canvas mainManager => EndMenuCanvas;
+        ref CanvasGroupToggle overUI => ref StatsFinder;
+        RectTransform selectedBallRectT => LeftRectT;
+        RectTransform selectedBallPosBackupRectT => randomArea;
+        TwoRendererFader[] ballSelectBtnRectT => ballArray;
+        RectTransform selectedStandRectT => RightRectT;
+        TwoRendererFader[] standSelectBtnRectT => standArray;
+        CanvasGroup scoreUI => ProbabilityGroup;
+        CanvasRenderer bgColor => TweenRenderer;
+        DualRendererGroup[] optionBtn => PerfectItems;
+        Canvas quitProcessor => SuccessCanvas;
+        ref AdsMovieFader adsBackControl => ref CouponFinder;
+        ref CanvasRendererFader rewardBackground => ref ResultFinder;
+        CanvasRendererFader[] trackingObject => EyeFinders;
+        ref ImageFader loadingUI => ref BallPrefabFinder;
+        ref CanvasToggle touchBlocker => ref SecondaryPopup;
+        Canvas bonusGameProcessor => SessionsCanvas;
+        ref CanvasRendererFader unlockHintUI => ref CallbacksFinder;
+        ref CanvasGroupToggle scorePop => ref BannerFinder;
+        ref CanvasToggle eventBlocker => ref PrimaryPopup;
+        ref CanvasGroupToggle comboPop => ref IconBadge;
+        RectTransform optionBtnImage => ErrorRectT;
+        void SetContinueUiVisible(bool value) => MainUiOut(value);
+        UnityEngine.UI.Text coinText => BonusTimerText;
+        FxCoinParticle coinShower => CoinParticle;
+        RectTransform noticeRT => BallRandomRectT;
+        RectTransform trackingArrowRT => ComboRectT;
+        UnityEngine.UI.Text bestScore => PassedLabel;
+
         public void UpdateBonusGameCanvas()
         {
             if (this.bonusGameActive)

@@ -8,6 +8,16 @@ namespace ZALLEZO.CatchballBasket
 {
     public partial class GameManager : GameProperties, ButtonClickHandler, ITweenListener
     {
+        // Names this part uses for the interface objects that GameProperties finds at setup.
+        enum Option { BGM = 0, SFX = 1 }
+        RectTransform randomBallBtnRectT => randomArea;
+        Canvas tutorialManager => EndMenuCanvas;
+        ref CanvasRendererFader title => ref PlayersFinder;
+        CanvasGroupToggle[] textBoard => ButtonItems;
+        enum TestStateAction { TitleTween = 7 }
+        ref CanvasRendererFader backImage => ref ConnectionFinder;
+        ref ImageFader recordCup => ref BallPrefabFinder;
+
         /// <summary>
         /// Startup coroutine: every yield runs in order, so skins, spawner and controller are ready
         /// before theme, sound and ball choice are applied, and input stays off until the final

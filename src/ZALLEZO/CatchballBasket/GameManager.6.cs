@@ -8,6 +8,13 @@ namespace ZALLEZO.CatchballBasket
 {
     public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
     {
+        // Names this part uses for the interface objects that GameProperties finds at setup.
+        Transform BallContents => AddCoinText.GroupRect;
+        RectTransform randomArea;
+        FindComponent.TwoRendererFader[] ballArray;
+        Transform StandContents => ConnectionLabel.GroupRect;
+        FindComponent.TwoRendererFader[] standArray;
+
         /// <summary>
         /// Builds the ball and stand shop lists. The random-pick entry is instantiated first, so it
         /// becomes the first child of the ball list.
