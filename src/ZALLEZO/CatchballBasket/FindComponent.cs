@@ -289,6 +289,11 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public Text time => Label;
+            public Text label => Label;
+            public CanvasRenderer disp => CanvasRenderer;
+            public RectTransform scaley => RectTransform;
+            public void Appear(bool show) => TextFaderStep24(show);
+            public void Disappear(bool show) => TextFaderStep24(show);
         }
         /// <summary>
         /// Controls a whole subtree through a CanvasGroup. The group's alpha multiplies the alpha
@@ -382,6 +387,14 @@ namespace ZALLEZO.CatchballBasket
 
                 RendererFaderStep05(visible);
             }
+
+            // Other names the game's parts use for the members above.
+            public CanvasRenderer disp => FaderRenderer;
+            public RectTransform scaley => FaderRect;
+            public void Appear(bool show) => RendererFaderStep05(show);
+            public void Dismiss(bool show) => RendererFaderStep05(show);
+            public void Clear(bool show) => RendererFaderStep05(show);
+            public void SetShown(bool show) => RendererFaderStep05(show);
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -414,6 +427,7 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public RectTransform rectT => ImageRect;
+            public CanvasRenderer mask => ImageRenderer;
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
@@ -693,6 +707,14 @@ namespace ZALLEZO.CatchballBasket
 
                 ImageRaycastStep42(visible);
             }
+
+            // Other names the game's parts use for the members above.
+            public CanvasRenderer dim => RaycastRenderer;
+            public void ToggleAdsButton(bool show) => ImageRaycastStep01(show);
+            public void BonusEggBtn(bool show) => ImageRaycastStep42(show);
+            public void BonusRateBtn(bool show) => ImageRaycastStep42(show);
+            public void InitPopup(bool show) => ImageRaycastStep42(show);
+            public void ShowTop(bool show) => ImageRaycastStep42(show);
         }
         /// <summary>
         /// Slot element with optional children. When hasChildren is true, child 0 holds a Text with
@@ -1066,6 +1088,9 @@ namespace ZALLEZO.CatchballBasket
                 MovieGroup.blocksRaycasts = show;
                 MovieComponent.play = show;
             }
+
+            // Other names the game's parts use for the members above.
+            public void Close(bool show) => AdsMovieStep10(show);
         }
         /// <summary>
         /// Holds a CanvasGroup plus up to two child renderers. DualRenderers[1] stays null when the
@@ -1298,6 +1323,13 @@ namespace ZALLEZO.CatchballBasket
                 DualRenderers[0].SetAlpha((!show) ? 1f : 1f);
                 DualRenderers[0].SetAlpha((!show) ? 1f : 0f);
             }
+
+            // Other names the game's parts use for the members above.
+            public RectTransform img => DualRect;
+            public void SetOpen(bool show) => DualGroupStep22(show);
+            public void ShowButtons(bool show) => DualGroupStep22(show);
+            public void ShowEnterButton(bool show) => DualGroupStep22(show);
+            public void ShowDebugButton(bool show) => DualGroupStep22(show);
         }
         /// <summary>
         /// Two-state element that needs exactly two renderers, on child 0 and child 1. It shows one
@@ -1588,6 +1620,12 @@ namespace ZALLEZO.CatchballBasket
                 CanvasRootCanvas.enabled = show;
                 CanvasRaycaster.enabled = show;
             }
+
+            // Other names the game's parts use for the members above.
+            public void AlarmAppear(bool show) => CanvasToggleStep04(show);
+            public void AlarmFade(bool show) => CanvasToggleStep04(show);
+            public void RefreshAlarm(bool show) => CanvasToggleStep04(show);
+            public void ShowControls(bool show) => CanvasToggleStep04(show);
         }
     }
 }

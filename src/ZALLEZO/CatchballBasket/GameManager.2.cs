@@ -14,6 +14,41 @@ namespace ZALLEZO.CatchballBasket
 {
     public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
     {
+        // Names this part uses for the interface objects that GameProperties finds at setup.
+        ref CanvasTextFader scoreTxt => ref BallTapFinder;
+        ref CanvasGroupToggle popupPanel => ref IconBadge;
+        ref CanvasGroupToggle hudPanel => ref QuestsLabel;
+        Text logoCountText => StatusText;
+        ref ImageFader debugmask => ref BallPrefabFinder;
+        ImageRaycastFader[] contentsCtrller => BonusSlots;
+        ref CanvasRendererFader continueBtn => ref ResultFinder;
+        ref AdsMovieFader bonusPopup => ref CouponFinder;
+        ref CanvasRendererFader hintWord => ref CallbacksFinder;
+        CanvasRenderer bonusGameTimeDim => BonusRenderer;
+        ref CanvasRendererFader bonusTimerPanel => ref InvitationFinder;
+        RectTransform customizeWindowImg => ErrorRectT;
+        DualRendererGroup[] customizeWindow => PerfectItems;
+        CanvasRenderer bonusGameDim => TweenRenderer;
+        ref CanvasTextFader hitResult => ref TitleFinder;
+        ref CanvasRendererFader perfectTimesPos => ref HintFinder;
+        RectTransform hitScore => ScoreRectT;
+        ref CanvasTextFader perfectTimesTxt => ref SubtitleFinder;
+        CanvasRendererFader[] coinChangeAnim => EyeFinders;
+        ref CanvasGroupToggle influStr => ref BannerFinder;
+        Text influStrTxt => BannerText;
+        ref CanvasGroupToggle menuPanel => ref SignInFinder;
+        ScrollRect loadingWindow => PlayerScroll;
+        RectTransform ballCursor => LeftRectT;
+        RectTransform standCursor => RightRectT;
+        RectTransform randomBallBtnRect => randomArea;
+        TwoRendererFader[] customizeBallBtns => ballArray;
+        TwoRendererFader[] customizeStandBtns => standArray;
+        ref CanvasToggle questCtrller => ref PrimaryPopup;
+        ref CanvasToggle scoreCtrller => ref SecondaryPopup;
+        Canvas loadingDim => SuccessCanvas;
+        Canvas privacyPolicy => SessionsCanvas;
+        void RefreshMenu(bool value) => MainUiOut(value);
+
         /// <summary>
         /// true opens the lobby from the title screen. false leaves the menu for the main screen
         /// and applies any selection change first.
