@@ -290,6 +290,11 @@ namespace ZALLEZO.CatchballBasket
             // Other names the game's parts use for the members above.
             public Text time => Label;
             public CanvasRenderer alphaR => CanvasRenderer;
+            public Text label => Label;
+            public CanvasRenderer disp => CanvasRenderer;
+            public RectTransform scaley => RectTransform;
+            public void Appear(bool show) => TextFaderStep24(show);
+            public void Disappear(bool show) => TextFaderStep24(show);
         }
         /// <summary>
         /// Controls a whole subtree through a CanvasGroup. The group's alpha multiplies the alpha
@@ -397,6 +402,12 @@ namespace ZALLEZO.CatchballBasket
             public void SetEnabled(bool show) => RendererFaderStep05(show);
             public void SetVisible(bool show) => RendererFaderStep05(show);
             public Transform transform => FaderRect;
+            public CanvasRenderer disp => FaderRenderer;
+            public RectTransform scaley => FaderRect;
+            public void Appear(bool show) => RendererFaderStep05(show);
+            public void Dismiss(bool show) => RendererFaderStep05(show);
+            public void Clear(bool show) => RendererFaderStep05(show);
+            public void SetShown(bool show) => RendererFaderStep05(show);
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -431,6 +442,7 @@ namespace ZALLEZO.CatchballBasket
             public RectTransform rectT => ImageRect;
             public CanvasRenderer backgroundR => ImageRenderer;
             public Transform transform => ImageRect;
+            public CanvasRenderer mask => ImageRenderer;
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
@@ -722,6 +734,12 @@ namespace ZALLEZO.CatchballBasket
             public void SetInteractable(bool show) => ImageRaycastStep01(show);
             public void SetVisible(bool show) => ImageRaycastStep42(show);
             public void SetButtonActive(bool show) => ImageRaycastStep01(show);
+            public CanvasRenderer dim => RaycastRenderer;
+            public void ToggleAdsButton(bool show) => ImageRaycastStep01(show);
+            public void BonusEggBtn(bool show) => ImageRaycastStep42(show);
+            public void BonusRateBtn(bool show) => ImageRaycastStep42(show);
+            public void InitPopup(bool show) => ImageRaycastStep42(show);
+            public void ShowTop(bool show) => ImageRaycastStep42(show);
         }
         /// <summary>
         /// Slot element with optional children. When hasChildren is true, child 0 holds a Text with
@@ -1098,6 +1116,7 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public void SetVisible(bool show) => AdsMovieStep10(show);
+            public void Close(bool show) => AdsMovieStep10(show);
         }
         /// <summary>
         /// Holds a CanvasGroup plus up to two child renderers. DualRenderers[1] stays null when the
@@ -1338,6 +1357,11 @@ namespace ZALLEZO.CatchballBasket
             public void SetExpanded(bool show) => DualGroupStep22(show);
             public void SetRevealed(bool show) => DualGroupStep22(show);
             public RectTransform rootT => DualRect;
+            public RectTransform img => DualRect;
+            public void SetOpen(bool show) => DualGroupStep22(show);
+            public void ShowButtons(bool show) => DualGroupStep22(show);
+            public void ShowEnterButton(bool show) => DualGroupStep22(show);
+            public void ShowDebugButton(bool show) => DualGroupStep22(show);
         }
         /// <summary>
         /// Two-state element that needs exactly two renderers, on child 0 and child 1. It shows one
@@ -1634,6 +1658,10 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public void SetBlocking(bool show) => CanvasToggleStep04(show);
+            public void AlarmAppear(bool show) => CanvasToggleStep04(show);
+            public void AlarmFade(bool show) => CanvasToggleStep04(show);
+            public void RefreshAlarm(bool show) => CanvasToggleStep04(show);
+            public void ShowControls(bool show) => CanvasToggleStep04(show);
         }
     }
 }
