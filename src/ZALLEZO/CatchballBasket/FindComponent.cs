@@ -343,6 +343,10 @@ namespace ZALLEZO.CatchballBasket
                 GroupCanvas.alpha = (visible ? 1f : 0f);
                 GroupCanvas.blocksRaycasts = ((!interactive) ? false : true);
             }
+
+            // Other names the game's parts use for the members above.
+            public CanvasGroup canvasG => GroupCanvas;
+            public RectTransform rect => GroupRect;
         }
         /// <summary>
         /// Fades a single element through its CanvasRenderer. This affects only that element's own
@@ -382,6 +386,10 @@ namespace ZALLEZO.CatchballBasket
 
                 RendererFaderStep05(visible);
             }
+
+            // Other names the game's parts use for the members above.
+            public CanvasRenderer canvasG => FaderRenderer;
+            public RectTransform rect => FaderRect;
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -414,6 +422,10 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public RectTransform rectT => ImageRect;
+            public CanvasRenderer iconCanvasG => ImageRenderer;
+            public RectTransform quitRootPanel => ImageRect;
+            public void OnAnimationBool(bool show) => ImageFaderStep23(show);
+            public void OnAnimationBool2(bool show) => ImageFaderStep23(show);
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
@@ -555,6 +567,11 @@ namespace ZALLEZO.CatchballBasket
                 FirstRenderer.SetAlpha((!show) ? 0f : 1f);
                 SecondRenderer.SetAlpha((!show) ? 1f : 1f);
             }
+
+            // Other names the game's parts use for the members above.
+            public RectTransform btnRect => TwoRendererRect;
+            public void UnlockPanelOff(bool show) => TwoRendererStep07(show);
+            public void LockPanelOff(bool show) => TwoRendererStep07(show);
         }
         /// <summary>
         /// Wraps an Image whose input is switched through raycastTarget. When raycastTarget is
@@ -1588,6 +1605,10 @@ namespace ZALLEZO.CatchballBasket
                 CanvasRootCanvas.enabled = show;
                 CanvasRaycaster.enabled = show;
             }
+
+            // Other names the game's parts use for the members above.
+            public void SetVisible(bool show) => CanvasToggleStep04(show);
+            public void CustomizeControllerIn(bool show) => CanvasToggleStep04(show);
         }
     }
 }

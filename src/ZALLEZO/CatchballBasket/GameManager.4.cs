@@ -13,6 +13,27 @@ namespace ZALLEZO.CatchballBasket
 {
 	public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
 	{
+		// Names this part uses for the interface objects that GameProperties finds at setup.
+		Canvas titleCanvas => SessionsCanvas;
+		ref CanvasToggle guideHand => ref SecondaryPopup;
+		ref CanvasGroupToggle resumeG => ref IconBadge;
+		ref CanvasRendererFader titleLogo => ref PlayersFinder;
+		ref ImageFader quitGroup => ref BallPrefabFinder;
+		ref CanvasRendererFader transG => ref ConnectionFinder;
+		CanvasGroupToggle[] customizeScrollController => ButtonItems;
+		UnityEngine.UI.Text stateText => StatusText;
+		UnityEngine.UI.Text coin => BonusTimerText;
+		TwoRendererFader[] ballOnOff => ballArray;
+		TwoRendererFader[] standOnOff => standArray;
+		RectTransform currBallRectT => LeftRectT;
+		RectTransform currStandRectT => RightRectT;
+		ref CanvasRendererFader resultCanvasG => ref VoidFinder;
+		Canvas lobbyCanvas => EndMenuCanvas;
+		ref CanvasToggle customController => ref PrimaryPopup;
+		UnityEngine.UI.ScrollRect customizeCanvas => PlayerScroll;
+		ref CanvasGroupToggle lobbyRoom => ref SignInFinder;
+		RectTransform ballButton => randomArea;
+
 		public void PlayIntroSequence(float delay)
 		{
 			titleCanvas.enabled = false;
