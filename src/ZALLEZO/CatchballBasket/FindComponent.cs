@@ -356,6 +356,8 @@ namespace ZALLEZO.CatchballBasket
             public CanvasGroup rootCanvasR => GroupCanvas;
             public RectTransform RectTransform => GroupRect;
             public CanvasGroup Start_Off_MoveCompleteNextAction => GroupCanvas;
+            public CanvasGroup canvasG => GroupCanvas;
+            public RectTransform rect => GroupRect;
         }
         /// <summary>
         /// Fades a single element through its CanvasRenderer. This affects only that element's own
@@ -408,6 +410,8 @@ namespace ZALLEZO.CatchballBasket
             public void Dismiss(bool show) => RendererFaderStep05(show);
             public void Clear(bool show) => RendererFaderStep05(show);
             public void SetShown(bool show) => RendererFaderStep05(show);
+            public CanvasRenderer canvasG => FaderRenderer;
+            public RectTransform rect => FaderRect;
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -443,6 +447,10 @@ namespace ZALLEZO.CatchballBasket
             public CanvasRenderer backgroundR => ImageRenderer;
             public Transform transform => ImageRect;
             public CanvasRenderer mask => ImageRenderer;
+            public CanvasRenderer iconCanvasG => ImageRenderer;
+            public RectTransform quitRootPanel => ImageRect;
+            public void OnAnimationBool(bool show) => ImageFaderStep23(show);
+            public void OnAnimationBool2(bool show) => ImageFaderStep23(show);
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
@@ -589,6 +597,9 @@ namespace ZALLEZO.CatchballBasket
             public RectTransform rectT => TwoRendererRect;
             public void SetUnlocked(bool show) => TwoRendererStep07(show);
             public void SetLocked(bool show) => TwoRendererStep07(show);
+            public RectTransform btnRect => TwoRendererRect;
+            public void UnlockPanelOff(bool show) => TwoRendererStep07(show);
+            public void LockPanelOff(bool show) => TwoRendererStep07(show);
         }
         /// <summary>
         /// Wraps an Image whose input is switched through raycastTarget. When raycastTarget is
@@ -1662,6 +1673,8 @@ namespace ZALLEZO.CatchballBasket
             public void AlarmFade(bool show) => CanvasToggleStep04(show);
             public void RefreshAlarm(bool show) => CanvasToggleStep04(show);
             public void ShowControls(bool show) => CanvasToggleStep04(show);
+            public void SetVisible(bool show) => CanvasToggleStep04(show);
+            public void CustomizeControllerIn(bool show) => CanvasToggleStep04(show);
         }
     }
 }
