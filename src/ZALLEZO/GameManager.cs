@@ -8,6 +8,42 @@ namespace ZALLEZO
     {
         public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
         {
+            // Names this part uses for the interface objects that GameProperties finds at setup.
+            ref CanvasTextFader scoreView => ref BallTapFinder;
+            ref CanvasTextFader scoreEffect => ref TitleFinder;
+            ref CanvasTextFader bonusCoinView => ref TapButtonFinder;
+            Text userCoinText => BonusTimerText;
+            Text bestScoreText => PassedLabel;
+            ref CanvasGroupToggle bestScorePanel => ref IconBadge;
+            ref CanvasGroupToggle lobbyPanel => ref QuestsLabel;
+            ref CanvasGroupToggle resultMark => ref StatsFinder;
+            ref CanvasGroupToggle optionPanel => ref SignInFinder;
+            ref CanvasGroupToggle ballList => ref AddCoinText;
+            ref CanvasGroupToggle standList => ref ConnectionLabel;
+            CanvasGroupToggle[] menuPanels => ButtonItems;
+            ref CanvasRendererFader titlePanel => ref PlayersFinder;
+            ref ImageFader playButton => ref BallPrefabFinder;
+            ref CanvasRendererFader rankButton => ref ConnectionFinder;
+            ref CanvasRendererFader bonusButton => ref InvitationFinder;
+            ref CanvasRendererFader coinHint => ref CallbacksFinder;
+            ImageRaycastFader[] resultButtons => BonusSlots;
+            CanvasRenderer bonusTimeCanvas => BonusRenderer;
+            CanvasRenderer bonusTitleCanvas => TweenRenderer;
+            CanvasGroup bonusResultCanvasG => ProbabilityGroup;
+            ScrollRect customizeScroll => PlayerScroll;
+            RectTransform highballText => ComboRectT;
+            RectTransform ballSelectMarker => LeftRectT;
+            RectTransform standSelectMarker => RightRectT;
+            RectTransform randomBallSlot => randomArea;
+            TwoRendererFader[] ballSlots => ballArray;
+            TwoRendererFader[] standSlots => standArray;
+            ref DualRendererToggle ballTab => ref TopBarFinder;
+            ref DualRendererToggle standTab => ref BottomBarFinder;
+            ref CanvasToggle customizePanel => ref PrimaryPopup;
+            ref CanvasToggle mainPanel => ref SecondaryPopup;
+            Canvas customizeBtn => SuccessCanvas;
+            Canvas mainUiRaycaster => SessionsCanvas;
+
             //-------------------- Variables
 
             public GameState currentState = GameState.Init;
@@ -1084,7 +1120,7 @@ namespace ZALLEZO
 
             void ShowHint()
             {
-                hintPanel.Show(true);
+                CouponFinder.Show(true);
             }
 
             public void RandomCheck()

@@ -289,6 +289,10 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public Text time => Label;
+            public Text label => Label;
+            public RectTransform rectT => RectTransform;
+            public CanvasRenderer canvasRenderer => CanvasRenderer;
+            public void Play(bool show) => TextFaderStep24(show);
         }
         /// <summary>
         /// Controls a whole subtree through a CanvasGroup. The group's alpha multiplies the alpha
@@ -343,6 +347,14 @@ namespace ZALLEZO.CatchballBasket
                 GroupCanvas.alpha = (visible ? 1f : 0f);
                 GroupCanvas.blocksRaycasts = ((!interactive) ? false : true);
             }
+
+            // Other names the game's parts use for the members above.
+            public RectTransform rectT => GroupRect;
+            public CanvasGroup canvasG => GroupCanvas;
+            public void SetVisible(bool show) => ToggleGroupStep04(show);
+            public void SetVisibleInstant(bool show) => ToggleGroupStep04(show);
+            public void Open(bool show) => ToggleGroupStep04(show);
+            public void OpenInstant(bool show) => ToggleGroupStep04(show);
         }
         /// <summary>
         /// Fades a single element through its CanvasRenderer. This affects only that element's own
@@ -382,6 +394,11 @@ namespace ZALLEZO.CatchballBasket
 
                 RendererFaderStep05(visible);
             }
+
+            // Other names the game's parts use for the members above.
+            public CanvasRenderer canvasRenderer => FaderRenderer;
+            public RectTransform rectT => FaderRect;
+            public void SetVisible(bool show) => RendererFaderStep05(show);
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -414,6 +431,7 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public RectTransform rectT => ImageRect;
+            public CanvasRenderer labelRenderer => ImageRenderer;
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
@@ -555,6 +573,9 @@ namespace ZALLEZO.CatchballBasket
                 FirstRenderer.SetAlpha((!show) ? 0f : 1f);
                 SecondRenderer.SetAlpha((!show) ? 1f : 1f);
             }
+
+            // Other names the game's parts use for the members above.
+            public RectTransform rectT => TwoRendererRect;
         }
         /// <summary>
         /// Wraps an Image whose input is switched through raycastTarget. When raycastTarget is
@@ -693,6 +714,13 @@ namespace ZALLEZO.CatchballBasket
 
                 ImageRaycastStep42(visible);
             }
+
+            // Other names the game's parts use for the members above.
+            public void Pop(bool show) => ImageRaycastStep42(show);
+            public void Highlight(bool show) => ImageRaycastStep42(show);
+            public void Show(bool show) => ImageRaycastStep42(show);
+            public void Reveal(bool show) => ImageRaycastStep42(show);
+            public void Toggle(bool show) => ImageRaycastStep42(show);
         }
         /// <summary>
         /// Slot element with optional children. When hasChildren is true, child 0 holds a Text with
@@ -1066,6 +1094,9 @@ namespace ZALLEZO.CatchballBasket
                 MovieGroup.blocksRaycasts = show;
                 MovieComponent.play = show;
             }
+
+            // Other names the game's parts use for the members above.
+            public void Show(bool show) => AdsMovieStep10(show);
         }
         /// <summary>
         /// Holds a CanvasGroup plus up to two child renderers. DualRenderers[1] stays null when the
@@ -1508,6 +1539,11 @@ namespace ZALLEZO.CatchballBasket
                 ToggleRenderers[1].SetAlpha((!show) ? 0f : 1f);
                 ToggleRenderers[0].SetAlpha((!show) ? 0f : 1f);
             }
+
+            // Other names the game's parts use for the members above.
+            public void SetSelected(bool show) => DualToggleStep02(show);
+            public void SetHighlighted(bool show) => DualToggleStep02(show);
+            public RectTransform rectT => ToggleRenderers[0].transform.parent as RectTransform;
         }
         /// <summary>
         /// Switches a whole Canvas. Turning off the Canvas stops it from being drawn, and turning
@@ -1588,6 +1624,12 @@ namespace ZALLEZO.CatchballBasket
                 CanvasRootCanvas.enabled = show;
                 CanvasRaycaster.enabled = show;
             }
+
+            // Other names the game's parts use for the members above.
+            public void Activate(bool show) => CanvasToggleStep04(show);
+            public void Open(bool show) => CanvasToggleStep04(show);
+            public void SetIntroVisible(bool show) => CanvasToggleStep04(show);
+            public void SetBonusVisible(bool show) => CanvasToggleStep04(show);
         }
     }
 }
