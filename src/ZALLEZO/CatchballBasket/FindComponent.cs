@@ -295,6 +295,10 @@ namespace ZALLEZO.CatchballBasket
             public RectTransform scaley => RectTransform;
             public void Appear(bool show) => TextFaderStep24(show);
             public void Disappear(bool show) => TextFaderStep24(show);
+            public Text label => Label;
+            public RectTransform rectT => RectTransform;
+            public CanvasRenderer canvasRenderer => CanvasRenderer;
+            public void Play(bool show) => TextFaderStep24(show);
         }
         /// <summary>
         /// Controls a whole subtree through a CanvasGroup. The group's alpha multiplies the alpha
@@ -358,6 +362,12 @@ namespace ZALLEZO.CatchballBasket
             public CanvasGroup Start_Off_MoveCompleteNextAction => GroupCanvas;
             public CanvasGroup canvasG => GroupCanvas;
             public RectTransform rect => GroupRect;
+            public RectTransform rectT => GroupRect;
+            public CanvasGroup canvasG => GroupCanvas;
+            public void SetVisible(bool show) => ToggleGroupStep04(show);
+            public void SetVisibleInstant(bool show) => ToggleGroupStep04(show);
+            public void Open(bool show) => ToggleGroupStep04(show);
+            public void OpenInstant(bool show) => ToggleGroupStep04(show);
         }
         /// <summary>
         /// Fades a single element through its CanvasRenderer. This affects only that element's own
@@ -412,6 +422,9 @@ namespace ZALLEZO.CatchballBasket
             public void SetShown(bool show) => RendererFaderStep05(show);
             public CanvasRenderer canvasG => FaderRenderer;
             public RectTransform rect => FaderRect;
+            public CanvasRenderer canvasRenderer => FaderRenderer;
+            public RectTransform rectT => FaderRect;
+            public void SetVisible(bool show) => RendererFaderStep05(show);
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -451,6 +464,7 @@ namespace ZALLEZO.CatchballBasket
             public RectTransform quitRootPanel => ImageRect;
             public void OnAnimationBool(bool show) => ImageFaderStep23(show);
             public void OnAnimationBool2(bool show) => ImageFaderStep23(show);
+            public CanvasRenderer labelRenderer => ImageRenderer;
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
@@ -751,6 +765,11 @@ namespace ZALLEZO.CatchballBasket
             public void BonusRateBtn(bool show) => ImageRaycastStep42(show);
             public void InitPopup(bool show) => ImageRaycastStep42(show);
             public void ShowTop(bool show) => ImageRaycastStep42(show);
+            public void Pop(bool show) => ImageRaycastStep42(show);
+            public void Highlight(bool show) => ImageRaycastStep42(show);
+            public void Show(bool show) => ImageRaycastStep42(show);
+            public void Reveal(bool show) => ImageRaycastStep42(show);
+            public void Toggle(bool show) => ImageRaycastStep42(show);
         }
         /// <summary>
         /// Slot element with optional children. When hasChildren is true, child 0 holds a Text with
@@ -1128,6 +1147,7 @@ namespace ZALLEZO.CatchballBasket
             // Other names the game's parts use for the members above.
             public void SetVisible(bool show) => AdsMovieStep10(show);
             public void Close(bool show) => AdsMovieStep10(show);
+            public void Show(bool show) => AdsMovieStep10(show);
         }
         /// <summary>
         /// Holds a CanvasGroup plus up to two child renderers. DualRenderers[1] stays null when the
@@ -1586,6 +1606,9 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public void SetHighlight(bool show) => DualToggleStep02(show);
+            public void SetSelected(bool show) => DualToggleStep02(show);
+            public void SetHighlighted(bool show) => DualToggleStep02(show);
+            public RectTransform rectT => ToggleRenderers[0].transform.parent as RectTransform;
         }
         /// <summary>
         /// Switches a whole Canvas. Turning off the Canvas stops it from being drawn, and turning
@@ -1675,6 +1698,10 @@ namespace ZALLEZO.CatchballBasket
             public void ShowControls(bool show) => CanvasToggleStep04(show);
             public void SetVisible(bool show) => CanvasToggleStep04(show);
             public void CustomizeControllerIn(bool show) => CanvasToggleStep04(show);
+            public void Activate(bool show) => CanvasToggleStep04(show);
+            public void Open(bool show) => CanvasToggleStep04(show);
+            public void SetIntroVisible(bool show) => CanvasToggleStep04(show);
+            public void SetBonusVisible(bool show) => CanvasToggleStep04(show);
         }
     }
 }
