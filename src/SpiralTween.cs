@@ -53,6 +53,8 @@ public static class SpiralTween {
         return tween;
     }
 
+    public static Tween canvasRAlpha(Transform transform, float to, float time) => canvasRAlpha(transform.GetComponent<CanvasRenderer>(), to, time);
+
     public static Tween canvasGAlpha(CanvasGroup canvasGroup, float to, float time) {
         Tween tween = Take(canvasGroup.transform, TweenProperty.CANVASGROUP_ALPHA, new Vector3(to, 0, 0), time);
         tween.targetCanvasGroup = canvasGroup;

@@ -295,7 +295,6 @@ namespace ZALLEZO.CatchballBasket
             public RectTransform scaley => RectTransform;
             public void Appear(bool show) => TextFaderStep24(show);
             public void Disappear(bool show) => TextFaderStep24(show);
-            public Text label => Label;
             public RectTransform rectT => RectTransform;
             public CanvasRenderer canvasRenderer => CanvasRenderer;
             public void Play(bool show) => TextFaderStep24(show);
@@ -363,7 +362,6 @@ namespace ZALLEZO.CatchballBasket
             public CanvasGroup canvasG => GroupCanvas;
             public RectTransform rect => GroupRect;
             public RectTransform rectT => GroupRect;
-            public CanvasGroup canvasG => GroupCanvas;
             public void SetVisible(bool show) => ToggleGroupStep04(show);
             public void SetVisibleInstant(bool show) => ToggleGroupStep04(show);
             public void Open(bool show) => ToggleGroupStep04(show);
@@ -423,8 +421,6 @@ namespace ZALLEZO.CatchballBasket
             public CanvasRenderer canvasG => FaderRenderer;
             public RectTransform rect => FaderRect;
             public CanvasRenderer canvasRenderer => FaderRenderer;
-            public RectTransform rectT => FaderRect;
-            public void SetVisible(bool show) => RendererFaderStep05(show);
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -1389,7 +1385,6 @@ namespace ZALLEZO.CatchballBasket
             public void SetRevealed(bool show) => DualGroupStep22(show);
             public RectTransform rootT => DualRect;
             public RectTransform img => DualRect;
-            public void SetOpen(bool show) => DualGroupStep22(show);
             public void ShowButtons(bool show) => DualGroupStep22(show);
             public void ShowEnterButton(bool show) => DualGroupStep22(show);
             public void ShowDebugButton(bool show) => DualGroupStep22(show);

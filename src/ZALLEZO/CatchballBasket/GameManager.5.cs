@@ -103,10 +103,10 @@ namespace ZALLEZO.CatchballBasket
 
             yield return new WaitForSeconds(0.1f);
 
-            SpiralTween.scale(this.title.transform, Vector3.one, Vector3.one * 0.35f)
+            SpiralTween.scale(this.title.transform, 1f, 0.35f)
                         .SetEase(titleAnim)
                         .SetDelay(0F)
-                        .OnComplete(this.title.transform, null);
+                        .setActiveOnStart(this.title.canvasRenderer);
 
             CheckBonusGameButton();
 
