@@ -289,6 +289,11 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public Text time => Label;
+            public CanvasRenderer canvasGroup => CanvasRenderer;
+            public Text labelText => Label;
+            public RectTransform rectTransform => RectTransform;
+            public void SetAction(bool show) => TextFaderStep24(show);
+            public void Show(bool show) => TextFaderStep24(show);
         }
         /// <summary>
         /// Controls a whole subtree through a CanvasGroup. The group's alpha multiplies the alpha
@@ -343,6 +348,11 @@ namespace ZALLEZO.CatchballBasket
                 GroupCanvas.alpha = (visible ? 1f : 0f);
                 GroupCanvas.blocksRaycasts = ((!interactive) ? false : true);
             }
+
+            // Other names the game's parts use for the members above.
+            public void ToggleGroupStep01(bool show) => ToggleGroupStep04(show);
+            public void ToggleGroupStep02(bool show) => ToggleGroupStep04(show);
+            public void ToggleGroupStep03(bool show) => ToggleGroupStep04(show);
         }
         /// <summary>
         /// Fades a single element through its CanvasRenderer. This affects only that element's own
@@ -382,6 +392,14 @@ namespace ZALLEZO.CatchballBasket
 
                 RendererFaderStep05(visible);
             }
+
+            // Other names the game's parts use for the members above.
+            public CanvasRenderer canvasGroup => FaderRenderer;
+            public RectTransform rectTransform => FaderRect;
+            public void SetAction(bool show) => RendererFaderStep05(show);
+            public void SetVisible(bool show) => RendererFaderStep05(show);
+            public void SetReady(bool show) => RendererFaderStep05(show);
+            public void SetActiveState(bool show) => RendererFaderStep05(show);
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -414,6 +432,7 @@ namespace ZALLEZO.CatchballBasket
 
             // Other names the game's parts use for the members above.
             public RectTransform rectT => ImageRect;
+            public CanvasRenderer canvasGroup => ImageRenderer;
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
@@ -693,6 +712,14 @@ namespace ZALLEZO.CatchballBasket
 
                 ImageRaycastStep42(visible);
             }
+
+            // Other names the game's parts use for the members above.
+            public CanvasRenderer noAdsGroup => RaycastRenderer;
+            public void Open(bool show) => ImageRaycastStep42(show);
+            public void OpenRate(bool show) => ImageRaycastStep42(show);
+            public void OpenResult(bool show) => ImageRaycastStep42(show);
+            public void Close(bool show) => ImageRaycastStep42(show);
+            public void SetPurchased(bool show) => ImageRaycastStep01(show);
         }
         /// <summary>
         /// Slot element with optional children. When hasChildren is true, child 0 holds a Text with
@@ -1066,6 +1093,9 @@ namespace ZALLEZO.CatchballBasket
                 MovieGroup.blocksRaycasts = show;
                 MovieComponent.play = show;
             }
+
+            // Other names the game's parts use for the members above.
+            public void Show(bool show) => AdsMovieStep10(show);
         }
         /// <summary>
         /// Holds a CanvasGroup plus up to two child renderers. DualRenderers[1] stays null when the
@@ -1298,6 +1328,13 @@ namespace ZALLEZO.CatchballBasket
                 DualRenderers[0].SetAlpha((!show) ? 1f : 1f);
                 DualRenderers[0].SetAlpha((!show) ? 1f : 0f);
             }
+
+            // Other names the game's parts use for the members above.
+            public RectTransform action => DualRect;
+            public void SetAction(bool show) => DualGroupStep22(show);
+            public void OnFade(bool show) => DualGroupStep22(show);
+            public void OnFadeEnd(bool show) => DualGroupStep22(show);
+            public void FadeAction(bool show) => DualGroupStep22(show);
         }
         /// <summary>
         /// Two-state element that needs exactly two renderers, on child 0 and child 1. It shows one
@@ -1508,6 +1545,11 @@ namespace ZALLEZO.CatchballBasket
                 ToggleRenderers[1].SetAlpha((!show) ? 0f : 1f);
                 ToggleRenderers[0].SetAlpha((!show) ? 0f : 1f);
             }
+
+            // Other names the game's parts use for the members above.
+            public void SetSelected(bool show) => DualToggleStep02(show);
+            public void SetHighlighted(bool show) => DualToggleStep02(show);
+            public void SetInteractive(bool show) => DualToggleStep02(show);
         }
         /// <summary>
         /// Switches a whole Canvas. Turning off the Canvas stops it from being drawn, and turning
@@ -1588,6 +1630,11 @@ namespace ZALLEZO.CatchballBasket
                 CanvasRootCanvas.enabled = show;
                 CanvasRaycaster.enabled = show;
             }
+
+            // Other names the game's parts use for the members above.
+            public void SetOn(bool show) => CanvasToggleStep04(show);
+            public void SetPanelActive(bool show) => CanvasToggleStep04(show);
+            public void FadeIn(bool show) => CanvasToggleStep04(show);
         }
     }
 }

@@ -6,6 +6,45 @@ namespace ZALLEZO.CatchballBasket
 {
     public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
     {
+        // Names this part uses for the interface objects that GameProperties finds at setup.
+        ref CanvasTextFader controlScreen => ref BallTapFinder;
+        ref CanvasTextFader actionLabel => ref TitleFinder;
+        ref CanvasTextFader greatLabel => ref SubtitleFinder;
+        ref CanvasTextFader bonusResultLabel => ref TapButtonFinder;
+        ref CanvasRendererFader greatText => ref HintFinder;
+        RectTransform greatTextRect => ScoreRectT;
+        CanvasRendererFader[] coinFx => EyeFinders;
+        ref CanvasGroupToggle failPanel => ref BannerFinder;
+        ref CanvasGroupToggle bestMark => ref IconBadge;
+        ref CanvasGroupToggle mainUiGroup => ref QuestsLabel;
+        Text depthLabel => StatusText;
+        ref int currentDepthFeet => ref PendingCount;
+        Text startText => PassedLabel;
+        Text coinLabel => BonusTimerText;
+        ref ImageFader topPanel => ref BallPrefabFinder;
+        ref CanvasRendererFader hintPanel => ref ConnectionFinder;
+        CanvasGroupToggle[] mainList => ButtonItems;
+        DualRendererGroup[] optionButtonAction => PerfectItems;
+        RectTransform optionMaskRect => ErrorRectT;
+        ref CanvasRendererFader advancedTimerEffect => ref CallbacksFinder;
+        CanvasRenderer bonusTimerGroup => BonusRenderer;
+        ref CanvasRendererFader bonusTimer => ref InvitationFinder;
+        CanvasRenderer bonusGameButton => TweenRenderer;
+        CanvasGroup bonusResultGroup => ProbabilityGroup;
+        ref CanvasGroupToggle bestPanel => ref StatsFinder;
+        ImageRaycastFader[] resultPanels => BonusSlots;
+        ref CanvasRendererFader titleView => ref ResultFinder;
+        ref AdsMovieFader suggestAdsPick => ref CouponFinder;
+        ScrollRect currScrollView => PlayerScroll;
+        ref CanvasGroupToggle ballScrollView => ref AddCoinText;
+        ref CanvasGroupToggle standScrollView => ref ConnectionLabel;
+        ref CanvasToggle starFogRenderer => ref SecondaryPopup;
+        ref CanvasToggle backPanel => ref PrimaryPopup;
+        Canvas suggestBtn => SuccessCanvas;
+        Canvas ambientFx => EndMenuCanvas;
+        Canvas lobbyButton => SessionsCanvas;
+        void ShowMainUi(bool value) => MainUiOut(value);
+
         #region var
 
         /// <summary>
