@@ -298,6 +298,11 @@ namespace ZALLEZO.CatchballBasket
             public RectTransform rectT => RectTransform;
             public CanvasRenderer canvasRenderer => CanvasRenderer;
             public void Play(bool show) => TextFaderStep24(show);
+            public CanvasRenderer canvasGroup => CanvasRenderer;
+            public Text labelText => Label;
+            public RectTransform rectTransform => RectTransform;
+            public void SetAction(bool show) => TextFaderStep24(show);
+            public void Show(bool show) => TextFaderStep24(show);
         }
         /// <summary>
         /// Controls a whole subtree through a CanvasGroup. The group's alpha multiplies the alpha
@@ -366,6 +371,9 @@ namespace ZALLEZO.CatchballBasket
             public void SetVisibleInstant(bool show) => ToggleGroupStep04(show);
             public void Open(bool show) => ToggleGroupStep04(show);
             public void OpenInstant(bool show) => ToggleGroupStep04(show);
+            public void ToggleGroupStep01(bool show) => ToggleGroupStep04(show);
+            public void ToggleGroupStep02(bool show) => ToggleGroupStep04(show);
+            public void ToggleGroupStep03(bool show) => ToggleGroupStep04(show);
         }
         /// <summary>
         /// Fades a single element through its CanvasRenderer. This affects only that element's own
@@ -421,6 +429,12 @@ namespace ZALLEZO.CatchballBasket
             public CanvasRenderer canvasG => FaderRenderer;
             public RectTransform rect => FaderRect;
             public CanvasRenderer canvasRenderer => FaderRenderer;
+            public CanvasRenderer canvasGroup => FaderRenderer;
+            public RectTransform rectTransform => FaderRect;
+            public void SetAction(bool show) => RendererFaderStep05(show);
+            public void SetVisible(bool show) => RendererFaderStep05(show);
+            public void SetReady(bool show) => RendererFaderStep05(show);
+            public void SetActiveState(bool show) => RendererFaderStep05(show);
         }
         /// <summary>
         /// Fades an Image through its CanvasRenderer. The Image reference is kept so callers can
@@ -461,6 +475,7 @@ namespace ZALLEZO.CatchballBasket
             public void OnAnimationBool(bool show) => ImageFaderStep23(show);
             public void OnAnimationBool2(bool show) => ImageFaderStep23(show);
             public CanvasRenderer labelRenderer => ImageRenderer;
+            public CanvasRenderer canvasGroup => ImageRenderer;
         }
         /// <summary>
         /// Wraps an element whose first two children each carry a renderer. Each step method sets a
@@ -766,6 +781,12 @@ namespace ZALLEZO.CatchballBasket
             public void Show(bool show) => ImageRaycastStep42(show);
             public void Reveal(bool show) => ImageRaycastStep42(show);
             public void Toggle(bool show) => ImageRaycastStep42(show);
+            public CanvasRenderer noAdsGroup => RaycastRenderer;
+            public void Open(bool show) => ImageRaycastStep42(show);
+            public void OpenRate(bool show) => ImageRaycastStep42(show);
+            public void OpenResult(bool show) => ImageRaycastStep42(show);
+            public void Close(bool show) => ImageRaycastStep42(show);
+            public void SetPurchased(bool show) => ImageRaycastStep01(show);
         }
         /// <summary>
         /// Slot element with optional children. When hasChildren is true, child 0 holds a Text with
@@ -1388,6 +1409,11 @@ namespace ZALLEZO.CatchballBasket
             public void ShowButtons(bool show) => DualGroupStep22(show);
             public void ShowEnterButton(bool show) => DualGroupStep22(show);
             public void ShowDebugButton(bool show) => DualGroupStep22(show);
+            public RectTransform action => DualRect;
+            public void SetAction(bool show) => DualGroupStep22(show);
+            public void OnFade(bool show) => DualGroupStep22(show);
+            public void OnFadeEnd(bool show) => DualGroupStep22(show);
+            public void FadeAction(bool show) => DualGroupStep22(show);
         }
         /// <summary>
         /// Two-state element that needs exactly two renderers, on child 0 and child 1. It shows one
@@ -1604,6 +1630,9 @@ namespace ZALLEZO.CatchballBasket
             public void SetSelected(bool show) => DualToggleStep02(show);
             public void SetHighlighted(bool show) => DualToggleStep02(show);
             public RectTransform rectT => ToggleRenderers[0].transform.parent as RectTransform;
+            public void SetSelected(bool show) => DualToggleStep02(show);
+            public void SetHighlighted(bool show) => DualToggleStep02(show);
+            public void SetInteractive(bool show) => DualToggleStep02(show);
         }
         /// <summary>
         /// Switches a whole Canvas. Turning off the Canvas stops it from being drawn, and turning
@@ -1697,6 +1726,9 @@ namespace ZALLEZO.CatchballBasket
             public void Open(bool show) => CanvasToggleStep04(show);
             public void SetIntroVisible(bool show) => CanvasToggleStep04(show);
             public void SetBonusVisible(bool show) => CanvasToggleStep04(show);
+            public void SetOn(bool show) => CanvasToggleStep04(show);
+            public void SetPanelActive(bool show) => CanvasToggleStep04(show);
+            public void FadeIn(bool show) => CanvasToggleStep04(show);
         }
     }
 }
