@@ -432,7 +432,6 @@ namespace ZALLEZO.CatchballBasket
             public CanvasRenderer canvasGroup => FaderRenderer;
             public RectTransform rectTransform => FaderRect;
             public void SetAction(bool show) => RendererFaderStep05(show);
-            public void SetVisible(bool show) => RendererFaderStep05(show);
             public void SetReady(bool show) => RendererFaderStep05(show);
             public void SetActiveState(bool show) => RendererFaderStep05(show);
         }
@@ -1630,8 +1629,6 @@ namespace ZALLEZO.CatchballBasket
             public void SetSelected(bool show) => DualToggleStep02(show);
             public void SetHighlighted(bool show) => DualToggleStep02(show);
             public RectTransform rectT => ToggleRenderers[0].transform.parent as RectTransform;
-            public void SetSelected(bool show) => DualToggleStep02(show);
-            public void SetHighlighted(bool show) => DualToggleStep02(show);
             public void SetInteractive(bool show) => DualToggleStep02(show);
         }
         /// <summary>
