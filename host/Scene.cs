@@ -247,6 +247,7 @@ namespace Host
                 contents[i] = new FindComponent.Content
                 {
                     rank = ranks[i],
+                    unlock = i == 0,
                     icon = new Sprite { name = kind + i + "Icon" },
                     gameSprite = new Sprite { name = kind + i },
                     audioClip = new AudioClip { name = kind + i + "Hit" },

@@ -90,7 +90,7 @@ namespace Host
         public string Status()
         {
             var line = new StringBuilder();
-            line.Append("state=").Append(Game.currentState)
+            line.Append("state=").Append(StateName(Game.currentState))
                 .Append(" score=").Append(Game.currScore)
                 .Append(" best=").Append(Game.user.bestScore)
                 .Append(" coins=").Append(Game.user.coin);
@@ -110,6 +110,14 @@ namespace Host
                 if (text.text.Length > 0 || shown != null) line.Append(' ').Append(text.name).Append("=\"").Append(text.text).Append('"');
             }
             return line.ToString();
+        }
+
+        /// <summary>The state's own name: the game also knows each state under other names.</summary>
+        public static string StateName(FindComponent.GameState state)
+        {
+            foreach (System.Reflection.FieldInfo field in typeof(FindComponent.GameState).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+                if ((FindComponent.GameState)field.GetValue(null) == state) return field.Name;
+            return state.ToString();
         }
 
         private static string ScreenX(Camera camera, Transform t) =>

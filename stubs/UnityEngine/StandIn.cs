@@ -439,7 +439,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly) continue;
                     if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (!Serializable(f.FieldType)) continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
@@ -481,7 +481,7 @@ namespace UnityEngine
             {
                 object clone = type.IsValueType ? value : Activator.CreateInstance(type, true);
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!f.IsNotSerialized) f.SetValue(clone, CopyValue(f.GetValue(value), map));
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(clone, CopyValue(f.GetValue(value), map));
                 return clone;
             }
             return value;

@@ -142,7 +142,7 @@ namespace ZALLEZO.CatchballBasket
             if (currentState != FindComponent.GameState.BonusGame)
             {
                 interactable = false;
-                logo.enabled = true;
+                EndMenuCanvas.enabled = true;
                 loadingDim.enabled = true;
                 // simplePlay continues the current run without resetting coins. A fresh start
                 // clears coinsEarned and counts one round toward the ad threshold.
