@@ -81,7 +81,9 @@ namespace Host
 
             BuildBasket();
             BuildSpawner();
-            StandIn.Placeholder("Canvas/Canvas_Continue").AddComponent<ContinueTimer>().continueTime = 5f;
+            ContinueTimer continueTimer = StandIn.Placeholder("Canvas/Canvas_Continue").AddComponent<ContinueTimer>();
+            continueTimer.continueTime = 5f;
+            continueTimer.anim = AnimationCurve.Linear(0f, 0f, 1f, 1f);
             BuildScenery(out Transform sun, out Transform moon, out GameObject star);
 
             GameManager manager = managerObject.AddComponent<GameManager>();
@@ -131,12 +133,26 @@ namespace Host
                 button.select = id;
             }
             for (int i = 0; i < 3; i++) StandIn.Placeholder("Canvas/Canvas_Fx/Fx_Score/Fx_AddCoinRoot/Fx_AddCoin" + i);
+            // The promo video on the result screen; its clip is set before it wakes.
+            GameObject promo = StandIn.Placeholder("Canvas/Canvas_Button/EndMenu/Button_Ads/Mask/RawImage_Ads");
+            promo.SetActive(false);
+            promo.AddComponent<AdsMovie>().video = new UnityEngine.Video.VideoClip { name = "Promo" };
+            promo.SetActive(true);
+            // The coin icons that fly to the coin counter, and how many coins each brings.
+            foreach ((string name, int coins) in new[] { ("Fx_1Coin", 1), ("Fx_3Coin", 3) })
+            {
+                FxCoinTrail trail = StandIn.Placeholder("Canvas/Canvas_Fx/" + name).AddComponent<FxCoinTrail>();
+                trail.coin = coins;
+                trail.anim = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
+            }
         }
 
         static void BuildPrefabs()
         {
             var ball = (GameObject)Resources.Load("Prefabs/Play_Ball");
-            Body(ball, "BasketBall", 0.25f).AddComponent<BasketBall>();
+            // Child 0 is the ball's picture, whose material the sun shades; child 1 its trail.
+            ball.transform.GetChild(0).gameObject.AddComponent<SpriteRenderer>().sharedMaterial = new Material("Ball");
+            Body(ball, "BasketBall", 0.25f).AddComponent<BasketBall>().shadow = new Color(0.4f, 0.4f, 0.4f);
             ball.AddComponent<AudioSource>();
 
             var coin = (GameObject)Resources.Load("Prefabs/Play_BonusCoin");
@@ -145,7 +161,9 @@ namespace Host
             var star = (GameObject)Resources.Load("Prefabs/Play_BonusStar");
             Body(star, "BonusStar", 0.3f).AddComponent<BonusCoin>().select = BonusCoin.BonusCoinKind.Star;
 
-            ((GameObject)Resources.Load("Prefabs/Fx_CoinParticle")).AddComponent<FxCoinParticle>().time = 1f;
+            FxCoinParticle shower = ((GameObject)Resources.Load("Prefabs/Fx_CoinParticle")).AddComponent<FxCoinParticle>();
+            shower.time = 1f;
+            shower.anim = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
             ((GameObject)Resources.Load("Prefabs/Contents_Ball")).AddComponent<UiButton>().select = FindComponent.ButtonId.ContentsBall;
             ((GameObject)Resources.Load("Prefabs/Contents_BallRandom")).AddComponent<UiButton>().select = FindComponent.ButtonId.ContentsBall;
             ((GameObject)Resources.Load("Prefabs/Contents_Stand")).AddComponent<UiButton>().select = FindComponent.ButtonId.ContentsStand;

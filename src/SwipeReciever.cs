@@ -169,7 +169,9 @@ public class SwipeReciever : MonoBehaviour {
 			}
 		}
 
-		if (isSwiping) {
+		// A touch that ends without an Ended phase (cancelled, or two fingers lifted together)
+		// leaves isSwiping set; with no finger down there is nothing to measure.
+		if (isSwiping && Input.touchCount > 0) {
 			Vector2 t;
 			// The delta is per frame because lastTouchPosition is overwritten right after. For
 			// example, a move from (100,200) to (103,200) gives (3,0), which passes the 0.05

@@ -479,7 +479,7 @@ namespace UnityEngine
             if (type.IsPrimitive || type.IsEnum) return value;
             if (type.IsValueType || type.IsDefined(typeof(SerializableAttribute), false))
             {
-                object clone = type.IsValueType ? value : Activator.CreateInstance(type, true);
+                object clone = type.IsValueType ? value : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                     if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(clone, CopyValue(f.GetValue(value), map));
                 return clone;
