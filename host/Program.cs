@@ -5,9 +5,9 @@ namespace Host
 {
     /// <summary>
     /// The start: loads the game's scene and runs it, reading one command a line from standard
-    /// input (wait SECONDS, tap BUTTON [ID], touch X Y, drag X Y, release, key KEY, quit) and
-    /// printing after each a line of what the game shows. --seed N starts the random numbers
-    /// from N, so that a run can be repeated.
+    /// input (wait SECONDS, tap BUTTON [ID], touch X Y, drag X Y, release, key KEY, pause, resume,
+    /// quit) and printing after each a line of what the game shows. --seed N starts the random
+    /// numbers from N, so that a run can be repeated.
     /// </summary>
     public static class Program
     {

@@ -131,6 +131,11 @@ namespace Host
                 button.select = id;
             }
             for (int i = 0; i < 3; i++) StandIn.Placeholder("Canvas/Canvas_Fx/Fx_Score/Fx_AddCoinRoot/Fx_AddCoin" + i);
+            // The day and sound buttons each show one of two icons: child 0 when the option is on
+            // (day, sound on), child 1 when it is off.
+            foreach (string toggle in new[] { "Button_Day", "Button_Sound" })
+                foreach (string icon in new[] { "Icon_On", "Icon_Off" })
+                    StandIn.Placeholder("Canvas/Canvas_Button/SubButton/" + toggle + "/" + icon);
         }
 
         static void BuildPrefabs()

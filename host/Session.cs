@@ -58,6 +58,13 @@ namespace Host
                     Input.PressKey(key);
                     StandIn.Frame();
                     break;
+                case "pause":
+                    StandIn.Pause(true);
+                    break;
+                case "resume":
+                    StandIn.Pause(false);
+                    StandIn.Frame();
+                    break;
                 case "quit":
                     StandIn.Pause(true);
                     StandIn.Quit();

@@ -607,7 +607,7 @@ namespace ZALLEZO.CatchballBasket
             switch (num_)
             {
                 case 0:
-                    PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID");
+                    PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
                     break;
                 default:
                     return;

@@ -355,7 +355,7 @@ namespace ZALLEZO.CatchballBasket
                 SpiralTween.rotateZ(optionMaskRect, 45, 0.25f).setEase(TweenEasing.EaseInOutSine);
             }
 
-            Invoke(() => UnlockInteraction(), 0.3f);
+            Invoke(new DelayedAction(UnlockInteraction), 0.3f);
         }
 
         public void ApplyGravity(float value)
