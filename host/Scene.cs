@@ -145,6 +145,11 @@ namespace Host
                 trail.coin = coins;
                 trail.anim = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
             }
+            // The day and sound buttons each show one of two icons: child 0 when the option is on
+            // (day, sound on), child 1 when it is off.
+            foreach (string toggle in new[] { "Button_Day", "Button_Sound" })
+                foreach (string icon in new[] { "Icon_On", "Icon_Off" })
+                    StandIn.Placeholder("Canvas/Canvas_Button/SubButton/" + toggle + "/" + icon);
         }
 
         static void BuildPrefabs()
