@@ -145,7 +145,9 @@ namespace Host
             var star = (GameObject)Resources.Load("Prefabs/Play_BonusStar");
             Body(star, "BonusStar", 0.3f).AddComponent<BonusCoin>().select = BonusCoin.BonusCoinKind.Star;
 
-            ((GameObject)Resources.Load("Prefabs/Fx_CoinParticle")).AddComponent<FxCoinParticle>().time = 1f;
+            FxCoinParticle coinShower = ((GameObject)Resources.Load("Prefabs/Fx_CoinParticle")).AddComponent<FxCoinParticle>();
+            coinShower.time = 1f;
+            coinShower.anim = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
             ((GameObject)Resources.Load("Prefabs/Contents_Ball")).AddComponent<UiButton>().select = FindComponent.ButtonId.ContentsBall;
             ((GameObject)Resources.Load("Prefabs/Contents_BallRandom")).AddComponent<UiButton>().select = FindComponent.ButtonId.ContentsBall;
             ((GameObject)Resources.Load("Prefabs/Contents_Stand")).AddComponent<UiButton>().select = FindComponent.ButtonId.ContentsStand;

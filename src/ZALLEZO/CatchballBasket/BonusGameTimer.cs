@@ -16,15 +16,14 @@ namespace ZALLEZO.CatchballBasket
             if (!GameManager.Instance2.bonusGameActive)
             {
                 _rewardTime = GameManager.Instance2.gameSetting.bonusGameCoolTime;
-                // DateTime.Parse throws on a string it cannot read, and it parses using the
-                // current culture.
-                DateTime lastTime = DateTime.Parse(GameManager.Instance2.user.freeRewardLastTime);
+                // DateTime.Parse throws on a string it cannot read; the time is written and read
+                // in the invariant culture.
+                DateTime lastTime = DateTime.Parse(GameManager.Instance2.user.freeRewardLastTime, System.Globalization.CultureInfo.InvariantCulture);
                 TimeSpan timeSpan = DateTime.Now - lastTime;
-                // Convert.ToInt32 rounds to nearest, while the check below uses the unrounded
-                // seconds. For example, a cooldown of 3600 and 600.4 seconds passed leaves 3000,
-                // shown as 0 h, 50 min, 0 s.
+                // Convert.ToInt32 rounds to nearest, and the check below uses the same rounded
+                // seconds, so a countdown always starts from at least one second.
                 int subTime = Convert.ToInt32(timeSpan.TotalSeconds);
-                if (timeSpan.TotalSeconds > _rewardTime)
+                if (subTime >= _rewardTime)
                 {
                     GameManager.Instance2.bonusGameActive = true;
                     GameManager.Instance2.CheckBonusGameButton();
@@ -77,7 +76,7 @@ namespace ZALLEZO.CatchballBasket
                     _rewardTime--;
                     TimeSpan time = TimeSpan.FromSeconds(_rewardTime);
                     // Outside these states the timer stops, and only CheckBonusGame restarts it.
-                    if (GameManager.Instance2.currentState == FindComponent.GameState.Init || GameManager.Instance2.currentState == FindComponent.GameState.Init || GameManager.Instance2.currentState == FindComponent.GameState.Setting)
+                    if (GameManager.Instance2.currentState == FindComponent.GameState.Init || GameManager.Instance2.currentState == FindComponent.GameState.Lobby || GameManager.Instance2.currentState == FindComponent.GameState.Setting)
                     {
                         GameManager.Instance2.bonusGameTime.time.text = FormatTime(time);
                     }

@@ -122,7 +122,7 @@ namespace ZALLEZO.CatchballBasket {
                         gameObject.SetActive(false);
                         // The bonus is credited only after the coins arrive and the effect has
                         // been hidden.
-                        GameManager.Instance2.AddCoin(GameManager.Instance2.currBonusCoin);
+                        GameManager.Instance2.AddCoin(ps.main.maxParticles);
                         enabled = false;
                     }
                 }

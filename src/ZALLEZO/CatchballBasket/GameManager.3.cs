@@ -1167,7 +1167,7 @@ namespace ZALLEZO.CatchballBasket
             this.currentState = FindComponent.GameState.Transition;
             // Resetting the bonus game records now as the last free reward time, which restarts
             // its cooldown.
-            this.user.freeRewardLastTime = DateTime.Now.ToString();
+            this.user.freeRewardLastTime = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
             this.currBonusCoin = 0;
             SpiralTween.canvasGAlpha(this.scoreUI, 0f, 0.25f).SetDelay(0.1f);
             this.controller.Reset();

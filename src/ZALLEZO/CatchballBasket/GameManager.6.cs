@@ -56,7 +56,7 @@ namespace ZALLEZO.CatchballBasket
                 user.hasInitiliazed = true;
                 // Both timestamps start at the same local time. They are stored as text, so later
                 // reads must parse them in the same culture.
-                user.saveLastTime = user.freeRewardLastTime = DateTime.Now.ToString();
+                user.saveLastTime = user.freeRewardLastTime = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 InitUnlockedItems();
             }
             else
