@@ -147,7 +147,9 @@ namespace Host
 
             ((GameObject)Resources.Load("Prefabs/Fx_CoinParticle")).AddComponent<FxCoinParticle>().time = 1f;
             ((GameObject)Resources.Load("Prefabs/Contents_Ball")).AddComponent<UiButton>().select = FindComponent.ButtonId.ContentsBall;
-            ((GameObject)Resources.Load("Prefabs/Contents_BallRandom")).AddComponent<UiButton>().select = FindComponent.ButtonId.ContentsBall;
+            UiButton random = ((GameObject)Resources.Load("Prefabs/Contents_BallRandom")).AddComponent<UiButton>();
+            random.select = FindComponent.ButtonId.ContentsBall;
+            random.id = -1;
             ((GameObject)Resources.Load("Prefabs/Contents_Stand")).AddComponent<UiButton>().select = FindComponent.ButtonId.ContentsStand;
         }
 
