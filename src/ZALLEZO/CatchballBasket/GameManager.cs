@@ -541,6 +541,7 @@ namespace ZALLEZO.CatchballBasket
         void GrantBonusReward()
         {
             AddCoin(20);
+            save = true;
         }
 
         void SlideContinuePanel(FindComponent.CanvasGroupToggle panel, bool value)

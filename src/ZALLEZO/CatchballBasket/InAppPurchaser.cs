@@ -111,6 +111,8 @@ namespace ZALLEZO.CatchballBasket
 
         public bool IsPurchased()
         {
+            if (!IsInitialized())
+                return false;
             Product product = _storeController.products.WithID(productId1);
 
             if (product != null && product.hasReceipt)

@@ -267,10 +267,10 @@ namespace ZALLEZO.CatchballBasket
                     GameManager.Instance2.RewardAdsCoin1();
                     break;
 
+                // A skipped or failed ad gives nothing, but hands input back.
                 case ShowResult.Skipped:
-                    break;
-
                 case ShowResult.Failed:
+                    GameManager.Instance2.interactable = true;
                     break;
             }
         }
@@ -286,10 +286,10 @@ namespace ZALLEZO.CatchballBasket
                     GameManager.Instance2.RewardAdsCoin2();
                     break;
 
+                // A skipped or failed ad gives nothing, but hands input back.
                 case ShowResult.Skipped:
-                    break;
-
                 case ShowResult.Failed:
+                    GameManager.Instance2.interactable = true;
                     break;
             }
         }
@@ -322,10 +322,11 @@ namespace ZALLEZO.CatchballBasket
                     GameManager.Instance2.StartPlay(true);
                     break;
 
+                // A skipped or failed ad gives nothing: the countdown runs on and input comes back.
                 case ShowResult.Skipped:
-                    break;
-
                 case ShowResult.Failed:
+                    GameManager.Instance2.continuetimer.on = true;
+                    GameManager.Instance2.interactable = true;
                     break;
             }
         }
