@@ -108,8 +108,8 @@ public class ContinueAndAdsTests
         string folder = Launch.NewFolder();
         Session session = Launch.ToLobby(folder);
         PlayToResult(session);
-        StandIn.Pause(true);    // what was to save is saved, as when the ad's screen comes up
-        StandIn.Pause(false);
+        session.Run("pause");    // what was to save is saved, as when the ad's screen comes up
+        session.Run("resume");
         int coins = session.Game.user.coin;
 
         session.Run("tap RewardAds1");
@@ -117,7 +117,7 @@ public class ContinueAndAdsTests
         session.Run("tap RewardAds2");
         session.Run("wait 2");
         Assert.Equal(coins + 40, session.Game.user.coin);
-        StandIn.Pause(true);
+        session.Run("pause");
 
         Assert.Equal(coins + 40, Launch.ToLobby(folder).Game.user.coin);
     }
@@ -173,7 +173,7 @@ public class ContinueAndAdsTests
         Assert.False(AdMobManager.Instance.BannerVisible);
         Assert.False(offer.raycastTarget);
         Assert.Equal(0f, offer.canvasRenderer.GetAlpha());
-        StandIn.Pause(true);
+        session.Run("pause");
         Assert.True(Launch.ToLobby(folder).Game.user.noAds);
         Assert.Empty(AdMobManager.Instance.Shown);
 
