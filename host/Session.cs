@@ -39,7 +39,7 @@ namespace Host
                     StandIn.Step(Number(words, 1));
                     break;
                 case "tap":
-                    if (!Tap(words)) return "no button " + string.Join(" ", words, 1, words.Length - 1);
+                    if (!Tap(words)) return "no button " + string.Join(" ", words, 1, words.Length - 1) + " on the screen";
                     break;
                 case "touch":
                     Input.TouchDown(Number(words, 1), Number(words, 2));
@@ -78,15 +78,14 @@ namespace Host
         private static float Number(string[] words, int index) =>
             words.Length > index ? float.Parse(words[index], CultureInfo.InvariantCulture) : 0f;
 
-        /// <summary>Presses and releases the button with that id (for shop items, the one with that item index).</summary>
+        /// <summary>Presses and releases the button with that id (for shop items, the one with that item index), where a finger can reach it.</summary>
         private bool Tap(string[] words)
         {
             if (words.Length < 2 || !Enum.TryParse(words[1], out FindComponent.ButtonId id)) return false;
             int? index = words.Length > 2 ? int.Parse(words[2], CultureInfo.InvariantCulture) : (int?)null;
             foreach (UiButton button in StandIn.FindAll<UiButton>())
             {
-                if (button.select != id || (index.HasValue && button.id != index.Value) || !button.gameObject.activeInHierarchy) continue;
-                StandIn.Tap(button.gameObject);
+                if (button.select != id || (index.HasValue && button.id != index.Value) || !StandIn.Tap(button.gameObject)) continue;
                 StandIn.Frame();
                 return true;
             }

@@ -1,7 +1,8 @@
 // Stand-in for the engine's event system (UnityEngine.EventSystems): pointer data, the pointer
 // handler interfaces and a UI hit test. An element is hit where its rect (its world position and
-// size) takes in the point, it is a raycast target and it is shown; elements with no size, as the
-// blank placeholders are, are never hit.
+// size) takes in the point, it is a raycast target and it is shown (no canvas above it is off and
+// no group above it blocks raycasts); elements with no size, as the blank placeholders are, are
+// never hit by a point, but a tap on a shown element is delivered (StandIn.Tap).
 using System.Collections.Generic;
 using UnityEngine.UI;
 
@@ -61,11 +62,24 @@ namespace UnityEngine.EventSystems
             }
         }
 
+        /// <summary>Whether a pointer can reach the object: it is active, its own graphic (if any) takes raycasts, and no canvas above it is off and no group above it blocks.</summary>
+        internal static bool Reaches(GameObject target)
+        {
+            if (!target.activeInHierarchy) return false;
+            foreach (Graphic g in target.GetComponents<Graphic>())
+                if (!g.enabled || !g.raycastTarget) return false;
+            return Shown(target.transform);
+        }
+
         private static bool Shown(Transform t)
         {
             for (; t != null; t = t.parent)
+            {
                 foreach (CanvasGroup cg in t.gameObject.GetComponents<CanvasGroup>())
                     if (!cg.blocksRaycasts) return false;
+                foreach (Canvas canvas in t.gameObject.GetComponents<Canvas>())
+                    if (!canvas.enabled) return false;
+            }
             return true;
         }
 

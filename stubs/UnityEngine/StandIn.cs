@@ -118,9 +118,10 @@ namespace UnityEngine
             HasQuit = true;
         }
 
-        /// <summary>Presses and releases the pointer on a UI object, as the event system would deliver a tap.</summary>
-        public static void Tap(GameObject target)
+        /// <summary>Presses and releases the pointer on a UI object, as the event system would deliver a tap; false when a pointer can't reach it.</summary>
+        public static bool Tap(GameObject target)
         {
+            if (!EventSystem.Reaches(target)) return false;
             var data = new PointerEventData(EventSystem.current) { position = target.transform.position };
             foreach (Component c in target.GetComponents<Component>())
                 if (c is IPointerDownHandler h && Live(c)) h.OnPointerDown(data);
@@ -128,6 +129,7 @@ namespace UnityEngine
                 if (c is IPointerUpHandler h && Live(c)) h.OnPointerUp(data);
             foreach (Component c in target.GetComponents<Component>())
                 if (c is IPointerClickHandler h && Live(c)) h.OnPointerClick(data);
+            return true;
         }
 
         /// <summary>The scene object at the path of names (root first), made as a blank placeholder where nothing is there yet.</summary>

@@ -12,62 +12,29 @@ public class ContinueAndAdsTests
 {
     const string RemoveAdsOffer = "Canvas/Canvas_Button/EndMenu/EndFuncButton/Button_RemoveAds";
 
-    /// <summary>Runs game time until the game is in that state (at most 30 s).</summary>
-    static void WaitFor(Session session, GameState state)
-    {
-        for (int i = 0; i < 300 && session.Game.currentState != state; i++) session.Run("wait 0.1");
-        Assert.Equal(state, session.Game.currentState);
-    }
-
-    /// <summary>From the lobby, starts a run with a swipe and waits, the basket still, for the continue offer.</summary>
-    static void PlayToContinue(Session session)
-    {
-        session.Game.gameSetting.continueCount = 0;
-        session.Run("touch 360 900");
-        session.Run("drag 360 700");
-        session.Run("release");
-        WaitFor(session, GameState.Continue);
-        session.Run("wait 1.2");
-    }
-
-    /// <summary>From the lobby, plays a run, declines the continue and waits for the result screen.</summary>
-    static void PlayToResult(Session session)
-    {
-        PlayToContinue(session);
-        session.Run("tap ContinueEnd");
-        WaitFor(session, GameState.Gameover);
-    }
-
-    static void PlayAgain(Session session)
-    {
-        session.Run("tap Restart");
-        WaitFor(session, GameState.Lobby);
-        PlayToResult(session);
-    }
-
     [Fact]
     public void AFinishedContinueAdResumesTheRunAndASecondMissEndsIt()
     {
         Session session = Launch.ToLobby();
-        PlayToContinue(session);
+        Launch.PlayToContinue(session);
 
         session.Run("tap Continue");
-        WaitFor(session, GameState.Play);
+        Launch.WaitFor(session, GameState.Play);
         Assert.True(session.Game.continuePlay);
         Assert.Equal(new[] { "rewardedVideo" }, Advertisement.Shown);
 
-        WaitFor(session, GameState.Gameover);
+        Launch.WaitFor(session, GameState.Gameover);
     }
 
     [Fact]
     public void NoThanksEndsTheRun()
     {
         Session session = Launch.ToLobby();
-        PlayToContinue(session);
+        Launch.PlayToContinue(session);
 
         session.Run("tap ContinueEnd");
 
-        WaitFor(session, GameState.Gameover);
+        Launch.WaitFor(session, GameState.Gameover);
         Assert.False(session.Game.continuetimer.on);
         Assert.Empty(Advertisement.Shown);
     }
@@ -76,7 +43,7 @@ public class ContinueAndAdsTests
     public void ASkippedContinueAdGivesNothingLeavesInputOnAndTheCountdownEndsTheRun()
     {
         Session session = Launch.ToLobby();
-        PlayToContinue(session);
+        Launch.PlayToContinue(session);
         Advertisement.NextResult = ShowResult.Skipped;
 
         session.Run("tap Continue");
@@ -84,14 +51,14 @@ public class ContinueAndAdsTests
         Assert.Equal(GameState.Continue, session.Game.currentState);
         Assert.True(session.Game.interactable);
         Assert.False(session.Game.continuePlay);
-        WaitFor(session, GameState.Gameover);
+        Launch.WaitFor(session, GameState.Gameover);
     }
 
     [Fact]
     public void AFailedCoinAdGivesNothingAndLeavesInputOn()
     {
         Session session = Launch.ToLobby();
-        PlayToResult(session);
+        Launch.PlayToResult(session);
         int coins = session.Game.user.coin;
         Advertisement.NextResult = ShowResult.Failed;
 
@@ -107,13 +74,11 @@ public class ContinueAndAdsTests
     {
         string folder = Launch.NewFolder();
         Session session = Launch.ToLobby(folder);
-        PlayToResult(session);
+        int coins = Launch.TapOnResult(session, "RewardAds1");
+        session.Run("wait 2");
+        Assert.Equal(coins + 20, session.Game.user.coin);
         session.Run("pause");    // what was to save is saved, as when the ad's screen comes up
         session.Run("resume");
-        int coins = session.Game.user.coin;
-
-        session.Run("tap RewardAds1");
-        session.Run("wait 2");
         session.Run("tap RewardAds2");
         session.Run("wait 2");
         Assert.Equal(coins + 40, session.Game.user.coin);
@@ -128,16 +93,16 @@ public class ContinueAndAdsTests
         Session session = Launch.ToLobby();
         session.Game.gameSetting.showAdsCount = new FindComponent.CustomRangeInt(2, 2);
 
-        PlayToResult(session);
+        Launch.PlayToResult(session);
         Assert.DoesNotContain("interstitial", AdMobManager.Instance.Shown);
-        PlayAgain(session);
+        Launch.PlayAgain(session);
         Assert.Single(AdMobManager.Instance.Shown, "interstitial");
-        PlayAgain(session);
+        Launch.PlayAgain(session);
         Assert.Single(AdMobManager.Instance.Shown, "interstitial");
 
         session.Game.user.noAds = true;
-        PlayAgain(session);
-        PlayAgain(session);
+        Launch.PlayAgain(session);
+        Launch.PlayAgain(session);
         Assert.Single(AdMobManager.Instance.Shown, "interstitial");
     }
 
@@ -145,7 +110,7 @@ public class ContinueAndAdsTests
     public void BuyingFromTheUnpaidStoreLeavesAdsOn()
     {
         Session session = Launch.ToLobby();
-        PlayToResult(session);
+        Launch.PlayToResult(session);
 
         session.Run("tap RemoveAds");
         session.Run("wait 0.5");
@@ -161,7 +126,7 @@ public class ContinueAndAdsTests
         string folder = Launch.NewFolder();
         Session session = Launch.ToLobby(folder);
         session.Game.gameSetting.showAdsCount = new FindComponent.CustomRangeInt(1, 1);
-        PlayToResult(session);    // the interstitial, then the remove-ads offer
+        Launch.PlayToResult(session);    // the interstitial, then the remove-ads offer
         Image offer = StandIn.Placeholder(RemoveAdsOffer).GetComponent<Image>();
         Assert.True(offer.raycastTarget);
         UnityPurchasing.TestMarkBought(InAppPurchaser.productId1);
@@ -206,9 +171,7 @@ public class ContinueAndAdsTests
     public void ExternalAdsOpensTheOtherGamesStorePage()
     {
         Session session = Launch.ToLobby();
-        PlayToResult(session);
-
-        session.Run("tap ExternalAds");
+        Launch.TapOnResult(session, "ExternalAds");
         session.Run("wait 0.5");
 
         Assert.Contains("id=com.ZALLEZO.ClawLand", Assert.Single(Application.OpenedUrls));
@@ -219,9 +182,9 @@ public class ContinueAndAdsTests
     public void TheResultThatDrawsThePromoShowsItsVideoAndThenTheResult()
     {
         Session session = Launch.ToLobby();
-        PlayToResult(session);
+        Launch.PlayToResult(session);
         AdsMovie promo = StandIn.FindAll<AdsMovie>()[0];
-        for (int game = 0; game < 20 && !promo.play; game++) PlayAgain(session);
+        for (int game = 0; game < 20 && !promo.play; game++) Launch.PlayAgain(session);
 
         Assert.True(promo.play);
         Assert.Equal(GameState.Gameover, session.Game.currentState);

@@ -102,19 +102,21 @@ public class LobbyMenuTests
     {
         Session session = Launch.ToLobby();
         GameManager game = session.Game;
-        session.Run("tap RewardRate");
+        int coins = Launch.TapOnResult(session, "RewardRate");
         session.Run("pause");
-        Assert.Equal(0, game.user.coin);
+        Assert.Equal(coins, game.user.coin);
         session.Run("resume");
         session.Run("wait 2");
-        Assert.Equal(20, game.user.coin);
+        Assert.Equal(coins + 20, game.user.coin);
         Assert.Equal(new[] { StoreUrl }, Application.OpenedUrls);
 
-        session.Run("tap Share");
+        session.Run("tap Restart");
+        Launch.WaitFor(session, FindComponent.GameState.Lobby);
+        coins = Launch.TapOnResult(session, "Share");
         session.Run("pause");
         session.Run("resume");
         session.Run("wait 2");
-        Assert.Equal(40, game.user.coin);
+        Assert.Equal(coins + 20, game.user.coin);
         Assert.Contains(AndroidJavaObject.CallLog, call => call.method == "putExtra"
             && (string)call.args[0] == "android.content.Intent.EXTRA_TEXT" && (string)call.args[1] == StoreUrl);
         Assert.Contains(AndroidJavaObject.CallLog, call => call.method == "startActivity");
@@ -122,7 +124,7 @@ public class LobbyMenuTests
         session.Run("pause");
         session.Run("resume");
         session.Run("wait 2");
-        Assert.Equal(40, game.user.coin);
+        Assert.Equal(coins + 20, game.user.coin);
     }
 
     [Fact]
