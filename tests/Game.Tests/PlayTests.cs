@@ -121,6 +121,22 @@ public class PlayTests
     }
 
     [Fact]
+    public void ABallThroughACoinPickupAddsItsCoins()
+    {
+        Session session = Launch.ToLobby();
+        Swipe(session);
+        while (session.Game.trackingBall == null) session.Run("wait 0.1");
+
+        // The 3-coin pickup is shown in the ball's way.
+        session.Game.coinT02.gameObject.SetActive(true);
+        session.Game.coinT02.position = session.Game.trackingBall.transform.position;
+        session.Run("wait 1");
+
+        Assert.Equal(3, session.Game.user.coin);
+        Assert.Equal("3", Label("Canvas/Hud/Icon_Coin/Text_Coin"));
+    }
+
+    [Fact]
     public void ACloudOnScreenDriftsAndWraps()
     {
         Session session = Launch.ToLobby();

@@ -401,7 +401,7 @@ namespace ZALLEZO.CatchballBasket
 
             continuetimer.Reset();
             SlidePanel(continuetimer.root, true);
-            Invoke(() => EnableContinueTimer(), 1);
+            Invoke(new DelayedAction(EnableContinueTimer), 1);
         }
 
         void ResumeGame()
