@@ -24,9 +24,7 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
     }
 
@@ -72,7 +70,6 @@ namespace UnityEngine
                 if (fingerDown)
                 {
                     current.phase = TouchPhase.Stationary;
-                    current.deltaPosition = Vector2.zero;
                 }
                 return;
             }
@@ -80,7 +77,7 @@ namespace UnityEngine
             if (phase == TouchPhase.Began)
             {
                 fingerDown = true;
-                current = new Touch { fingerId = 0, position = position, phase = TouchPhase.Began };
+                current = new Touch { position = position, phase = TouchPhase.Began };
             }
             else if (!fingerDown)
             {
@@ -88,13 +85,11 @@ namespace UnityEngine
             }
             else if (phase == TouchPhase.Moved)
             {
-                current.deltaPosition = position - current.position;
                 current.position = position;
                 current.phase = TouchPhase.Moved;
             }
             else
             {
-                current.deltaPosition = Vector2.zero;
                 current.phase = TouchPhase.Ended;
             }
         }

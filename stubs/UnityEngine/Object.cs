@@ -54,11 +54,6 @@ namespace UnityEngine
             return (T)StandIn.Clone(original, parent);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)StandIn.Clone(original, null);
-        }
-
         /// <summary>Destroys the object at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
@@ -90,7 +85,6 @@ namespace UnityEngine
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
     }
 
     public class Behaviour : Component
@@ -146,13 +140,6 @@ namespace UnityEngine
             StandIn.invokes.RemoveAll(p => p.target == (object)this);
         }
 
-        public void CancelInvoke(string methodName)
-        {
-            StandIn.invokes.RemoveAll(p => p.target == (object)this && p.method.Name == methodName);
-        }
-
-        public bool IsInvoking() => StandIn.invokes.Exists(p => p.target == (object)this);
-
         /// <summary>Runs the routine now up to its first yield, then once a frame or after its waits.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -161,12 +148,6 @@ namespace UnityEngine
             co.Resume();
             return co;
         }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in StandIn.coroutines)
-                if (co.owner == this) co.done = true;
-        }
     }
 
     public sealed class Coroutine
@@ -174,7 +155,6 @@ namespace UnityEngine
         internal readonly MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal float resumeAt;
-        internal Coroutine waitFor;
         internal bool done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -183,11 +163,10 @@ namespace UnityEngine
             stack.Push(routine);
         }
 
-        internal bool Ready => !done && Time.time >= resumeAt && (waitFor == null || waitFor.done);
+        internal bool Ready => !done && Time.time >= resumeAt;
 
         internal void Resume()
         {
-            waitFor = null;
             while (stack.Count > 0)
             {
                 if (Object.IsNull(owner)) { done = true; return; }
@@ -218,10 +197,6 @@ namespace UnityEngine
                 {
                     resumeAt = Time.time + wait.seconds;
                 }
-                else if (current is Coroutine other)
-                {
-                    waitFor = other;
-                }
                 else
                 {
                     resumeAt = Time.time + 1e-6f;
@@ -232,9 +207,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -329,18 +302,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && c is T t) return t;
-            foreach (Transform child in tr.children)
-            {
-                T found = child.go.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default;
-        }
-
         /// <summary>Finds an active object by name, or by a path of names from a root.</summary>
         public static GameObject Find(string name)
         {
@@ -359,13 +320,6 @@ namespace UnityEngine
                 }
             }
             return StandIn.Blank(name, null, true);
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in StandIn.scene)
-                if (!go.destroyed && go.activeInHierarchy && go.tag == tag) return go;
-            return null;
         }
     }
 
@@ -399,15 +353,12 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 up => rotation * Vector3.up;
 
         public Transform parent
         {
             get => parentT;
             set => SetParent(value, true);
         }
-
-        public Transform root => parentT == null ? this : parentT.root;
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {
@@ -457,15 +408,6 @@ namespace UnityEngine
             parentT.children.Add(this);
         }
 
-        public void SetAsFirstSibling()
-        {
-            if (parentT == null) return;
-            parentT.children.Remove(this);
-            parentT.children.Insert(0, this);
-        }
-
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -475,7 +417,6 @@ namespace UnityEngine
             return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
         }
 
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
         public void Rotate(Vector3 eulers) => localRot = localRot * Quaternion.Euler(eulers);

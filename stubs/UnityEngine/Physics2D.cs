@@ -23,8 +23,6 @@ namespace UnityEngine
         public bool simulated = true;
         [NonSerialized] internal Vector2 force;
 
-        public Vector2 position => transform.position;
-
         public void AddForce(Vector2 f, ForceMode2D mode)
         {
             if (mode == ForceMode2D.Impulse) velocity += f / mass;
@@ -89,10 +87,7 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
         public Vector2 relativeVelocity { get; internal set; }
     }
 
@@ -166,8 +161,8 @@ namespace UnityEngine
                         Vector2 va = ra != null ? ra.velocity : Vector2.zero;
                         Vector2 vb = rbB != null ? rbB.velocity : Vector2.zero;
                         Resolve(ra, aDynamic, rbB, bDynamic, normal, depth);
-                        Notify(a, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a, relativeVelocity = vb - va });
-                        Notify(b, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b, relativeVelocity = va - vb });
+                        Notify(a, "OnCollisionEnter2D", new Collision2D { collider = b, relativeVelocity = vb - va });
+                        Notify(b, "OnCollisionEnter2D", new Collision2D { collider = a, relativeVelocity = va - vb });
                     }
                 }
             }

@@ -11,7 +11,6 @@ namespace UnityEngine
     /// <summary>An orthographic camera looking down z; its centre is its transform's world position.</summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public Color backgroundColor = Color.black;
 
@@ -184,7 +183,6 @@ namespace UnityEngine
 
         public MainModule main => new MainModule { system = this };
         public bool isPlaying { get; private set; }
-        public int particleCount => particles.Count;
 
         public void Play() => Play(true);
 
@@ -193,12 +191,6 @@ namespace UnityEngine
             isPlaying = true;
             particles.Clear();
             for (int i = 0; i < maxParticlesValue && i < 1000; i++) particles.Add(new Particle { position = transform.position });
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
-            particles.Clear();
         }
 
         public int GetParticles(Particle[] buffer)
@@ -230,8 +222,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float pitch = 1f;
-        public float volume = 1f;
-        public bool loop;
 
         /// <summary>The clips this source played while enabled, in order.</summary>
         public readonly List<AudioClip> Played = new List<AudioClip>();
@@ -253,10 +243,9 @@ namespace UnityEngine
         public void Stop() => isPlaying = false;
     }
 
-    public class Canvas : Behaviour
-    {
-        public int sortingOrder;
-    }
+
+
+    public class Canvas : Behaviour { }
 
     public class CanvasGroup : Component
     {

@@ -117,7 +117,7 @@ public class ShopTests
 
         UiButton[] balls = StandIn.FindAll<UiButton>().Where(b => b.select == FindComponent.ButtonId.ContentsBall).ToArray();
         Assert.Equal(-1, balls[0].id);
-        Assert.Equal(0, balls[0].transform.GetSiblingIndex());
+        Assert.Same(balls[0].transform, balls[0].transform.parent.GetChild(0));
         AssertItems(balls.Skip(1).ToArray(), game.balls, game.user.unlockBall);
         AssertItems(StandIn.FindAll<UiButton>().Where(b => b.select == FindComponent.ButtonId.ContentsStand).ToArray(), game.stands, game.user.unlockStand);
     }
