@@ -34,6 +34,7 @@ public static class SpiralTween {
     static readonly List<Tween> tweens = new List<Tween>(); // the pool; a tween's slot is its index
     static uint counter; // handed-out count, the high half of a tween's id
     static int ticking = -1; // slot being ticked, which a listener must not get as a new tween
+    static Runner runner; // the hidden object's component that ticks the tweens
 
 #endregion
 
@@ -119,13 +120,13 @@ public static class SpiralTween {
     }
 
     /// <summary>
-    /// Hands out a free pooled tween of the transform's object, reset and filled in. The runner is
-    /// looked up rather than kept: a new scene drops it, and the old scene's tweens with it.
+    /// Hands out a free pooled tween of the transform's object, reset and filled in. A new scene
+    /// destroys the runner, and the old scene's tweens go with it.
     /// </summary>
     static Tween Take(Transform transform, TweenProperty property, Vector3 to, float time) {
-        if (Object.FindObjectOfType<Runner>() == null) {
+        if (runner == null) {
             cancelAll();
-            new GameObject("~SpiralTween").AddComponent<Runner>();
+            runner = new GameObject("~SpiralTween").AddComponent<Runner>();
         }
 
         int slot = 0;

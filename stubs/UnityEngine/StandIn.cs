@@ -41,6 +41,12 @@ namespace UnityEngine
         /// <summary>Empties the scene and sets every clock, input and record back to its start.</summary>
         public static void Reset()
         {
+            // The old scene is unloaded: whatever still holds its objects sees them destroyed.
+            foreach (GameObject go in scene)
+            {
+                foreach (Component c in go.components) c.destroyed = true;
+                go.destroyed = true;
+            }
             scene.Clear();
             pendingDestroy.Clear();
             invokes.Clear();
