@@ -138,23 +138,12 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>The scene object at the path of names (root first), made as a blank placeholder where nothing is there yet.</summary>
+        /// <summary>The scene object at the path of names (root first); a missing root is made as a blank placeholder, whose missing children Transform.Find makes blank too.</summary>
         public static GameObject Placeholder(string path)
         {
             string[] parts = path.Split('/');
             GameObject root = scene.Find(go => !go.destroyed && go.tr.parentT == null && go.name == parts[0]) ?? Blank(parts[0], null, true);
-            return parts.Length == 1 ? root : Blank(root, path.Substring(parts[0].Length + 1));
-        }
-
-        private static GameObject Blank(GameObject root, string rest)
-        {
-            Transform t = root.tr;
-            foreach (string part in rest.Split('/'))
-            {
-                Transform next = t.children.Find(c => !c.destroyed && c.go.name == part);
-                t = next ?? Blank(part, t, t.go.inScene).tr;
-            }
-            return t.go;
+            return parts.Length == 1 ? root : root.tr.Find(path.Substring(parts[0].Length + 1)).go;
         }
 
         private static bool Live(Component c) => !c.destroyed && c.go.activeInHierarchy && (!(c is Behaviour b) || b.enabled);
