@@ -42,12 +42,7 @@ namespace UnityEngine
         public static void Reset()
         {
             // The old scene is unloaded: whatever still holds its objects sees them destroyed.
-            foreach (GameObject go in scene)
-            {
-                foreach (Component c in go.components) c.destroyed = true;
-                go.destroyed = true;
-            }
-            scene.Clear();
+            foreach (GameObject go in scene.ToArray()) MarkDestroyed(go);
             pendingDestroy.Clear();
             invokes.Clear();
             coroutines.Clear();
