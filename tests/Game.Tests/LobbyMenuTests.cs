@@ -131,10 +131,7 @@ public class LobbyMenuTests
     public void LeaderboardShowsTheBoardThatGotTheBestScore()
     {
         Session session = Launch.ToLobby();
-        session.Run("touch 360 300");
-        session.Run("drag 360 600");
-        session.Run("release");
-        for (int i = 0; i < 60 && session.Game.currentState != FindComponent.GameState.Gameover; i++) session.Run("wait 1");
+        Launch.PlayToResult(session);
         session.Run("key Escape");
         session.Run("wait 2");
         Assert.Equal(FindComponent.GameState.Lobby, session.Game.currentState);
