@@ -73,11 +73,11 @@ namespace ZALLEZO.CatchballBasket
             this.appliedStandId = standId;
             for (int index = 0; index < this.stands.Length; ++index)
             {
-                // Only the selected stand's object is switched differently from all the others.
+                // Only the selected stand's object is left active.
                 if (index == standId)
-                    this.stands[index].stand.gameObject.SetActive(false);
-                else
                     this.stands[index].stand.gameObject.SetActive(true);
+                else
+                    this.stands[index].stand.gameObject.SetActive(false);
             }
             // The controller is pointed at the chosen stand's transform and net parts, so catching
             // uses that stand.
@@ -218,7 +218,7 @@ namespace ZALLEZO.CatchballBasket
             {
                 if (!this.user.unlockStand[index])
                 {
-                    flag = true;
+                    flag = false;
                     break;
                 }
             }
@@ -966,7 +966,7 @@ namespace ZALLEZO.CatchballBasket
         {
             // Behaviour of this key depends on the state. During play it opens the exit prompt, on
             // the bonus result it quits, and in menus it acts only while input is allowed.
-            if (Input.GetKeyDown(KeyCode.I))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 if (this.currentState == FindComponent.GameState.Play)
                 {
