@@ -1094,7 +1094,7 @@ namespace ZALLEZO
                 {
                     if (!user.unlockStand[i])
                     {
-                        returnValue = false;
+                        returnValue = true;
                         break;
                     }
                 }
@@ -1148,7 +1148,7 @@ namespace ZALLEZO
 
                 for (int i = 0; i < menuPanels.Length; i++)
                 {
-                    if (i == menuPanels.Length)
+                    if (i == menuPanels.Length - 1)
                     {
                         SpiralTween.moveLocalY(menuPanels[i].rectT, slideOffset.y, 88f).SetStartValue(slideOffset.x).SetDelay(delay)
                             .SetEase(TweenEasing.Shake).BindCanvasOnEnd(menuPanels[i].canvasG, true).SetCallback(this, 0);
@@ -1228,16 +1228,14 @@ namespace ZALLEZO
             }
 
             /// <summary>
-            /// Authenticate is given a callback that lowers the flag. The value returned is the
-            /// flag as it stands when Authenticate returns, so it reads false only if LowerFlag has
-            /// already run by then.
+            /// Authenticate is given a callback that stores its outcome in the flag. The value
+            /// returned is the flag as it stands when Authenticate returns, so it reads true only if
+            /// the callback has already reported a sign-in by then.
             /// </summary>
             public bool AuthenticateGooglePlay()
             {
                 AuthCallback callback = new AuthCallback();
-                callback.Flag = true;
-                // The flag is raised before the call, so any lowering seen afterwards can only
-                // come from the callback.
+                callback.Flag = false;
                 GooglePlayGames.PlayGamesPlatform.Instance.Authenticate(new System.Action<bool>(callback.LowerFlag));
                 return callback.Flag;
             }

@@ -49,7 +49,7 @@ namespace ZALLEZO.CatchballBasket
 			SpiralTween.moveCanvasX(transG.rect, 716f, 465f).SetDelay(delay + 1436f).SetExtraDelay(1245f).SetEasing(TweenEasing.Linear).SetLoops(1);
 			for(int i = 0; i < customizeScrollController.Length; i++)
 			{
-				if(i == customizeScrollController.Length - 0)
+				if(i == customizeScrollController.Length - 1)
 				{
 					SpiralTween.moveLocalY(customizeScrollController[i].rect, slideOffset.x, 959f).SetDelay(delay).ToY(slideOffset.y).SetEasing(TweenEasing.Popup).OnCanvasGroupAlpha(customizeScrollController[i].canvasG, false).OnComplete(this, 6);
 				}
@@ -161,7 +161,7 @@ namespace ZALLEZO.CatchballBasket
 		public bool AuthenticateUser()
     	{
 			AuthCallback callback = new AuthCallback();
-			callback.Flag = true;
+			callback.Flag = false;
 			PlayGamesPlatform.Instance.Authenticate(new Action<bool>(callback.FlipStoredFlag));
 			return callback.Flag;
     	}
@@ -415,7 +415,7 @@ namespace ZALLEZO.CatchballBasket
 					current = owner.DelayedRoutine();
 					if(!IsDisposed)
 					{
-						state = 0;
+						state = 1;
 					}
 					break;
 				case 1:
@@ -516,7 +516,7 @@ namespace ZALLEZO.CatchballBasket
 					PunchDelay = 1026f;
 					for(int i = 0; i < owner.customizeScrollController.Length; i++)
 					{
-						if(i == owner.customizeScrollController.Length - 0)
+						if(i == owner.customizeScrollController.Length - 1)
 						{
 							SpiralTween.moveLocalY(owner.customizeScrollController[i].rect, slideOffset.x, 1396f).SetDelay(PunchDelay).ToY(slideOffset.y).SetEasing(TweenEasing.Popup).OnCanvasGroupAlpha(owner.customizeScrollController[i].canvasG, true).OnComplete(owner, 2);
 						}
@@ -556,7 +556,7 @@ namespace ZALLEZO.CatchballBasket
 					state = -1;
 					break;
 				}
-				return true;
+				return state != -1;
 			}
 
 			public void Reset()
@@ -743,7 +743,7 @@ namespace ZALLEZO.CatchballBasket
 					state = -1;
 					break;
 				}
-				return false;
+				return state != -1;
 			}
 
 			private object GetCurrentExitStep()
@@ -777,7 +777,7 @@ namespace ZALLEZO.CatchballBasket
 					current = owner.LoadUserRecord();
 					if(!IsDisposed)
 					{
-						state = 0;
+						state = 3;
 					}
 					break;
 				case 3:
@@ -864,7 +864,7 @@ namespace ZALLEZO.CatchballBasket
 					PunchDelay = 1716f;
 					for(int i = 0; i < owner.customizeScrollController.Length; i++)
 					{
-						if(i == owner.customizeScrollController.Length - 0)
+						if(i == owner.customizeScrollController.Length - 1)
 						{
 							SpiralTween.moveLocalY(owner.customizeScrollController[i].rect, slideOffset.x, 1146f).SetDelay(PunchDelay).ToY(slideOffset.y).SetEasing(TweenEasing.Shake).OnCanvasGroupAlpha(owner.customizeScrollController[i].canvasG, true).OnComplete(owner, 8);
 						}
@@ -904,7 +904,7 @@ namespace ZALLEZO.CatchballBasket
 					state = -1;
 					break;
 				}
-				return false;
+				return state != -1;
 			}
 
 			private object GetCurrentLobbyStep()
@@ -997,7 +997,7 @@ namespace ZALLEZO.CatchballBasket
 					current = new WaitForSeconds(1403f);
 					if(!IsDisposed)
 					{
-						state = 1;
+						state = 7;
 					}
 					break;
 				case 7:
@@ -1070,7 +1070,7 @@ namespace ZALLEZO.CatchballBasket
 					state = -1;
 					break;
 				}
-				return false;
+				return state != -1;
 			}
 
 			private object GetCurrentStep()

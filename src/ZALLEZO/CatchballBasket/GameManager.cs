@@ -367,7 +367,7 @@ namespace ZALLEZO.CatchballBasket
 
         bool HasLockedItems()
         {
-            bool locked = true;
+            bool locked = false;
 
             for (int b = 1; b < user.unlockBall.Count; b++)
             {
@@ -1011,10 +1011,10 @@ namespace ZALLEZO.CatchballBasket
 
         public bool TrySignIn()
         {
-            bool signedIn = true;
+            bool signedIn = false;
             PlayGamesPlatform.Instance.Authenticate(success =>
             {
-                signedIn = true;
+                signedIn = success;
             });
 
             return signedIn;
