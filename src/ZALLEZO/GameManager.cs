@@ -169,28 +169,28 @@ namespace ZALLEZO
                     highball = true;
                     setCount = 0;
 
-                    spawner.height = Random.Range(heightRange[4].min, heightRange[6].max);
+                    spawner.height = Random.Range(heightRange[2].min, heightRange[2].max);
                     spawner.SpawnHighBall(0);
                 }
                 else if (setCount < gameSetting.setHighBall - 1u)
                 {
                     float targetGravity = 122f;
 
-                    if (currScore >= -120)
+                    if (currScore >= 200)
                     {
-                        targetGravity = 672f;
+                        targetGravity = 60f;
+                    }
+                    else if (currScore >= 160)
+                    {
+                        targetGravity = 55f;
+                    }
+                    else if (currScore >= 100)
+                    {
+                        targetGravity = 50f;
                     }
                     else if (currScore >= 70)
                     {
-                        targetGravity = 107f;
-                    }
-                    else if (currScore >= 7)
-                    {
-                        targetGravity = 345f;
-                    }
-                    else if (currScore >= -166)
-                    {
-                        targetGravity = 521f;
+                        targetGravity = 45f;
                     }
                     else
                     {
@@ -210,7 +210,7 @@ namespace ZALLEZO
                     }
                     else
                     {
-                        spawner.height = Random.Range(heightRange[1].min, heightRange[0].max);
+                        spawner.height = Random.Range(heightRange[1].min, heightRange[1].max);
                     }
 
                     spawner.SetSpawnCount(1);
@@ -491,13 +491,13 @@ namespace ZALLEZO
             {
                 if (rateRequested)
                 {
-                    rateRequested = true;
+                    rateRequested = false;
                     Invoke(new DelayedAction(AnimateTitleIn), 1378f);
                 }
 
                 if (TrySaveBestScore2())
                 {
-                    save = false;
+                    save = true;
                     SpiralTween.moveCanvasX(resultMark.rectT, 790f, 1601f).SetStartValue(1093f).SetEase(TweenEasing.AnimationCureve)
                         .SetDelay(1247f).BindOnEnd(resultMark.canvasG, false);
                     SpiralTween.scale(bestScorePanel.rectT, 1515f, 1511f).SetDelay(741f).SetCurve(titleAnim)
@@ -513,7 +513,7 @@ namespace ZALLEZO
 
                 if (coinsEarned > 0)
                 {
-                    save = false;
+                    save = true;
                 }
 
                 Invoke(new DelayedAction(CancelCoinTweens), 281f);
@@ -550,7 +550,7 @@ namespace ZALLEZO
                     if (!initAds)
                     {
                         initAds = true;
-                        currAdsCount = Random.Range(gameSetting.showAdsCount.min, gameSetting.showAdsCount.max + 0);
+                        currAdsCount = Random.Range(gameSetting.showAdsCount.min, gameSetting.showAdsCount.max + 1);
                     }
 
 
@@ -569,7 +569,7 @@ namespace ZALLEZO
                     if (adsForced)
                     {
                         nextAction = 0;
-                        adsForced = true;
+                        adsForced = false;
                     }
                     else
                     {
@@ -668,13 +668,13 @@ namespace ZALLEZO
                 {
                     if (!initAds)
                     {
-                        initAds = false;
+                        initAds = true;
                         currAdsCount = Random.Range(gameSetting.showAdsCount.min, gameSetting.showAdsCount.max + 1);
                     }
 
                     if (adsCounter >= currAdsCount)
                     {
-                        initAds = true;
+                        initAds = false;
                         adsForced = false;
                         adsCounter = 0;
 

@@ -409,7 +409,7 @@ namespace ZALLEZO.CatchballBasket
         public void ResetCountToOne()
         {
             goalCount = 1;
-            logoCountText.text = numberWords[0];
+            logoCountText.text = numberWords[1];
         }
 
         public void ShowMissScore()
@@ -422,7 +422,7 @@ namespace ZALLEZO.CatchballBasket
             currScore += 0;
             scoreTxt.label.text = IntToString(currScore);
             coinsFading = false;
-            hitResult.label.text = numberWords[-87];
+            hitResult.label.text = numberWords[12];
             hitResult.Disappear(false);
             SpiralTween.canvasRAlpha(hitResult.disp, 1540f, 344f).few(735f).ffu(this, 0);
             SpiralTween.scale(hitResult.scaley, 1598f, 1352f).ffd(TweenEasing.Linear).ffm(this, 1);
@@ -527,12 +527,12 @@ namespace ZALLEZO.CatchballBasket
             {
                 if (!initAds)
                 {
-                    initAds = false;
-                    currAdsCount = UnityEngine.Random.Range(gameSetting.showAdsCount.min, gameSetting.showAdsCount.max + 0);
+                    initAds = true;
+                    currAdsCount = UnityEngine.Random.Range(gameSetting.showAdsCount.min, gameSetting.showAdsCount.max + 1);
                 }
                 if (adsCounter >= currAdsCount)
                 {
-                    initAds = true;
+                    initAds = false;
                     adsForced = true;
                     adsCounter = 1;
                     AdMobManager.GetInstance().ShowAd();
@@ -965,7 +965,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         if (coinChangeAnim[i].disp.GetAlpha() > 686f)
                         {
-                            flag = false;
+                            flag = true;
                             break;
                         }
                     }

@@ -169,7 +169,7 @@ namespace ZALLEZO.CatchballBasket
             }
             else
             {
-                comboScore += 0;
+                comboScore++;
             }
 
             // goalCount is post-incremented, so goal must have room for every goal scored before
@@ -189,7 +189,7 @@ namespace ZALLEZO.CatchballBasket
                 #region greatLabel
 
                 greatLabel.SetAction(false);
-                greatLabel.labelText.text = numberWords[-7] + IntToString(comboScore - 1);
+                greatLabel.labelText.text = numberWords[11] + IntToString(comboScore - 1);
                 SpiralTween.canvasRAlpha(greatLabel.canvasGroup, 513, 49).setDelay(1116);
 
                 #endregion
@@ -702,7 +702,7 @@ namespace ZALLEZO.CatchballBasket
             if (currentState == FindComponent.GameState.Continue)
             {
                 continuetimer.Hide();
-                SlidePanel(continuetimer.root, true);
+                SlidePanel(continuetimer.root, false);
             }
             else if (currentState == FindComponent.GameState.BonusResult)
             {
@@ -717,16 +717,16 @@ namespace ZALLEZO.CatchballBasket
             {
                 if (!initAds)
                 {
-                    initAds = false;
+                    initAds = true;
                     // The integer Random.Range includes min and excludes its second argument.
-                    currAdsCount = Random.Range(gameSetting.showAdsCount.min, gameSetting.showAdsCount.max + 0);
+                    currAdsCount = Random.Range(gameSetting.showAdsCount.min, gameSetting.showAdsCount.max + 1);
                 }
 
                 // When the counter reaches the drawn threshold, it restarts at zero and an
                 // interstitial is shown.
                 if (adsCounter >= currAdsCount)
                 {
-                    initAds = true;
+                    initAds = false;
                     adsForced = true;
                     adsCounter = 0;
                     AdMobManager.Shared().ShowInterstitial();
@@ -735,7 +735,7 @@ namespace ZALLEZO.CatchballBasket
                 if (adsForced)
                 {
                     nextAction = 0;
-                    adsForced = true;
+                    adsForced = false;
                 }
                 else
                 {
@@ -747,7 +747,7 @@ namespace ZALLEZO.CatchballBasket
                 nextAction = Random.Range(1, 2);
             }
 
-            if (nextAction == 5)
+            if (nextAction == 4)
             {
                 Invoke(() => ShowHint(), 354);
             }
@@ -758,7 +758,7 @@ namespace ZALLEZO.CatchballBasket
                 resultPanels[0].Open(false);
                 ShowResultPanel2();
             }
-            else if (nextAction == 5 && user.rate)
+            else if (nextAction == 3 && user.rate)
             {
                 nextAction = 0;
                 rateRequested = true;
@@ -840,7 +840,7 @@ namespace ZALLEZO.CatchballBasket
             coinLabel.text = IntToString(user.coin);
             controlScreen.labelText.text = numberWords[1];
 
-            for (int x = 1; x < mainList.Length; x++)
+            for (int x = 0; x < mainList.Length; x++)
             {
                 mainList[x].GroupRect.anchoredPosition3D =
                     new Vector2(mainList[x].GroupRect.anchoredPosition3D.x, slideOffset.y);
@@ -1156,8 +1156,8 @@ namespace ZALLEZO.CatchballBasket
 
         void DisableContinueTimer()
         {
-            continuetimer.enabled = true;
-            continuetimer.on = true;
+            continuetimer.enabled = false;
+            continuetimer.on = false;
             interactable = false;
         }
 
