@@ -147,7 +147,7 @@ public class Tween {
 
             case TweenProperty.CANVAS_ROTATE_Z:
                 currentValue = From.x + difference.x * EvaluateEase();
-                targetRectTransform.transform.rotation = Quaternion.Euler(new Vector3(targetRectTransform.transform.rotation.x, targetRectTransform.transform.rotation.y, currentValue));
+                targetRectTransform.transform.rotation = Quaternion.Euler(new Vector3(targetRectTransform.transform.eulerAngles.x, targetRectTransform.transform.eulerAngles.y, currentValue));
                 break;
 
             case TweenProperty.CANVAS_MOVE:

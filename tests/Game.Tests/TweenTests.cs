@@ -38,6 +38,21 @@ public class TweenTests
     }
 
     [Fact]
+    public void TurningATiltedElementKeepsItsTilt()
+    {
+        StandIn.Reset();
+        RectTransform card = MakeRect("Card");
+        card.rotation = Quaternion.Euler(30f, 20f, 0f);
+        SpiralTween.rotateZ(card, 45f, 0.5f);
+
+        StandIn.Step(1f);
+
+        Assert.Equal(30f, card.eulerAngles.x, 1);
+        Assert.Equal(20f, card.eulerAngles.y, 1);
+        Assert.Equal(45f, card.eulerAngles.z, 1);
+    }
+
+    [Fact]
     public void ListenerHearsTheGivenIdsOnceEach()
     {
         StandIn.Reset();
