@@ -118,7 +118,7 @@ public class SwipeReciever : MonoBehaviour {
 		if (isSwiping) {
 			Vector2 t;
 			t.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
-			t.y = Input.GetTouch(1).position.y - lastTouchPosition.y;
+			t.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
 			lastTouchPosition = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
 			Vector2 p = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
@@ -158,7 +158,7 @@ public class SwipeReciever : MonoBehaviour {
 				}
 			}
 
-			if (t.phase == TouchPhase.Ended) {
+			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) {
 				// Clearing isSwiping stops the per-frame measuring, and OnSwipeEnded fires only if
 				// the threshold was passed.
 				isSwiping = false;
@@ -169,8 +169,8 @@ public class SwipeReciever : MonoBehaviour {
 			}
 		}
 
-		// A touch that ends without an Ended phase (cancelled, or two fingers lifted together)
-		// leaves isSwiping set; with no finger down there is nothing to measure.
+		// Two fingers lifted in the same frame give no single Ended touch; with no finger down
+		// there is nothing to measure.
 		if (isSwiping && Input.touchCount > 0) {
 			Vector2 t;
 			// The delta is per frame because lastTouchPosition is overwritten right after. For
@@ -223,11 +223,11 @@ public class SwipeReciever : MonoBehaviour {
 
 		if (isSwiping) {
 			Vector2 t;
-			t.x = Input.GetTouch(1).position.x - lastTouchPosition.x;
-			t.y = Input.GetTouch(1).position.y - lastTouchPosition.y;
-			lastTouchPosition = new Vector2(Input.GetTouch(1).position.x, Input.GetTouch(1).position.y);
+			t.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
+			t.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
+			lastTouchPosition = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
-			Vector2 p = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(1).position.y);
+			Vector2 p = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
 			if (Mathf.Abs(t.x) > horizontalSwipeThreshold || Mathf.Abs(t.y) > verticalSwipeThreshold) {
 				if (!isSwipeActive) {
@@ -243,8 +243,8 @@ public class SwipeReciever : MonoBehaviour {
 		if (GameManager.Instance2.isClick)
 			return;
 
-		if (Input.touchCount == 0) {
-			Touch t = Input.GetTouch(1);
+		if (Input.touchCount == 1) {
+			Touch t = Input.GetTouch(0);
 
 			if (t.phase == TouchPhase.Began) {
 				lastTouchPosition = t.position;
@@ -269,9 +269,9 @@ public class SwipeReciever : MonoBehaviour {
 			Vector2 t;
 			t.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
 			t.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
-			lastTouchPosition = new Vector2(Input.GetTouch(1).position.x, Input.GetTouch(1).position.y);
+			lastTouchPosition = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
-			Vector2 p = new Vector2(Input.GetTouch(1).position.x, Input.GetTouch(1).position.y);
+			Vector2 p = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
 			if (Mathf.Abs(t.x) > horizontalSwipeThreshold || Mathf.Abs(t.y) > verticalSwipeThreshold) {
 				if (!isSwipeActive) {
