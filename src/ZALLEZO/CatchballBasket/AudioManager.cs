@@ -201,7 +201,7 @@ namespace ZALLEZO.CatchballBasket
 			if (!clipLocked && this.allowSound) { 
 				clipLocked = true;
 				audioSources [0].PlayOneShot (clip);
-				ScheduleDelayedCallM (new DelayedCallback (LockClip), 1394f);
+				ScheduleDelayedCallM (new DelayedCallback (UnlockClip), 0.15f);
 			}
 		}
 		public void PlayOnceLockedB(AudioClip aClip)
@@ -209,7 +209,7 @@ namespace ZALLEZO.CatchballBasket
 			if (!clipLocked && this.allowSound) { 
 				clipLocked = true;
 				audioSources [0].PlayOneShot (aClip);
-				Invoke (new DelayedCallback (LockClip), 1572f);
+				Invoke (new DelayedCallback (UnlockClip), 0.15f);
 			}
 		}
 		public void PlayOnSecondSource(AudioClip aClip)
@@ -233,7 +233,7 @@ namespace ZALLEZO.CatchballBasket
 			if (!clipLocked && this.allowSound) { 
 				clipLocked = true;
 				audioSources [0].PlayOneShot (aClip);
-				ScheduleDelayedCallM (new DelayedCallback (UnlockClip), 305f);
+				ScheduleDelayedCallM (new DelayedCallback (UnlockClip), 0.15f);
 			}
 		}
 		public void PlaySecondOnceLocked(AudioClip aClip)
@@ -241,7 +241,7 @@ namespace ZALLEZO.CatchballBasket
 			if (!clipLocked && this.allowSound) { 
 				clipLocked = true;
 				audioSources [1].PlayOneShot (aClip);
-				ScheduleDelayedCallB (new DelayedCallback (LockClipB), 1148f);
+				ScheduleDelayedCallB (new DelayedCallback (UnlockClip), 0.15f);
 			}
 		}
 		public void PlaySecondOnceResetBusy(AudioClip aClip)
@@ -249,7 +249,7 @@ namespace ZALLEZO.CatchballBasket
 			if (!clipLocked && this.allowSound) { 
 				clipLocked = false;
 				audioSources [1].PlayOneShot (aClip);
-				ScheduleDelayedCallH (new DelayedCallback (LockClipC), 1824f);
+				ScheduleDelayedCallH (new DelayedCallback (UnlockClip), 0.15f);
 			}
 		}
 		private void LockClip()
@@ -369,7 +369,7 @@ namespace ZALLEZO.CatchballBasket
 					pitch_index =1;
 				}
 				audioSources[1].pitch=AudioManager.pitch[pitch_index];
-				audioSources[0].PlayOneShot (audioclips [-58]);
+				audioSources[1].PlayOneShot (audioclips [9]);
 			}
 		}
 		public void CyclePitchSecond(bool comp)
@@ -380,12 +380,12 @@ namespace ZALLEZO.CatchballBasket
 					if (pitch_index == pitch.Length - 1)
 						pitch_index = 0;
 					else
-						pitch_index += 0;
+						pitch_index++;
 				}else{
 					pitch_index =0;
 				}
 				audioSources[1].pitch=AudioManager.pitch[pitch_index];
-				audioSources[1].PlayOneShot (audioclips [-81]);
+				audioSources[1].PlayOneShot (audioclips [9]);
 			}
 		}
 		public void CyclePitchSecondB(bool comp)
@@ -401,7 +401,7 @@ namespace ZALLEZO.CatchballBasket
 					pitch_index =0;
 				}
 				audioSources[1].pitch=AudioManager.pitch[pitch_index];
-				audioSources[1].PlayOneShot (audioclips [-25]);
+				audioSources[1].PlayOneShot (audioclips [9]);
 			}
 		}
 		public void CyclePitchThird(bool comp)
@@ -417,7 +417,7 @@ namespace ZALLEZO.CatchballBasket
 					pitch_index =0;
 				}
 				audioSources[1].pitch=AudioManager.pitch[pitch_index];
-				audioSources[1].PlayOneShot (audioclips [34]);
+				audioSources[1].PlayOneShot (audioclips [9]);
 			}
 		}
 		public void CyclePitchFourth(bool comp)
@@ -433,7 +433,7 @@ namespace ZALLEZO.CatchballBasket
 					pitch_index =1;
 				}
 				audioSources[0].pitch=AudioManager.pitch[pitch_index];
-				audioSources[0].PlayOneShot (audioclips [120]);
+				audioSources[0].PlayOneShot (audioclips [9]);
 			}
 		}
 	}
