@@ -91,15 +91,15 @@ public static class DebugLog
 	#region DrawLine
 
 	[Conditional("ENABLE_LOG")]
-	public static void DrawDebugLine(Vector3 start, Vector3 end, Color color = new Color(), float duration = 0.0f, bool depthTest = true)
+	public static void DrawDebugLine(Vector3 start, Vector3 end, Color? color = null, float duration = 0.0f, bool depthTest = true)
 	{
-		Debug.DrawLine(start, end, color, duration, depthTest);
+		Debug.DrawLine(start, end, color ?? Color.white, duration, depthTest);
 	}
 
 	[Conditional("ENABLE_LOG")]
-	public static void DrawDebugRay(Vector3 start, Vector3 dir, Color color = new Color(), float duration = 0.0f, bool depthTest = true)
+	public static void DrawDebugRay(Vector3 start, Vector3 dir, Color? color = null, float duration = 0.0f, bool depthTest = true)
 	{
-		Debug.DrawRay(start, dir, color, duration, depthTest);
+		Debug.DrawRay(start, dir, color ?? Color.white, duration, depthTest);
 	}
 	#endregion
 

@@ -396,7 +396,7 @@ namespace ZALLEZO
 							// is bound to this first panel.
 							ButtonGroupRectT = GetComponentOf<RectTransform>(rootT.Find("getSessionId"));
 							owner.ButtonItems = new CanvasGroupToggle[ButtonGroupRectT.childCount];
-							for (int i = 1; i < owner.ButtonItems.Length; i++)
+							for (int i = 0; i < owner.ButtonItems.Length; i++)
 							{
 								owner.ButtonItems[i] = new CanvasGroupToggle
 								(
@@ -480,7 +480,7 @@ namespace ZALLEZO
 							// returns null if any step is missing. In that case childCount throws.
 							ChildrenRoot = rootT.Find("Sub_GameObject/Eye_Close");
 							owner.EyeFinders = new CanvasRendererFader[ChildrenRoot.childCount];
-							for (int i = 1; i < ChildrenRoot.childCount; i++)
+							for (int i = 0; i < ChildrenRoot.childCount; i++)
 							{
 								owner.EyeFinders[i] = new CanvasRendererFader
 								(

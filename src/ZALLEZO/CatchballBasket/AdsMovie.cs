@@ -32,6 +32,8 @@ namespace ZALLEZO.CatchballBasket
 
         private void OnDisable()
         {
+            // Stop also drops a preparation under way, so the next play prepares again.
+            isPreparing = false;
             com.Stop();
         }
 
@@ -69,6 +71,7 @@ namespace ZALLEZO.CatchballBasket
             else
             {
                 // 動画を停止
+                isPreparing = false;
                 com.Stop();
             }
         }

@@ -279,9 +279,7 @@ namespace ZALLEZO.CatchballBasket
             {
                 fall = false;
                 bonusSprite.sortingOrder = 8;
-                // Only a Coin passes this check, yet star_sprite and star_animation are assigned
-                // in Awake for stars alone.
-                if (select == BonusCoinKind.Coin)
+                if (select == BonusCoinKind.Star)
                 {
                     star_animation.sortingOrder = star_sprite.sortingOrder = 1;
                 }
@@ -297,8 +295,7 @@ namespace ZALLEZO.CatchballBasket
             {
                 fall = true;
                 bonusSprite.sortingOrder = 7;
-                // The same holds here: this branch reads the star renderers when select is Coin.
-                if (select == BonusCoinKind.Coin)
+                if (select == BonusCoinKind.Star)
                 {
                     star_animation.sortingOrder = star_sprite.sortingOrder = 5;
                 }
