@@ -17,7 +17,7 @@ namespace ZALLEZO.CatchballBasket
             public void Restart()
             {
                 disposed = false;
-                state = -1;
+                state = 0;
             }
 
             private object GetCurrentObject()
