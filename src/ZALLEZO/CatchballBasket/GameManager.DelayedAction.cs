@@ -1,6 +1,6 @@
 namespace ZALLEZO.CatchballBasket
 {
-    public partial class GameManager : GameProperties ,IGameCallbacks,IGameStateHandler
+    public partial class GameManager : GameProperties ,IGameCallbacks,ITweenListener
     {
         /// <summary>
         /// Parameterless callback type, so deferred game actions carry no arguments.

@@ -6,7 +6,7 @@ namespace ZALLEZO
 {
     namespace CatchballBasket
     {
-        public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
+        public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
         {
             // Names this part uses for the interface objects that GameProperties finds at setup.
             ref CanvasTextFader scoreView => ref BallTapFinder;

@@ -6,7 +6,7 @@ using System;
 
 namespace ZALLEZO.CatchballBasket
 {
-    public partial class GameManager : GameProperties, ButtonClickHandler, ITweenListener
+    public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
     {
         // Names this part uses for the interface objects that GameProperties finds at setup.
         enum Option { BGM = 0, SFX = 1 }

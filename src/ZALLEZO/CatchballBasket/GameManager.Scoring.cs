@@ -12,7 +12,7 @@ using UnityEngine.UI;
 
 namespace ZALLEZO.CatchballBasket
 {
-    public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
+    public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
     {
         // Names this part uses for the interface objects that GameProperties finds at setup.
         ref CanvasTextFader scoreTxt => ref BallTapFinder;

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace ZALLEZO.CatchballBasket
 {
-    public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
+    public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
     {
         /// <summary>
         /// The engine starts the start-up coroutine with the scene.

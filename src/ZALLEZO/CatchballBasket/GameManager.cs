@@ -4,7 +4,7 @@ using GooglePlayGames;
 
 namespace ZALLEZO.CatchballBasket
 {
-    public partial class GameManager : GameProperties, IGameCallbacks, IGameStateHandler
+    public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
     {
         // Names this part uses for the interface objects that GameProperties finds at setup.
         ref CanvasTextFader controlScreen => ref BallTapFinder;

@@ -1,6 +1,3 @@
-global using ButtonClickHandler = ZALLEZO.CatchballBasket.IGameCallbacks;
-global using IGameStateHandler = ITweenListener;
-
 using UnityEngine;
 
 namespace ZALLEZO.CatchballBasket
