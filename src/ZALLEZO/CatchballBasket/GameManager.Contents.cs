@@ -9,10 +9,10 @@ namespace ZALLEZO.CatchballBasket
     public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
     {
         // Names this part uses for the interface objects that GameProperties finds at setup.
-        Transform BallContents => AddCoinText.GroupRect;
+        Transform BallContents => contentBalls.GroupRect;
         RectTransform randomArea;
         FindComponent.TwoRendererFader[] ballArray;
-        Transform StandContents => ConnectionLabel.GroupRect;
+        Transform StandContents => contentStands.GroupRect;
         FindComponent.TwoRendererFader[] standArray;
 
         /// <summary>

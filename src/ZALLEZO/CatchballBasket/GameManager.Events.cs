@@ -10,42 +10,41 @@ namespace ZALLEZO.CatchballBasket
     public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
     {
         // Names this part uses for the interface objects that GameProperties finds at setup.
-        CanvasRenderer bonusGameR => BonusRenderer;
-        ref CanvasRendererFader bonusGameRObj => ref InvitationFinder;
-        ImageRaycastFader[] rewardAds => BonusSlots;
-        UnityEngine.UI.ScrollRect storeScrollRect => PlayerScroll;
-        ref CanvasGroupToggle contentManagerUI => ref AddCoinText;
-        ref CanvasGroupToggle contentManagerUI2 => ref ConnectionLabel;
-        ref DualRendererToggle standStoreButtonRT => ref BottomBarFinder;
-        ref DualRendererToggle ballStoreButtonRT => ref TopBarFinder;
-        Canvas mainManager => EndMenuCanvas;
-        ref CanvasGroupToggle overUI => ref StatsFinder;
-        RectTransform selectedBallRectT => LeftRectT;
+        CanvasRenderer bonusGameR => bonusButtonActive;
+        ref CanvasRendererFader bonusGameRObj => ref bonusButtonCoin;
+        ImageRaycastFader[] rewardAds => endMenuButtons;
+        UnityEngine.UI.ScrollRect storeScrollRect => customizeScroll;
+        ref CanvasGroupToggle contentManagerUI => ref contentBalls;
+        ref CanvasGroupToggle contentManagerUI2 => ref contentStands;
+        ref DualRendererToggle standStoreButtonRT => ref standTab;
+        ref DualRendererToggle ballStoreButtonRT => ref ballTab;
+        Canvas mainManager => fxCanvas;
+        ref CanvasGroupToggle overUI => ref endMenu;
+        RectTransform selectedBallRectT => selectBallRectT;
         RectTransform selectedBallPosBackupRectT => randomArea;
         TwoRendererFader[] ballSelectBtnRectT => ballArray;
-        RectTransform selectedStandRectT => RightRectT;
+        RectTransform selectedStandRectT => selectStandRectT;
         TwoRendererFader[] standSelectBtnRectT => standArray;
-        CanvasGroup scoreUI => ProbabilityGroup;
-        CanvasRenderer bgColor => TweenRenderer;
-        DualRendererGroup[] optionBtn => PerfectItems;
-        Canvas quitProcessor => SuccessCanvas;
-        ref AdsMovieFader adsBackControl => ref CouponFinder;
-        ref CanvasRendererFader rewardBackground => ref ResultFinder;
-        CanvasRendererFader[] trackingObject => EyeFinders;
-        ref ImageFader loadingUI => ref BallPrefabFinder;
-        ref CanvasToggle touchBlocker => ref SecondaryPopup;
-        Canvas bonusGameProcessor => SessionsCanvas;
-        ref CanvasRendererFader unlockHintUI => ref CallbacksFinder;
-        ref CanvasGroupToggle scorePop => ref BannerFinder;
-        ref CanvasToggle eventBlocker => ref PrimaryPopup;
-        ref CanvasGroupToggle comboPop => ref IconBadge;
-        RectTransform optionBtnImage => ErrorRectT;
+        CanvasGroup scoreUI => bonusResultGroup;
+        CanvasRenderer bgColor => bonusGameSubtitle;
+        DualRendererGroup[] optionBtn => subButtons;
+        Canvas quitProcessor => scoreCanvas;
+        ref AdsMovieFader adsBackControl => ref adsMovie;
+        ref CanvasRendererFader rewardBackground => ref freeCoinIcon;
+        CanvasRendererFader[] trackingObject => fxAddCoins;
+        ref ImageFader loadingUI => ref startImage;
+        ref CanvasToggle touchBlocker => ref buttonCanvas;
+        Canvas bonusGameProcessor => titleCanvas;
+        ref CanvasRendererFader unlockHintUI => ref customGetImage;
+        ref CanvasGroupToggle scorePop => ref fxAddCoin;
+        ref CanvasToggle eventBlocker => ref customCanvas;
+        ref CanvasGroupToggle comboPop => ref newRecordBadge;
+        RectTransform optionBtnImage => settingIconRectT;
         void SetContinueUiVisible(bool value) => MainUiOut(value);
-        UnityEngine.UI.Text coinText => BonusTimerText;
-        FxCoinParticle coinShower => CoinParticle;
-        RectTransform noticeRT => BallRandomRectT;
-        RectTransform trackingArrowRT => ComboRectT;
-        UnityEngine.UI.Text bestScore => PassedLabel;
+        FxCoinParticle coinShower => fxCoinParticle;
+        RectTransform noticeRT => bonusResultCoinRectT;
+        RectTransform trackingArrowRT => fxScoreRectT;
+        UnityEngine.UI.Text bestScore => bestText;
 
         public void UpdateBonusGameCanvas()
         {

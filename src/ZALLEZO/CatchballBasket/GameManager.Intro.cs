@@ -14,24 +14,23 @@ namespace ZALLEZO.CatchballBasket
 	public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
 	{
 		// Names this part uses for the interface objects that GameProperties finds at setup.
-		Canvas titleCanvas => SessionsCanvas;
-		ref CanvasToggle guideHand => ref SecondaryPopup;
-		ref CanvasGroupToggle resumeG => ref IconBadge;
-		ref CanvasRendererFader titleLogo => ref PlayersFinder;
-		ref ImageFader quitGroup => ref BallPrefabFinder;
-		ref CanvasRendererFader transG => ref ConnectionFinder;
-		CanvasGroupToggle[] customizeScrollController => ButtonItems;
-		UnityEngine.UI.Text stateText => StatusText;
-		UnityEngine.UI.Text coin => BonusTimerText;
+		ref CanvasToggle guideHand => ref buttonCanvas;
+		ref CanvasGroupToggle resumeG => ref newRecordBadge;
+		ref CanvasRendererFader titleLogo => ref titleImage;
+		ref ImageFader quitGroup => ref startImage;
+		ref CanvasRendererFader transG => ref dragIcon;
+		CanvasGroupToggle[] customizeScrollController => firstMenuButtons;
+		UnityEngine.UI.Text stateText => heightText;
+		UnityEngine.UI.Text coin => coinText;
 		TwoRendererFader[] ballOnOff => ballArray;
 		TwoRendererFader[] standOnOff => standArray;
-		RectTransform currBallRectT => LeftRectT;
-		RectTransform currStandRectT => RightRectT;
-		ref CanvasRendererFader resultCanvasG => ref VoidFinder;
-		Canvas lobbyCanvas => EndMenuCanvas;
-		ref CanvasToggle customController => ref PrimaryPopup;
-		UnityEngine.UI.ScrollRect customizeCanvas => PlayerScroll;
-		ref CanvasGroupToggle lobbyRoom => ref SignInFinder;
+		RectTransform currBallRectT => selectBallRectT;
+		RectTransform currStandRectT => selectStandRectT;
+		ref CanvasRendererFader resultCanvasG => ref quitImage;
+		Canvas lobbyCanvas => fxCanvas;
+		ref CanvasToggle customController => ref customCanvas;
+		UnityEngine.UI.ScrollRect customizeCanvas => customizeScroll;
+		ref CanvasGroupToggle lobbyRoom => ref customizeRoot;
 		RectTransform ballButton => randomArea;
 
 		public void PlayIntroSequence(float delay)

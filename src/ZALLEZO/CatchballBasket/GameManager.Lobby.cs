@@ -9,40 +9,37 @@ namespace ZALLEZO
         public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
         {
             // Names this part uses for the interface objects that GameProperties finds at setup.
-            ref CanvasTextFader scoreView => ref BallTapFinder;
-            ref CanvasTextFader scoreEffect => ref TitleFinder;
-            ref CanvasTextFader bonusCoinView => ref TapButtonFinder;
-            Text userCoinText => BonusTimerText;
-            Text bestScoreText => PassedLabel;
-            ref CanvasGroupToggle bestScorePanel => ref IconBadge;
-            ref CanvasGroupToggle lobbyPanel => ref QuestsLabel;
-            ref CanvasGroupToggle resultMark => ref StatsFinder;
-            ref CanvasGroupToggle optionPanel => ref SignInFinder;
-            ref CanvasGroupToggle ballList => ref AddCoinText;
-            ref CanvasGroupToggle standList => ref ConnectionLabel;
-            CanvasGroupToggle[] menuPanels => ButtonItems;
-            ref CanvasRendererFader titlePanel => ref PlayersFinder;
-            ref ImageFader playButton => ref BallPrefabFinder;
-            ref CanvasRendererFader rankButton => ref ConnectionFinder;
-            ref CanvasRendererFader bonusButton => ref InvitationFinder;
-            ref CanvasRendererFader coinHint => ref CallbacksFinder;
-            ImageRaycastFader[] resultButtons => BonusSlots;
-            CanvasRenderer bonusTimeCanvas => BonusRenderer;
-            CanvasRenderer bonusTitleCanvas => TweenRenderer;
-            CanvasGroup bonusResultCanvasG => ProbabilityGroup;
-            ScrollRect customizeScroll => PlayerScroll;
-            RectTransform highballText => ComboRectT;
-            RectTransform ballSelectMarker => LeftRectT;
-            RectTransform standSelectMarker => RightRectT;
+            ref CanvasTextFader scoreView => ref scoreLabel;
+            ref CanvasTextFader scoreEffect => ref fxScoreLabel;
+            ref CanvasTextFader bonusCoinView => ref bonusResultLabel;
+            Text userCoinText => coinText;
+            Text bestScoreText => bestText;
+            ref CanvasGroupToggle bestScorePanel => ref newRecordBadge;
+            ref CanvasGroupToggle lobbyPanel => ref heightPanel;
+            ref CanvasGroupToggle resultMark => ref endMenu;
+            ref CanvasGroupToggle optionPanel => ref customizeRoot;
+            ref CanvasGroupToggle ballList => ref contentBalls;
+            ref CanvasGroupToggle standList => ref contentStands;
+            CanvasGroupToggle[] menuPanels => firstMenuButtons;
+            ref CanvasRendererFader titlePanel => ref titleImage;
+            ref ImageFader playButton => ref startImage;
+            ref CanvasRendererFader rankButton => ref dragIcon;
+            ref CanvasRendererFader bonusButton => ref bonusButtonCoin;
+            ref CanvasRendererFader coinHint => ref customGetImage;
+            ImageRaycastFader[] resultButtons => endMenuButtons;
+            CanvasRenderer bonusTimeCanvas => bonusButtonActive;
+            CanvasRenderer bonusTitleCanvas => bonusGameSubtitle;
+            CanvasGroup bonusResultCanvasG => bonusResultGroup;
+            RectTransform highballText => fxScoreRectT;
+            RectTransform ballSelectMarker => selectBallRectT;
+            RectTransform standSelectMarker => selectStandRectT;
             RectTransform randomBallSlot => randomArea;
             TwoRendererFader[] ballSlots => ballArray;
             TwoRendererFader[] standSlots => standArray;
-            ref DualRendererToggle ballTab => ref TopBarFinder;
-            ref DualRendererToggle standTab => ref BottomBarFinder;
-            ref CanvasToggle customizePanel => ref PrimaryPopup;
-            ref CanvasToggle mainPanel => ref SecondaryPopup;
-            Canvas customizeBtn => SuccessCanvas;
-            Canvas mainUiRaycaster => SessionsCanvas;
+            ref CanvasToggle customizePanel => ref customCanvas;
+            ref CanvasToggle mainPanel => ref buttonCanvas;
+            Canvas customizeBtn => scoreCanvas;
+            Canvas mainUiRaycaster => titleCanvas;
 
             //-------------------- Variables
 
@@ -1120,7 +1117,7 @@ namespace ZALLEZO
 
             void ShowHint()
             {
-                CouponFinder.Show(true);
+                adsMovie.Show(true);
             }
 
             public void RandomCheck()

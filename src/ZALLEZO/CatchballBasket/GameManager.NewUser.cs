@@ -11,12 +11,12 @@ namespace ZALLEZO.CatchballBasket
         // Names this part uses for the interface objects that GameProperties finds at setup.
         enum Option { BGM = 0, SFX = 1 }
         RectTransform randomBallBtnRectT => randomArea;
-        Canvas tutorialManager => EndMenuCanvas;
-        ref CanvasRendererFader title => ref PlayersFinder;
-        CanvasGroupToggle[] textBoard => ButtonItems;
+        Canvas tutorialManager => fxCanvas;
+        ref CanvasRendererFader title => ref titleImage;
+        CanvasGroupToggle[] textBoard => firstMenuButtons;
         enum TestStateAction { TitleTween = 7 }
-        ref CanvasRendererFader backImage => ref ConnectionFinder;
-        ref ImageFader recordCup => ref BallPrefabFinder;
+        ref CanvasRendererFader backImage => ref dragIcon;
+        ref ImageFader recordCup => ref startImage;
 
         /// <summary>
         /// Startup coroutine: every yield runs in order, so skins, spawner and controller are ready

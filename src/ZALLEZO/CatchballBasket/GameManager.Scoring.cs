@@ -15,38 +15,38 @@ namespace ZALLEZO.CatchballBasket
     public partial class GameManager : GameProperties, IGameCallbacks, ITweenListener
     {
         // Names this part uses for the interface objects that GameProperties finds at setup.
-        ref CanvasTextFader scoreTxt => ref BallTapFinder;
-        ref CanvasGroupToggle popupPanel => ref IconBadge;
-        ref CanvasGroupToggle hudPanel => ref QuestsLabel;
-        Text logoCountText => StatusText;
-        ref ImageFader debugmask => ref BallPrefabFinder;
-        ImageRaycastFader[] contentsCtrller => BonusSlots;
-        ref CanvasRendererFader continueBtn => ref ResultFinder;
-        ref AdsMovieFader bonusPopup => ref CouponFinder;
-        ref CanvasRendererFader hintWord => ref CallbacksFinder;
-        CanvasRenderer bonusGameTimeDim => BonusRenderer;
-        ref CanvasRendererFader bonusTimerPanel => ref InvitationFinder;
-        RectTransform customizeWindowImg => ErrorRectT;
-        DualRendererGroup[] customizeWindow => PerfectItems;
-        CanvasRenderer bonusGameDim => TweenRenderer;
-        ref CanvasTextFader hitResult => ref TitleFinder;
-        ref CanvasRendererFader perfectTimesPos => ref HintFinder;
-        RectTransform hitScore => ScoreRectT;
-        ref CanvasTextFader perfectTimesTxt => ref SubtitleFinder;
-        CanvasRendererFader[] coinChangeAnim => EyeFinders;
-        ref CanvasGroupToggle influStr => ref BannerFinder;
-        Text influStrTxt => BannerText;
-        ref CanvasGroupToggle menuPanel => ref SignInFinder;
-        ScrollRect loadingWindow => PlayerScroll;
-        RectTransform ballCursor => LeftRectT;
-        RectTransform standCursor => RightRectT;
+        ref CanvasTextFader scoreTxt => ref scoreLabel;
+        ref CanvasGroupToggle popupPanel => ref newRecordBadge;
+        ref CanvasGroupToggle hudPanel => ref heightPanel;
+        Text logoCountText => heightText;
+        ref ImageFader debugmask => ref startImage;
+        ImageRaycastFader[] contentsCtrller => endMenuButtons;
+        ref CanvasRendererFader continueBtn => ref freeCoinIcon;
+        ref AdsMovieFader bonusPopup => ref adsMovie;
+        ref CanvasRendererFader hintWord => ref customGetImage;
+        CanvasRenderer bonusGameTimeDim => bonusButtonActive;
+        ref CanvasRendererFader bonusTimerPanel => ref bonusButtonCoin;
+        RectTransform customizeWindowImg => settingIconRectT;
+        DualRendererGroup[] customizeWindow => subButtons;
+        CanvasRenderer bonusGameDim => bonusGameSubtitle;
+        ref CanvasTextFader hitResult => ref fxScoreLabel;
+        ref CanvasRendererFader perfectTimesPos => ref fxPerfectImage;
+        RectTransform hitScore => fxPerfectRectT;
+        ref CanvasTextFader perfectTimesTxt => ref fxPerfectLabel;
+        CanvasRendererFader[] coinChangeAnim => fxAddCoins;
+        ref CanvasGroupToggle influStr => ref fxAddCoin;
+        Text influStrTxt => fxAddCoinText;
+        ref CanvasGroupToggle menuPanel => ref customizeRoot;
+        ScrollRect loadingWindow => customizeScroll;
+        RectTransform ballCursor => selectBallRectT;
+        RectTransform standCursor => selectStandRectT;
         RectTransform randomBallBtnRect => randomArea;
         TwoRendererFader[] customizeBallBtns => ballArray;
         TwoRendererFader[] customizeStandBtns => standArray;
-        ref CanvasToggle questCtrller => ref PrimaryPopup;
-        ref CanvasToggle scoreCtrller => ref SecondaryPopup;
-        Canvas loadingDim => SuccessCanvas;
-        Canvas privacyPolicy => SessionsCanvas;
+        ref CanvasToggle questCtrller => ref customCanvas;
+        ref CanvasToggle scoreCtrller => ref buttonCanvas;
+        Canvas loadingDim => scoreCanvas;
+        Canvas privacyPolicy => titleCanvas;
         void RefreshMenu(bool value) => MainUiOut(value);
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace ZALLEZO.CatchballBasket
             if (currentState != FindComponent.GameState.BonusGame)
             {
                 interactable = false;
-                EndMenuCanvas.enabled = true;
+                fxCanvas.enabled = true;
                 loadingDim.enabled = true;
                 // simplePlay continues the current run without resetting coins. A fresh start
                 // clears coinsEarned and counts one round toward the ad threshold.

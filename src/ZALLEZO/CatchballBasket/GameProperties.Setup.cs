@@ -53,87 +53,87 @@ namespace ZALLEZO.CatchballBasket
                 // returns an active object named "Canvas", and a null result throws here.
                 rootT = GameObject.Find("Canvas").transform;
                 owner.canvasRectT = GetComponentOf<RectTransform>(rootT);
-                owner.BallTapFinder = new CanvasTextFader(rootT, "Canvas_Score/Text_Score", false);
-                owner.IconBadge = new CanvasGroupToggle(rootT, "Canvas_Score/Text_Score/NewRecord", false, false);
+                owner.scoreLabel = new CanvasTextFader(rootT, "Canvas_Score/Text_Score", false);
+                owner.newRecordBadge = new CanvasGroupToggle(rootT, "Canvas_Score/Text_Score/NewRecord", false, false);
                 // The new-record badge starts at half size.
-                owner.IconBadge.GroupRect.localScale = Vector2.one * 0.5f;
-                owner.QuestsLabel = new CanvasGroupToggle(rootT, "Hud/Image_HeightBG", false, false);
-                owner.StatusText = FindComponentByName<Text>(rootT, "Hud/Image_HeightBG/Text_Height");
-                owner.PassedLabel = FindComponentByName<Text>(rootT, "Hud/Icon_Best/Text_Best");
-                owner.BonusTimerText = FindComponentByName<Text>(rootT, "Hud/Icon_Coin/Text_Coin");
+                owner.newRecordBadge.GroupRect.localScale = Vector2.one * 0.5f;
+                owner.heightPanel = new CanvasGroupToggle(rootT, "Hud/Image_HeightBG", false, false);
+                owner.heightText = FindComponentByName<Text>(rootT, "Hud/Image_HeightBG/Text_Height");
+                owner.bestText = FindComponentByName<Text>(rootT, "Hud/Icon_Best/Text_Best");
+                owner.coinText = FindComponentByName<Text>(rootT, "Hud/Icon_Coin/Text_Coin");
                 owner.coinRootRectT = FindComponentByName<RectTransform>(rootT, "Hud/Icon_Coin");
                 owner.coinDummyRectT = FindComponentByName<RectTransform>(rootT, "Hud/CoinDummy");
                 owner.basketNav = new ImageFader(rootT, "Canvas_Fx/Icon_Nav", false);
-                owner.PlayersFinder = new CanvasRendererFader(rootT, "Canvas_Title/Title/Image_Title", false);
-                owner.BallPrefabFinder = new ImageFader(rootT, "Canvas_Title/Title/Image_Start", false);
-                owner.ConnectionFinder = new CanvasRendererFader(rootT, "Canvas_Title/Title/Icon_Drag", false);
+                owner.titleImage = new CanvasRendererFader(rootT, "Canvas_Title/Title/Image_Title", false);
+                owner.startImage = new ImageFader(rootT, "Canvas_Title/Title/Image_Start", false);
+                owner.dragIcon = new CanvasRendererFader(rootT, "Canvas_Title/Title/Icon_Drag", false);
                 BonusPanelT = rootT.Find("Canvas_Button/EndMenu/EndFuncButton");
-                owner.BonusSlots = new ImageRaycastFader[4];
+                owner.endMenuButtons = new ImageRaycastFader[4];
                 // This assumes EndFuncButton has at least four children, taken by index 0 to 3.
                 for (int i = 0; i < 4; i++) {
-                    owner.BonusSlots[i] = new ImageRaycastFader(BonusPanelT, i, false);
+                    owner.endMenuButtons[i] = new ImageRaycastFader(BonusPanelT, i, false);
                 }
-                owner.ResultFinder = new CanvasRendererFader(BonusPanelT, "Icon_FreeCoin", false);
+                owner.freeCoinIcon = new CanvasRendererFader(BonusPanelT, "Icon_FreeCoin", false);
                 StiffnessTransform = rootT.Find("Canvas_Button/EndMenu/Button_Ads");
                 owner.continuetimer = Object.FindObjectOfType<ContinueTimer>();
-                owner.CouponFinder = new AdsMovieFader(StiffnessTransform, "Mask/RawImage_Ads", false);
+                owner.adsMovie = new AdsMovieFader(StiffnessTransform, "Mask/RawImage_Ads", false);
                 ButtonGroupRectT = GetComponentOf<RectTransform>(rootT.Find("Canvas_Button/FirstMenu"));
                 // The array is sized from the live child count, so every child of FirstMenu gets a
                 // toggle whatever the menu holds.
-                owner.ButtonItems = new CanvasGroupToggle[ButtonGroupRectT.childCount];
-                for (int i = 0; i < owner.ButtonItems.Length; i++) {
-                    owner.ButtonItems[i] = new CanvasGroupToggle(ButtonGroupRectT, i, true, true);
+                owner.firstMenuButtons = new CanvasGroupToggle[ButtonGroupRectT.childCount];
+                for (int i = 0; i < owner.firstMenuButtons.Length; i++) {
+                    owner.firstMenuButtons[i] = new CanvasGroupToggle(ButtonGroupRectT, i, true, true);
                 }
                 owner.bonusGameTime = new CanvasTextFader(ButtonGroupRectT, "Button_BonusGame/Text_Timer", false);
-                owner.BonusRenderer = FindComponentByName<CanvasRenderer>(ButtonGroupRectT, "Button_BonusGame/Button_Active");
-                owner.InvitationFinder = new CanvasRendererFader(ButtonGroupRectT, "Button_BonusGame/Icon_Coin", false);
+                owner.bonusButtonActive = FindComponentByName<CanvasRenderer>(ButtonGroupRectT, "Button_BonusGame/Button_Active");
+                owner.bonusButtonCoin = new CanvasRendererFader(ButtonGroupRectT, "Button_BonusGame/Icon_Coin", false);
                 // The active overlay of the bonus button starts fully transparent.
-                owner.BonusRenderer.SetAlpha(0.0f);
-                owner.ErrorRectT = FindComponentByName<RectTransform>(ButtonGroupRectT, "Button_Setting/Icon_Setting");
+                owner.bonusButtonActive.SetAlpha(0.0f);
+                owner.settingIconRectT = FindComponentByName<RectTransform>(ButtonGroupRectT, "Button_Setting/Icon_Setting");
                 // ButtonGroupRectT is reused here for SubButton, so every FirstMenu lookup has to
                 // come before this line.
                 ButtonGroupRectT = GetComponentOf<RectTransform>(rootT.Find("Canvas_Button/SubButton"));
-                owner.PerfectItems = new DualRendererGroup[ButtonGroupRectT.childCount];
-                for (int i = 0; i < owner.PerfectItems.Length; i++) {
+                owner.subButtons = new DualRendererGroup[ButtonGroupRectT.childCount];
+                for (int i = 0; i < owner.subButtons.Length; i++) {
                     // Child 2 always starts on. Every other child reads user.option at its own
                     // index, so option needs an entry for each of those indices.
                     if (i == 2) {
-                        owner.PerfectItems[i] = new DualRendererGroup(ButtonGroupRectT, i, true, false);
+                        owner.subButtons[i] = new DualRendererGroup(ButtonGroupRectT, i, true, false);
                     } else {
-                        owner.PerfectItems[i] = new DualRendererGroup(ButtonGroupRectT, i, GameManager.Instance2.user.option[i], false);
+                        owner.subButtons[i] = new DualRendererGroup(ButtonGroupRectT, i, GameManager.Instance2.user.option[i], false);
                     }
                 }
-                owner.StatsFinder = new CanvasGroupToggle(rootT, "Canvas_Button/EndMenu", false, false);
-                owner.CallbacksFinder = new CanvasRendererFader(rootT, "Canvas_Button/FirstMenu/Button_Custom/Image_Get", false);
-                owner.VoidFinder = new CanvasRendererFader(rootT, "Canvas_Title/Image_Quit", false);
-                owner.TapButtonFinder = new CanvasTextFader(rootT, "Hud/BonusGame_Result/Text_Coin", true);
-                owner.BallRandomRectT = FindComponentByName<RectTransform>(rootT, "Hud/BonusGame_Result/Icon_Coin");
-                owner.TweenRenderer = FindComponentByName<CanvasRenderer>(rootT, "Hud/Subtitle_BonusGame");
-                owner.ProbabilityGroup = FindComponentByName<CanvasGroup>(rootT, "Hud/BonusGame_Result");
+                owner.endMenu = new CanvasGroupToggle(rootT, "Canvas_Button/EndMenu", false, false);
+                owner.customGetImage = new CanvasRendererFader(rootT, "Canvas_Button/FirstMenu/Button_Custom/Image_Get", false);
+                owner.quitImage = new CanvasRendererFader(rootT, "Canvas_Title/Image_Quit", false);
+                owner.bonusResultLabel = new CanvasTextFader(rootT, "Hud/BonusGame_Result/Text_Coin", true);
+                owner.bonusResultCoinRectT = FindComponentByName<RectTransform>(rootT, "Hud/BonusGame_Result/Icon_Coin");
+                owner.bonusGameSubtitle = FindComponentByName<CanvasRenderer>(rootT, "Hud/Subtitle_BonusGame");
+                owner.bonusResultGroup = FindComponentByName<CanvasGroup>(rootT, "Hud/BonusGame_Result");
                 // The bonus-game subtitle and result group start hidden through alpha, not by
                 // deactivation.
-                owner.TweenRenderer.SetAlpha(0.0f);
-                owner.ProbabilityGroup.alpha = 0.0f;
-                owner.ComboRectT = FindComponentByName<RectTransform>(rootT, "Canvas_Fx/Fx_Score");
-                owner.ScoreRectT = FindComponentByName<RectTransform>(rootT, "Canvas_Fx/Fx_Score/Fx_Perfect");
-                owner.TitleFinder = new CanvasTextFader(rootT, "Canvas_Fx/Fx_Score/Fx_Score", false);
-                owner.HintFinder = new CanvasRendererFader(rootT, "Canvas_Fx/Fx_Score/Fx_Perfect/Image_Perfect", false);
-                owner.SubtitleFinder = new CanvasTextFader(rootT, "Canvas_Fx/Fx_Score/Fx_Perfect/Text_Perfect", false);
+                owner.bonusGameSubtitle.SetAlpha(0.0f);
+                owner.bonusResultGroup.alpha = 0.0f;
+                owner.fxScoreRectT = FindComponentByName<RectTransform>(rootT, "Canvas_Fx/Fx_Score");
+                owner.fxPerfectRectT = FindComponentByName<RectTransform>(rootT, "Canvas_Fx/Fx_Score/Fx_Perfect");
+                owner.fxScoreLabel = new CanvasTextFader(rootT, "Canvas_Fx/Fx_Score/Fx_Score", false);
+                owner.fxPerfectImage = new CanvasRendererFader(rootT, "Canvas_Fx/Fx_Score/Fx_Perfect/Image_Perfect", false);
+                owner.fxPerfectLabel = new CanvasTextFader(rootT, "Canvas_Fx/Fx_Score/Fx_Perfect/Text_Perfect", false);
                 owner.fx1Coin = FindComponentByName<FxCoinTrail>(rootT, "Canvas_Fx/Fx_1Coin");
                 owner.fx3Coin = FindComponentByName<FxCoinTrail>(rootT, "Canvas_Fx/Fx_3Coin");
                 ChildrenRoot = rootT.Find("Canvas_Fx/Fx_Score/Fx_AddCoinRoot");
-                owner.EyeFinders = new CanvasRendererFader[ChildrenRoot.childCount];
+                owner.fxAddCoins = new CanvasRendererFader[ChildrenRoot.childCount];
                 for (int i = 0; i < ChildrenRoot.childCount; i++) {
-                    owner.EyeFinders[i] = new CanvasRendererFader(ChildrenRoot, i, false);
+                    owner.fxAddCoins[i] = new CanvasRendererFader(ChildrenRoot, i, false);
                 }
                 // The prefab has to sit under a Resources folder at this path. If the loaded asset
                 // is not a GameObject, the cast yields null and Instantiate fails. The instance is
                 // parented to the owner.
                 InstanceT = Object.Instantiate(Resources.Load("Prefabs/Fx_CoinParticle") as GameObject, owner.transform).transform;
-                owner.CoinParticle = InstanceT.GetComponent<FxCoinParticle>();
-                owner.BannerFinder = new CanvasGroupToggle(rootT, "Canvas_Fx/Fx_AddCoin", false, false);
-                owner.BannerFinder.GroupRect.localScale = Vector2.one * 0.5f;
-                owner.BannerText = FindComponentByName<Text>(rootT, "Canvas_Fx/Fx_AddCoin/Text_AddCoin");
+                owner.fxCoinParticle = InstanceT.GetComponent<FxCoinParticle>();
+                owner.fxAddCoin = new CanvasGroupToggle(rootT, "Canvas_Fx/Fx_AddCoin", false, false);
+                owner.fxAddCoin.GroupRect.localScale = Vector2.one * 0.5f;
+                owner.fxAddCoinText = FindComponentByName<Text>(rootT, "Canvas_Fx/Fx_AddCoin/Text_AddCoin");
                 owner.camRootT = GameObject.Find("CamRoot").transform;
                 owner.mainCam = Camera.main;
                 // This is the world x of the right screen edge pulled in by 0.7 units. For
@@ -148,24 +148,24 @@ namespace ZALLEZO.CatchballBasket
                 // does not return inactive objects.
                 owner.coinT01.gameObject.SetActive(false);
                 owner.coinT02.gameObject.SetActive(false);
-                owner.SignInFinder = new CanvasGroupToggle(rootT, "Canvas_Custom/Customize", false, false);
-                owner.PlayerScroll = FindComponentByName<ScrollRect>(rootT, "Canvas_Custom/Customize/ScrollView");
+                owner.customizeRoot = new CanvasGroupToggle(rootT, "Canvas_Custom/Customize", false, false);
+                owner.customizeScroll = FindComponentByName<ScrollRect>(rootT, "Canvas_Custom/Customize/ScrollView");
                 // Scrolling in the customise view starts disabled.
-                owner.PlayerScroll.enabled = false;
-                owner.AddCoinText = new CanvasGroupToggle(rootT, "Canvas_Custom/Customize/ScrollView/Viewport/ContentBalls", false, false);
-                owner.ConnectionLabel = new CanvasGroupToggle(rootT, "Canvas_Custom/Customize/ScrollView/Viewport/ContentStands", false, false);
-                owner.LeftRectT = FindComponentByName<RectTransform>(rootT, "Canvas_Custom/Customize/ScrollView/Viewport/ContentBalls/Image_SelectBall");
-                owner.RightRectT = FindComponentByName<RectTransform>(rootT, "Canvas_Custom/Customize/ScrollView/Viewport/ContentStands/Image_SelectStand");
-                owner.TopBarFinder = new DualRendererToggle(rootT.Find("Canvas_Custom/Customize/TapButton_Ball"), false);
-                owner.BottomBarFinder = new DualRendererToggle(rootT.Find("Canvas_Custom/Customize/TapButton_Stand"), false);
-                owner.PrimaryPopup = new CanvasToggle(rootT.Find("Canvas_Custom"));
-                owner.SecondaryPopup = new CanvasToggle(rootT.Find("Canvas_Button"));
-                owner.EndMenuCanvas = GetComponentOf<Canvas>(rootT.Find("Canvas_Fx"));
-                owner.SessionsCanvas = GetComponentOf<Canvas>(rootT.Find("Canvas_Title"));
-                owner.SuccessCanvas = GetComponentOf<Canvas>(rootT.Find("Canvas_Score"));
+                owner.customizeScroll.enabled = false;
+                owner.contentBalls = new CanvasGroupToggle(rootT, "Canvas_Custom/Customize/ScrollView/Viewport/ContentBalls", false, false);
+                owner.contentStands = new CanvasGroupToggle(rootT, "Canvas_Custom/Customize/ScrollView/Viewport/ContentStands", false, false);
+                owner.selectBallRectT = FindComponentByName<RectTransform>(rootT, "Canvas_Custom/Customize/ScrollView/Viewport/ContentBalls/Image_SelectBall");
+                owner.selectStandRectT = FindComponentByName<RectTransform>(rootT, "Canvas_Custom/Customize/ScrollView/Viewport/ContentStands/Image_SelectStand");
+                owner.ballTab = new DualRendererToggle(rootT.Find("Canvas_Custom/Customize/TapButton_Ball"), false);
+                owner.standTab = new DualRendererToggle(rootT.Find("Canvas_Custom/Customize/TapButton_Stand"), false);
+                owner.customCanvas = new CanvasToggle(rootT.Find("Canvas_Custom"));
+                owner.buttonCanvas = new CanvasToggle(rootT.Find("Canvas_Button"));
+                owner.fxCanvas = GetComponentOf<Canvas>(rootT.Find("Canvas_Fx"));
+                owner.titleCanvas = GetComponentOf<Canvas>(rootT.Find("Canvas_Title"));
+                owner.scoreCanvas = GetComponentOf<Canvas>(rootT.Find("Canvas_Score"));
                 // The customise canvas and the score canvas start hidden.
-                owner.PrimaryPopup.CanvasToggleStep04(false);
-                owner.SuccessCanvas.enabled = false;
+                owner.customCanvas.CanvasToggleStep04(false);
+                owner.scoreCanvas.enabled = false;
 
                 // This yields null once, so a Unity coroutine resumes on the next frame. State 1
                 // then makes the next MoveNext return false, which ends the routine.
