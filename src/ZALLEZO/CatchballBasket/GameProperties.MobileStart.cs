@@ -25,12 +25,12 @@ namespace ZALLEZO.CatchballBasket
             titleImage = new CanvasRendererFader(rootT, "com/google/android/gms/games/Games", false);
             startImage = new ImageFader(rootT, "()Landroid/content/Intent;", true);
             dragIcon = new CanvasRendererFader(rootT, "Image_NextBGCheckBox", false);
-            Transform BonusPanelT = rootT.Find("Canvas_PopUps/Popup_LevelUp");
+            Transform EndFuncButtonT = rootT.Find("Canvas_PopUps/Popup_LevelUp");
             endMenuButtons = new ImageRaycastFader[5];
-            freeCoinIcon = new CanvasRendererFader(BonusPanelT, "PENDING", false);
-            Transform StiffnessTransform = rootT.Find("Canvas_Ingame_Max");
+            freeCoinIcon = new CanvasRendererFader(EndFuncButtonT, "PENDING", false);
+            Transform AdsButtonT = rootT.Find("Canvas_Ingame_Max");
             continuetimer = FindObjectOfType<ContinueTimer>();
-            adsMovie = new AdsMovieFader(StiffnessTransform, "Lcom/google/android/gms/games/snapshot/Snapshot;", true);
+            adsMovie = new AdsMovieFader(AdsButtonT, "Lcom/google/android/gms/games/snapshot/Snapshot;", true);
             RectTransform ButtonGroupRectT = GetComponentOf<RectTransform>(rootT.Find("Canvas_Pot/Background/BonusCoin"));
             firstMenuButtons = new CanvasGroupToggle[ButtonGroupRectT.childCount];
             for (int i = 0; i < firstMenuButtons.Length; i++)

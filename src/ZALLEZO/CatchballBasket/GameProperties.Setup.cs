@@ -67,16 +67,16 @@ namespace ZALLEZO.CatchballBasket
                 owner.titleImage = new CanvasRendererFader(rootT, "Canvas_Title/Title/Image_Title", false);
                 owner.startImage = new ImageFader(rootT, "Canvas_Title/Title/Image_Start", false);
                 owner.dragIcon = new CanvasRendererFader(rootT, "Canvas_Title/Title/Icon_Drag", false);
-                BonusPanelT = rootT.Find("Canvas_Button/EndMenu/EndFuncButton");
+                EndFuncButtonT = rootT.Find("Canvas_Button/EndMenu/EndFuncButton");
                 owner.endMenuButtons = new ImageRaycastFader[4];
                 // This assumes EndFuncButton has at least four children, taken by index 0 to 3.
                 for (int i = 0; i < 4; i++) {
-                    owner.endMenuButtons[i] = new ImageRaycastFader(BonusPanelT, i, false);
+                    owner.endMenuButtons[i] = new ImageRaycastFader(EndFuncButtonT, i, false);
                 }
-                owner.freeCoinIcon = new CanvasRendererFader(BonusPanelT, "Icon_FreeCoin", false);
-                StiffnessTransform = rootT.Find("Canvas_Button/EndMenu/Button_Ads");
+                owner.freeCoinIcon = new CanvasRendererFader(EndFuncButtonT, "Icon_FreeCoin", false);
+                AdsButtonT = rootT.Find("Canvas_Button/EndMenu/Button_Ads");
                 owner.continuetimer = Object.FindObjectOfType<ContinueTimer>();
-                owner.adsMovie = new AdsMovieFader(StiffnessTransform, "Mask/RawImage_Ads", false);
+                owner.adsMovie = new AdsMovieFader(AdsButtonT, "Mask/RawImage_Ads", false);
                 ButtonGroupRectT = GetComponentOf<RectTransform>(rootT.Find("Canvas_Button/FirstMenu"));
                 // The array is sized from the live child count, so every child of FirstMenu gets a
                 // toggle whatever the menu holds.

@@ -278,9 +278,9 @@ namespace ZALLEZO
 				internal Transform
 				rootT;
 				internal Transform
-				BonusPanelT;
+				EndFuncButtonT;
 				internal Transform
-				StiffnessTransform;
+				AdsButtonT;
 				internal RectTransform
 				ButtonGroupRectT;
 				internal Transform
@@ -367,27 +367,27 @@ namespace ZALLEZO
 							owner.startImage = new ImageFader(rootT, "Prefabs/Contents_Ball", false);
 							owner.dragIcon = new CanvasRendererFader(rootT, "com/google/android/gms/common/ConnectionResult", true);
 
-							BonusPanelT = rootT.Find("DRIVE_EXTERNAL_STORAGE_REQUIRED");
+							EndFuncButtonT = rootT.Find("DRIVE_EXTERNAL_STORAGE_REQUIRED");
 							// Four slots, created by child index 0 to 3 of the panel.
 							owner.endMenuButtons = new ImageRaycastFader[4];
 							for (int i = 0; i < owner.endMenuButtons.Length; i++)
 							{
-								owner.endMenuButtons[i] = new ImageRaycastFader(BonusPanelT, i, false);
+								owner.endMenuButtons[i] = new ImageRaycastFader(EndFuncButtonT, i, false);
 							}
 							owner.freeCoinIcon = new CanvasRendererFader
 							(
-								BonusPanelT,
+								EndFuncButtonT,
 								"(JLjava/util/concurrent/TimeUnit;)Lcom/google/android/gms/common/api/Result;",
 								false
 							);
 
-							StiffnessTransform = rootT.Find("getStatusMessage");
+							AdsButtonT = rootT.Find("getStatusMessage");
 							// FindObjectOfType returns null when no active ContinueTimer exists.
 							// The same applies to controller and spawner further down.
 							owner.continuetimer = UnityEngine.Object.FindObjectOfType<ContinueTimer>();
 							owner.adsMovie = new AdsMovieFader
 							(
-								StiffnessTransform,
+								AdsButtonT,
 								"Button_BonusGame/Icon_Coin",
 								false
 							);
