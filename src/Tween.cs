@@ -381,8 +381,7 @@ public class Tween {
     public int GetGroupId() {
         // The same packing as ComputedId, but with idHigh shifted by 25. For example, idLow 5 and
         // idHigh 1 give 33554437.
-        uint tc = idLow | (idHigh << 25);
-        return (int)tc;
+        return (int)(idLow | (idHigh << 25));
     }
 
     public Tween SetFromFloat(float value) {
@@ -810,8 +809,7 @@ public class Tween {
             // idLow sits in the low 16 bits and idHigh is shifted left by 16. For example, idLow 5
             // and idHigh 3 give 196613. Bits that pass bit 31 are lost, and the uint to int cast
             // can make the result negative.
-            uint tx = idLow | (idHigh << 16);
-            return (int)tx;
+            return (int)(idLow | (idHigh << 16));
         } }
 
     // ping pong method 
