@@ -65,8 +65,7 @@ public class ShareService
 		});
 		// EXTRA_STREAM is added only when the PNG exists at this path; otherwise the share sheet
 		// still opens, with subject and text but no picture.
-		bool @bool = @androidJavaObject2.Call<bool>("exists", new object[0]);
-		if (@bool)
+		if (@androidJavaObject2.Call<bool>("exists", new object[0]))
 		{
 			@androidJavaObject.Call<AndroidJavaObject>("putExtra", new object[]
 			{
