@@ -11,22 +11,22 @@ public class CharacterMotion : MonoBehaviour
 
     private void Update()
     {
-        float value = Input.GetAxis("Horizontal");
-        Vector3 lel = transform.localEulerAngles;
+        float horizontal = Input.GetAxis("Horizontal");
+        Vector3 angles = transform.localEulerAngles;
 
         // Zero input leaves the yaw unchanged, so the character keeps facing its last direction
         // when idle.
-        if (value < 0)
+        if (horizontal < 0)
         {
-            lel.y = 180;
+            angles.y = 180;
         }
-        else if (value > 0)
+        else if (horizontal > 0)
         {
-            lel.y = 0;
+            angles.y = 0;
         }
 
-        transform.localRotation = Quaternion.Euler(lel);
+        transform.localRotation = Quaternion.Euler(angles);
         // Speed ignores sign; facing carries direction.
-        animator.SetFloat("Forward", Mathf.Abs(value));
+        animator.SetFloat("Forward", Mathf.Abs(horizontal));
     }
 }
