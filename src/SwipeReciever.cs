@@ -116,14 +116,14 @@ public class SwipeReciever : MonoBehaviour {
 		}
 
 		if (isSwiping) {
-			Vector2 t;
-			t.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
-			t.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
+			Vector2 delta;
+			delta.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
+			delta.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
 			lastTouchPosition = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
 			Vector2 p = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
-			if (Mathf.Abs(t.x) > horizontalSwipeThreshold || Mathf.Abs(t.y) > verticalSwipeThreshold) {
+			if (Mathf.Abs(delta.x) > horizontalSwipeThreshold || Mathf.Abs(delta.y) > verticalSwipeThreshold) {
 				if (!isSwipeActive) {
 					isSwipeActive = true;
 					OnSwipeStarted(p);
@@ -172,18 +172,18 @@ public class SwipeReciever : MonoBehaviour {
 		// Two fingers lifted in the same frame give no single Ended touch; with no finger down
 		// there is nothing to measure.
 		if (isSwiping && Input.touchCount > 0) {
-			Vector2 t;
+			Vector2 delta;
 			// The delta is per frame because lastTouchPosition is overwritten right after. For
 			// example, a move from (100,200) to (103,200) gives (3,0), which passes the 0.05
 			// threshold.
-			t.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
-			t.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
+			delta.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
+			delta.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
 			lastTouchPosition = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
 			Vector2 p = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
 			// Either axis passing its own threshold is enough to count as movement.
-			if (Mathf.Abs(t.x) > horizontalSwipeThreshold || Mathf.Abs(t.y) > verticalSwipeThreshold) {
+			if (Mathf.Abs(delta.x) > horizontalSwipeThreshold || Mathf.Abs(delta.y) > verticalSwipeThreshold) {
 				if (!isSwipeActive) {
 					isSwipeActive = true;
 					// Fires once, on the first frame that passes a threshold. OnSwipeMoving then
@@ -222,14 +222,14 @@ public class SwipeReciever : MonoBehaviour {
 		}
 
 		if (isSwiping) {
-			Vector2 t;
-			t.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
-			t.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
+			Vector2 delta;
+			delta.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
+			delta.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
 			lastTouchPosition = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
 			Vector2 p = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
-			if (Mathf.Abs(t.x) > horizontalSwipeThreshold || Mathf.Abs(t.y) > verticalSwipeThreshold) {
+			if (Mathf.Abs(delta.x) > horizontalSwipeThreshold || Mathf.Abs(delta.y) > verticalSwipeThreshold) {
 				if (!isSwipeActive) {
 					isSwipeActive = false;
 					OnSwipeRight(p);
@@ -266,14 +266,14 @@ public class SwipeReciever : MonoBehaviour {
 		}
 
 		if (isSwiping) {
-			Vector2 t;
-			t.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
-			t.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
+			Vector2 delta;
+			delta.x = Input.GetTouch(0).position.x - lastTouchPosition.x;
+			delta.y = Input.GetTouch(0).position.y - lastTouchPosition.y;
 			lastTouchPosition = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
 			Vector2 p = new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y);
 
-			if (Mathf.Abs(t.x) > horizontalSwipeThreshold || Mathf.Abs(t.y) > verticalSwipeThreshold) {
+			if (Mathf.Abs(delta.x) > horizontalSwipeThreshold || Mathf.Abs(delta.y) > verticalSwipeThreshold) {
 				if (!isSwipeActive) {
 					isSwipeActive = false;
 					OnSwipeStarted(p);
