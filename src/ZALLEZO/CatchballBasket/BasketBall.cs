@@ -45,14 +45,12 @@ namespace ZALLEZO.CatchballBasket
         {
             // A current ball id of -1 means a random skin: each shot picks one of the unlocked ids
             // and applies it before launch.
-            bool flag = GameManager.Instance2.user.currBallId == -1;
-            if (flag)
+            if (GameManager.Instance2.user.currBallId == -1)
             {
                 GameManager.Instance2.randomId = GameManager.Instance2.unlockBallId[this.RandomNewBallIndex()];
                 this.ChangeSkin(GameManager.Instance2.randomId);
             }
-            bool flag2 = this.audioSource.clip != null;
-            if (flag2)
+            if (this.audioSource.clip != null)
             {
                 AudioManager.Instance.PlayFxAudioClip(this.audioSource);
             }
@@ -60,8 +58,7 @@ namespace ZALLEZO.CatchballBasket
             this.body.velocity = vel;
             // Ball 17 gets a much stronger spin (1.2 against 0.25 impulse), whether chosen
             // directly or by the random pick.
-            bool flag3 = GameManager.Instance2.user.currBallId == 17 || (GameManager.Instance2.user.currBallId == -1 && GameManager.Instance2.randomId == 17);
-            if (flag3)
+            if (GameManager.Instance2.user.currBallId == 17 || (GameManager.Instance2.user.currBallId == -1 && GameManager.Instance2.randomId == 17))
             {
                 this.body.AddTorque(1.2f, ForceMode2D.Impulse);
             }
@@ -77,8 +74,7 @@ namespace ZALLEZO.CatchballBasket
 
         private void onReset()
         {
-            bool flag = this.audioSource.clip != null;
-            if (flag)
+            if (this.audioSource.clip != null)
             {
                 this.audioSource.Stop();
             }
@@ -87,8 +83,7 @@ namespace ZALLEZO.CatchballBasket
             // only when the last active ball leaves, so the count must have been raised once per
             // launched ball.
             GameManager.Instance2.currBallCount--;
-            bool flag2 = this == GameManager.Instance2.trackingBall;
-            if (flag2)
+            if (this == GameManager.Instance2.trackingBall)
             {
                 GameManager.Instance2.trackingBall = null;
             }
@@ -107,15 +102,13 @@ namespace ZALLEZO.CatchballBasket
             base.gameObject.layer = 9;
             // Round end: count goals whose flag is set. If every goal was scored, the next level
             // starts; otherwise the score decides between continue, retry or game over.
-            bool flag3 = GameManager.Instance2.currBallCount == 0;
-            if (flag3)
+            if (GameManager.Instance2.currBallCount == 0)
             {
                 int num = 0;
                 int num2 = GameManager.Instance2.goal.Length;
                 for (int i = 0; i < num2; i++)
                 {
-                    bool flag4 = GameManager.Instance2.goal[i];
-                    if (flag4)
+                    if (GameManager.Instance2.goal[i])
                     {
                         num++;
                     }
@@ -123,16 +116,13 @@ namespace ZALLEZO.CatchballBasket
                 // ResetCount runs before the score checks, so the branches below see the counters
                 // already cleared.
                 GameManager.Instance2.ResetCount();
-                bool flag5 = num < num2;
-                if (flag5)
+                if (num < num2)
                 {
                     // At or above the continue threshold, one continue is offered; if it was
                     // already used (continuePlay set), the game ends instead.
-                    bool flag6 = GameManager.Instance2.currScore >= GameManager.Instance2.gameSetting.continueCount;
-                    if (flag6)
+                    if (GameManager.Instance2.currScore >= GameManager.Instance2.gameSetting.continueCount)
                     {
-                        bool continuePlay = GameManager.Instance2.continuePlay;
-                        if (continuePlay)
+                        if (GameManager.Instance2.continuePlay)
                         {
                             GameManager.Instance2.GameOver();
                         }
@@ -145,8 +135,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         // A score below 1 restarts the level from its first step rather than
                         // ending the game.
-                        bool flag7 = GameManager.Instance2.currScore < 1;
-                        if (flag7)
+                        if (GameManager.Instance2.currScore < 1)
                         {
                             GameManager.Instance2.spawner.delay = GameManager.Instance2.gameSetting.setStepTime;
                             GameManager.Instance2.setCount = 0;
@@ -169,8 +158,7 @@ namespace ZALLEZO.CatchballBasket
 
         public void ChangeSkin(int ball)
         {
-            bool flag = GameManager.Instance2.balls[ball].fxClip != null;
-            if (flag)
+            if (GameManager.Instance2.balls[ball].fxClip != null)
             {
                 this.audioSource.clip = GameManager.Instance2.balls[ball].fxClip;
                 this.audioSource.enabled = true;
@@ -210,8 +198,7 @@ namespace ZALLEZO.CatchballBasket
 
         public void TweenComplete(int id)
         {
-            bool flag = id == 0;
-            if (flag)
+            if (id == 0)
             {
                 // Once the ball reaches full size it is marked as falling, drawn above other
                 // sprites (order 3) and moved to layer 8, while it rises on layer 9.
@@ -227,8 +214,7 @@ namespace ZALLEZO.CatchballBasket
             this.pos = GameManager.Instance2.mainCam.WorldToScreenPoint(this.ballTransform.position).x;
             // Leaving the bottom of the world (y below 0) or either side of the screen resets the
             // ball. The x test uses screen pixels, and the y test uses world units.
-            bool flag = this.ballTransform.position.y < 0f || this.pos > (float)Screen.width || this.pos < 0f;
-            if (flag)
+            if (this.ballTransform.position.y < 0f || this.pos > (float)Screen.width || this.pos < 0f)
             {
                 this.onReset();
             }

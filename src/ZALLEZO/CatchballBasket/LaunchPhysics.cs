@@ -21,8 +21,7 @@ namespace ZALLEZO.CatchballBasket
 
         private static bool IsVerticallyAligned(Vector2 start, Vector2 target)
         {
-            Vector2 targetPoint = target;
-            Vector2 projected = new Vector2(targetPoint.x, start.y);
+            Vector2 projected = new Vector2(target.x, start.y);
             return Vector2.Distance(projected, start) < AlignmentThreshold;
         }
 
