@@ -169,7 +169,7 @@ namespace ZALLEZO.CatchballBasket
                 this.audioSource.enabled = false;
             }
             // The extra child object is shown only for skin 20.
-            this.o2s.SetActive((ball == 20) ? true : false);
+            this.o2s.SetActive(ball == 20);
             this.sprite.sprite = GameManager.Instance2.balls[ball].gameSprite;
         }
 

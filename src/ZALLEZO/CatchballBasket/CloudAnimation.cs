@@ -16,7 +16,7 @@ namespace ZALLEZO.CatchballBasket
                 float y = GameManager.Instance2.mainCam.WorldToScreenPoint(transform.position).y;
                 // Counts as on screen while its screen y is above the bottom edge and up to 300
                 // pixels past the top; clouds only drift then.
-                if (y < Screen.height + 300f && y > 0f) { isVisible = true; } else { isVisible = false; }
+                isVisible = y < Screen.height + 300f && y > 0f;
                 if (isVisible)
                 {
                     // Wraps from local x 5 back to -5; at 0.2 units per second, one full pass
