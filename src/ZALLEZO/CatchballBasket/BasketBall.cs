@@ -19,9 +19,9 @@ namespace ZALLEZO.CatchballBasket
 
         private TrailRenderer tr;
 
-        private float pos;
+        private float screenX;
 
-        private GameObject o2s;
+        private GameObject skinExtra;
 
         private Rigidbody2D body
         {
@@ -104,19 +104,19 @@ namespace ZALLEZO.CatchballBasket
             // starts; otherwise the score decides between continue, retry or game over.
             if (GameManager.Instance2.currBallCount == 0)
             {
-                int num = 0;
-                int num2 = GameManager.Instance2.goal.Length;
-                for (int i = 0; i < num2; i++)
+                int scoredGoals = 0;
+                int goalCount = GameManager.Instance2.goal.Length;
+                for (int i = 0; i < goalCount; i++)
                 {
                     if (GameManager.Instance2.goal[i])
                     {
-                        num++;
+                        scoredGoals++;
                     }
                 }
                 // ResetCount runs before the score checks, so the branches below see the counters
                 // already cleared.
                 GameManager.Instance2.ResetCount();
-                if (num < num2)
+                if (scoredGoals < goalCount)
                 {
                     // At or above the continue threshold, one continue is offered; if it was
                     // already used (continuePlay set), the game ends instead.
@@ -156,11 +156,11 @@ namespace ZALLEZO.CatchballBasket
             }
         }
 
-        public void ChangeSkin(int ball)
+        public void ChangeSkin(int ballId)
         {
-            if (GameManager.Instance2.balls[ball].fxClip != null)
+            if (GameManager.Instance2.balls[ballId].fxClip != null)
             {
-                this.audioSource.clip = GameManager.Instance2.balls[ball].fxClip;
+                this.audioSource.clip = GameManager.Instance2.balls[ballId].fxClip;
                 this.audioSource.enabled = true;
             }
             else
@@ -169,8 +169,8 @@ namespace ZALLEZO.CatchballBasket
                 this.audioSource.enabled = false;
             }
             // The extra child object is shown only for skin 20.
-            this.o2s.SetActive(ball == 20);
-            this.sprite.sprite = GameManager.Instance2.balls[ball].gameSprite;
+            this.skinExtra.SetActive(ballId == 20);
+            this.sprite.sprite = GameManager.Instance2.balls[ballId].gameSprite;
         }
 
         public void OnShadow(bool _active)
@@ -211,10 +211,10 @@ namespace ZALLEZO.CatchballBasket
 
         private void FixedUpdate()
         {
-            this.pos = GameManager.Instance2.mainCam.WorldToScreenPoint(this.ballTransform.position).x;
+            this.screenX = GameManager.Instance2.mainCam.WorldToScreenPoint(this.ballTransform.position).x;
             // Leaving the bottom of the world (y below 0) or either side of the screen resets the
             // ball. The x test uses screen pixels, and the y test uses world units.
-            if (this.ballTransform.position.y < 0f || this.pos > (float)Screen.width || this.pos < 0f)
+            if (this.ballTransform.position.y < 0f || this.screenX > (float)Screen.width || this.screenX < 0f)
             {
                 this.onReset();
             }
@@ -232,7 +232,7 @@ namespace ZALLEZO.CatchballBasket
         {
             this.tr = base.transform.GetChild(1).GetComponent<TrailRenderer>();
             this.sprite = this.gameSprite.GetComponent<SpriteRenderer>();
-            this.o2s = this.gameSprite.GetChild(0).gameObject;
+            this.skinExtra = this.gameSprite.GetChild(0).gameObject;
             this.body.isKinematic = true;
             this.sprite.sortingOrder = 0;
             base.gameObject.layer = 9;
