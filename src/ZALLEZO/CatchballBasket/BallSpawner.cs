@@ -13,7 +13,7 @@ namespace ZALLEZO.CatchballBasket
         public ParticleSystem fxDust;
         [SerializeField] private BonusCoin bonusStar;
 
-        private Vector2 target_pos;
+        private Vector2 launchVelocity;
 
         public float reachTime;
         public float height;
@@ -46,26 +46,26 @@ namespace ZALLEZO.CatchballBasket
             GameManager.Instance2.ballContainerT.parent = transform;
             GameManager.Instance2.ballContainerT.localPosition = Vector2.zero;
 
-            GameObject rsrc = Resources.Load("Prefabs/Play_Ball") as GameObject;
+            GameObject prefab = Resources.Load("Prefabs/Play_Ball") as GameObject;
             ball.basketball = new BasketBall[ball.count];
             for (int i = 0; i < ball.count; i++)
             {
-                ball.basketball[i] = Instantiate(rsrc, GameManager.Instance2.ballContainerT).GetComponent<BasketBall>();
+                ball.basketball[i] = Instantiate(prefab, GameManager.Instance2.ballContainerT).GetComponent<BasketBall>();
                 ball.basketball[i].ballTransform.localPosition = Vector2.zero;
                 ball.basketball[i].gameObject.SetActive(false);
             }
 
-            rsrc = Resources.Load("Prefabs/Play_BonusCoin") as GameObject;
+            prefab = Resources.Load("Prefabs/Play_BonusCoin") as GameObject;
             bonusCoin.bonusCoin = new BonusCoin[bonusCoin.count];
             for (int i = 0; i < bonusCoin.count; i++)
             {
-                bonusCoin.bonusCoin[i] = Instantiate(rsrc, GameManager.Instance2.ballContainerT).GetComponent<BonusCoin>();
+                bonusCoin.bonusCoin[i] = Instantiate(prefab, GameManager.Instance2.ballContainerT).GetComponent<BonusCoin>();
                 bonusCoin.bonusCoin[i].cachedTransform.localPosition = Vector2.zero;
                 bonusCoin.bonusCoin[i].gameObject.SetActive(false);
             }
 
-            rsrc = Resources.Load("Prefabs/Play_BonusStar") as GameObject;
-            bonusStar = Instantiate(rsrc, GameManager.Instance2.ballContainerT).GetComponent<BonusCoin>();
+            prefab = Resources.Load("Prefabs/Play_BonusStar") as GameObject;
+            bonusStar = Instantiate(prefab, GameManager.Instance2.ballContainerT).GetComponent<BonusCoin>();
             bonusStar.cachedTransform.localPosition = Vector2.zero;
             bonusStar.gameObject.SetActive(false);
 
@@ -132,7 +132,7 @@ namespace ZALLEZO.CatchballBasket
             reachTime = Mathf.Sqrt(hTemp);
 
             SetPos_Level(level[UnityEngine.Random.Range(0, level.Length)]);
-            target_pos = LaunchPhysics.CalculateLaunchVelocity(transform.position, target.position, reachTime);
+            launchVelocity = LaunchPhysics.CalculateLaunchVelocity(transform.position, target.position, reachTime);
 
             AudioManager.Instance.PlayOneShot(12);
             // The single star is only launched when it is not already in flight.
@@ -143,7 +143,7 @@ namespace ZALLEZO.CatchballBasket
                 bonusStar.cachedTransform.position = new Vector3(bonusStar.cachedTransform.position.x, bonusStar.cachedTransform.position.y, spawn_pos_z);
                 bonusStar.gameObject.SetActive(true);
                 bonusStar.reachTime = reachTime * 0.5f;
-                bonusStar.Shoot(target_pos);
+                bonusStar.Shoot(launchVelocity);
             }
         }
 
@@ -154,7 +154,7 @@ namespace ZALLEZO.CatchballBasket
             reachTime = Mathf.Sqrt(hTemp);
 
             SetPos_Level(level[UnityEngine.Random.Range(0, level.Length)]);
-            target_pos = LaunchPhysics.CalculateLaunchVelocity(transform.position, target.position, reachTime);
+            launchVelocity = LaunchPhysics.CalculateLaunchVelocity(transform.position, target.position, reachTime);
 
             AudioManager.Instance.PlayOneShot(1);
             // The first inactive pooled coin is used. If every coin is active, none is launched,
@@ -170,7 +170,7 @@ namespace ZALLEZO.CatchballBasket
                     bonusCoin.bonusCoin[i].cachedTransform.position = new Vector3( bonusCoin.bonusCoin[i].cachedTransform.position.x, bonusCoin.bonusCoin[i].cachedTransform.position.y, spawn_pos_z);
                     bonusCoin.bonusCoin[i].gameObject.SetActive(true);
                     bonusCoin.bonusCoin[i].reachTime = reachTime * 0.5f;
-                    bonusCoin.bonusCoin[i].Shoot(target_pos);
+                    bonusCoin.bonusCoin[i].Shoot(launchVelocity);
                     return;
                 }
             }
@@ -186,20 +186,20 @@ namespace ZALLEZO.CatchballBasket
             float hTemp = height / (0.0625f * Mathf.Abs(UnityEngine.Physics2D.gravity.y));
             reachTime = Mathf.Sqrt(hTemp);
 
-            RangeInt p = new RangeInt();
+            RangeInt levelRange = new RangeInt();
             if (GameManager.Instance2.currScore <= 10)
-                p = new RangeInt(0,6);
+                levelRange = new RangeInt(0,6);
             else if (GameManager.Instance2.currScore <= 20)
-                p = new RangeInt(0, 10);
+                levelRange = new RangeInt(0, 10);
             else if (GameManager.Instance2.currScore <= 40)
-                p = new RangeInt(6, 10);
+                levelRange = new RangeInt(6, 10);
             else
-                p = new RangeInt(6, 12);
-            // Random.Range with ints excludes the upper bound, so p.length acts as an exclusive
+                levelRange = new RangeInt(6, 12);
+            // Random.Range with ints excludes the upper bound, so levelRange.length acts as an exclusive
             // end index into level. At a score of 10 or less only the one-lane entries 0-5 are
             // used; above 40 only the wider entries 6-11.
-            SetPos_Level(level[UnityEngine.Random.Range(p.start, p.length)]);
-            target_pos = LaunchPhysics.CalculateLaunchVelocity(transform.position, target.position, reachTime);
+            SetPos_Level(level[UnityEngine.Random.Range(levelRange.start, levelRange.length)]);
+            launchVelocity = LaunchPhysics.CalculateLaunchVelocity(transform.position, target.position, reachTime);
 
             // A single-goal round launches one tracked ball after setStepTime and counts it.
             // Otherwise z is reset and a normal ball launches after delay.
@@ -221,10 +221,10 @@ namespace ZALLEZO.CatchballBasket
         public void SpawnHigh(int goalCount) { SpawnBasketBall(goalCount); }
         public void SpawnHighAlt(int goalCount) { SpawnBasketBall(goalCount); }
         public void SpawnHighBall(int goalCount) { SpawnBasketBall(goalCount); }
-        void SetPos_Level(RangeInt _rd)
+        void SetPos_Level(RangeInt lanes)
         {
-            transform.position = new Vector2(UnityEngine.Random.Range(spawnPos[_rd.start].x, spawnPos[_rd.start].y), 0);
-            target.position = new Vector2(UnityEngine.Random.Range(spawnPos[_rd.length].x, spawnPos[_rd.length].y), 0);
+            transform.position = new Vector2(UnityEngine.Random.Range(spawnPos[lanes.start].x, spawnPos[lanes.start].y), 0);
+            target.position = new Vector2(UnityEngine.Random.Range(spawnPos[lanes.length].x, spawnPos[lanes.length].y), 0);
         }
 
         void SetBasketBall_Level0()
@@ -239,7 +239,7 @@ namespace ZALLEZO.CatchballBasket
                     ball.basketball[i].ballTransform.position = new Vector3(ball.basketball[i].ballTransform.position.x, ball.basketball[i].ballTransform.position.y, spawn_pos_z);
                     ball.basketball[i].gameObject.SetActive(true);
                     ball.basketball[i].reachTime = reachTime * 0.5f;
-                    ball.basketball[i].Shot(target_pos);
+                    ball.basketball[i].Shot(launchVelocity);
                     break;
                 }
             }
@@ -261,7 +261,7 @@ namespace ZALLEZO.CatchballBasket
                     ball.basketball[i].ballTransform.position = new Vector3(ball.basketball[i].ballTransform.position.x, ball.basketball[i].ballTransform.position.y, spawn_pos_z);
                     ball.basketball[i].gameObject.SetActive(true);
                     ball.basketball[i].reachTime = reachTime * 0.5f;
-                    ball.basketball[i].Shot(target_pos);
+                    ball.basketball[i].Shot(launchVelocity);
                     break;
                 }
             }
