@@ -9,7 +9,7 @@ namespace ZALLEZO.CatchballBasket
         {
             // Tags are checked in order, so a collider matching the first tag never reaches the
             // bonus branches.
-            if (col.CompareTag(compareReceiver[0]))
+            if (col.CompareTag(tags[0]))
             {
                 // The same ball object scores once; prevGo is set after scoring so re-entry is
                 // ignored until another ball scores.
@@ -34,13 +34,13 @@ namespace ZALLEZO.CatchballBasket
                     GameManager.Instance2.controller.prevGo = col.gameObject;
                 }
             }
-            else if (col.CompareTag(compareReceiver[1]))
+            else if (col.CompareTag(tags[1]))
             {
                 GameManager.Instance2.controller.AddForceNet();
                 GameManager.Instance2.AddBonusCoin(1);
                 AudioManager.Instance.PlayOneShot(7);
             }
-            else if (col.CompareTag(compareReceiver[2]))
+            else if (col.CompareTag(tags[2]))
             {
                 GameManager.Instance2.controller.AddForceNet();
                 GameManager.Instance2.AddBonusCoin(10);
@@ -51,7 +51,7 @@ namespace ZALLEZO.CatchballBasket
         /// <summary>
         /// Index order matches the branches above: ball, bonus coin, bonus star.
         /// </summary>
-        private static readonly string[] compareReceiver = new string[]
+        private static readonly string[] tags = new string[]
         {
             "BasketBall",
             "BonusCoin",
