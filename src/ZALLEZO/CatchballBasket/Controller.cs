@@ -25,34 +25,34 @@ namespace ZALLEZO.CatchballBasket
         /// </summary>
         private static readonly Vector2 bound = new Vector2(1.3f, 2.7f);
 
-        private Vector2 deviceRes;
+        private Vector2 canvasSize;
         private Vector2 navPos;
 
-        private float multiply;
+        private float touchFraction;
 
-        private Vector2 movePoint;
+        private Vector2 startPosition;
 
         public Rigidbody2D netEnd;
 
         public GameObject fxRing;
         public Transform fxHit;
 
-        private bool bonusTogle;
+        private bool navShown;
 
         public GameObject prevGo;
 
         public IEnumerator Init()
         {
-            // movePoint keeps the starting position so that the reset methods can put the basket
+            // startPosition keeps the starting position so that the reset methods can put the basket
             // back there.
-            movePoint = targetPos = transform.position;
+            startPosition = targetPos = transform.position;
             // Movement starts at half speed until a swipe begins in play.
             ControlSpeedEnabled = false;
 
             // The canvas size is read here and used later to map screen touches onto the marker's
             // anchored position. It is read only when one of these routines runs.
-            deviceRes.x = GameManager.Instance2.canvasRectT.rect.width;
-            deviceRes.y = GameManager.Instance2.canvasRectT.rect.height;
+            canvasSize.x = GameManager.Instance2.canvasRectT.rect.width;
+            canvasSize.y = GameManager.Instance2.canvasRectT.rect.height;
 
             yield return null;
         }
@@ -64,7 +64,7 @@ namespace ZALLEZO.CatchballBasket
 
         /// <summary>
         /// The start, restart, resume, pause and begin routines all run the same Init, so each of
-        /// them moves movePoint to wherever the basket currently is.
+        /// them moves startPosition to wherever the basket currently is.
         /// </summary>
         public IEnumerator CreateStartRoutine()
         {
@@ -114,16 +114,16 @@ namespace ZALLEZO.CatchballBasket
 
                 if (GameManager.Instance2.highball)
                 {
-                    var camPos = GameManager.Instance2.camRootT.position.y;
+                    var camY = GameManager.Instance2.camRootT.position.y;
                     // The marker is shown only while the camera root is above a world y of 10.
                     // Crossing that height in either direction toggles it once.
-                    if (camPos > 10f)
+                    if (camY > 10f)
                     {
-                        // bonusTogle remembers the last state sent to OnNav, so OnNav is called
+                        // navShown remembers the last state sent to OnNav, so OnNav is called
                         // once per crossing and not on every frame.
-                        if (!bonusTogle)
+                        if (!navShown)
                         {
-                            bonusTogle = true;
+                            navShown = true;
                             GameManager.Instance2.OnNav(true);
                         }
 
@@ -133,10 +133,10 @@ namespace ZALLEZO.CatchballBasket
                             // then mapped onto the canvas width. On a 1080-pixel screen with an
                             // 800-unit canvas, a touch at 540 gives 0.5, which places the marker
                             // at x 400.
-                            multiply = lastTouchPosition.x / Screen.width;
+                            touchFraction = lastTouchPosition.x / Screen.width;
                             // The marker height is fixed at 250 canvas units. navPos is only
                             // refreshed while a swipe is active.
-                            navPos = new Vector2(multiply * deviceRes.x, 250f);
+                            navPos = new Vector2(touchFraction * canvasSize.x, 250f);
                         }
 
                         // This runs even when no swipe is active, so the marker holds its last
@@ -146,9 +146,9 @@ namespace ZALLEZO.CatchballBasket
                     }
                     else
                     {
-                        if (bonusTogle)
+                        if (navShown)
                         {
-                            bonusTogle = false;
+                            navShown = false;
                             GameManager.Instance2.OnNav(false);
                         }
                     }
@@ -548,7 +548,7 @@ namespace ZALLEZO.CatchballBasket
             // Clearing prevGo means nothing from the previous round carries over into the next
             // one.
             prevGo = null;
-            BallTransform.position = movePoint;
+            BallTransform.position = startPosition;
             stand.position = Vector2.zero;
             // Local offset of the net from its parent. It is 0.3 units above the parent's origin.
             netRoot.localPosition = new Vector2(0f, 0.3f);
@@ -566,7 +566,7 @@ namespace ZALLEZO.CatchballBasket
             prevGo = null;
             // Every ...Transform() helper returns this object's own transform. The ResetToPosition
             // variants therefore all move the basket itself and differ only in the net offset.
-            ShelfTransform().position = movePoint;
+            ShelfTransform().position = startPosition;
             stand.position = Vector2.zero;
             // This net offset is given in local units of the parent and is much larger than the
             // world band used for the basket.
@@ -579,7 +579,7 @@ namespace ZALLEZO.CatchballBasket
         public void ResetToPositionB()
         {
             prevGo = null;
-            BoardTransform().position = movePoint;
+            BoardTransform().position = startPosition;
             stand.position = Vector2.zero;
             netRoot.localPosition = new Vector2(1462f, 884f);
             targetPos = HoopTransform().position;
@@ -588,7 +588,7 @@ namespace ZALLEZO.CatchballBasket
         public void ResetToPositionC()
         {
             prevGo = null;
-            CatchTransform().position = movePoint;
+            CatchTransform().position = startPosition;
             stand.position = Vector2.zero;
             netRoot.localPosition = new Vector2(1715f, 949f);
             targetPos = CatchTransform().position;
@@ -597,7 +597,7 @@ namespace ZALLEZO.CatchballBasket
         public void ResetToPositionD()
         {
             prevGo = null;
-            CatchTransform().position = movePoint;
+            CatchTransform().position = startPosition;
             stand.position = Vector2.zero;
             netRoot.localPosition = new Vector2(769f, 1718f);
             targetPos = ShelfTransform().position;
@@ -606,7 +606,7 @@ namespace ZALLEZO.CatchballBasket
         public void ResetToPositionE()
         {
             prevGo = null;
-            PlayerTransform().position = movePoint;
+            PlayerTransform().position = startPosition;
             stand.position = Vector2.zero;
             netRoot.localPosition = new Vector2(257f, 1115f);
             targetPos = CatchTransform().position;
@@ -615,7 +615,7 @@ namespace ZALLEZO.CatchballBasket
         public void ResetToPositionF()
         {
             prevGo = null;
-            BoardTransform().position = movePoint;
+            BoardTransform().position = startPosition;
             stand.position = Vector2.zero;
             netRoot.localPosition = new Vector2(1356f, 19f);
             targetPos = BallTransform.position;
@@ -624,7 +624,7 @@ namespace ZALLEZO.CatchballBasket
         public void ResetToPositionG()
         {
             prevGo = null;
-            HoopTransform().position = movePoint;
+            HoopTransform().position = startPosition;
             stand.position = Vector2.zero;
             netRoot.localPosition = new Vector2(1278f, 536f);
             targetPos = ShelfTransform().position;
@@ -633,7 +633,7 @@ namespace ZALLEZO.CatchballBasket
         public void ResetToPositionH()
         {
             prevGo = null;
-            HoopTransform().position = movePoint;
+            HoopTransform().position = startPosition;
             stand.position = Vector2.zero;
             netRoot.localPosition = new Vector2(1456f, 1601f);
             targetPos = PlayerTransform().position;
@@ -642,7 +642,7 @@ namespace ZALLEZO.CatchballBasket
         public void ResetToPositionI()
         {
             prevGo = null;
-            ShelfTransform().position = movePoint;
+            ShelfTransform().position = startPosition;
             stand.position = Vector2.zero;
             netRoot.localPosition = new Vector2(784f, 1543f);
             targetPos = CatchTransform().position;
