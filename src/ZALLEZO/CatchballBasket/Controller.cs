@@ -7,9 +7,9 @@ namespace ZALLEZO.CatchballBasket
 
     public class Controller : SwipeReciever
     {
-        public Transform BallTransform { get { return base.transform; } }
-        public Transform ball { get { return BallTransform; } }
-        public Transform GetBallTransform() { return BallTransform; }
+        public Transform BasketTransform { get { return base.transform; } }
+        public Transform ball { get { return BasketTransform; } }
+        public Transform GetBallTransform() { return BasketTransform; }
 
         public Transform stand;
         public Transform netRoot;
@@ -100,12 +100,12 @@ namespace ZALLEZO.CatchballBasket
                 // remaining gap, and Lerp clamps t to 1. With accel 10 at 60 fps, t is about
                 // 0.167, so a 3-unit gap shrinks to 2.5 in one frame. Any accel large enough that
                 // accel * deltaTime reaches 1 snaps the basket straight onto targetPos.
-                currPos.x = Mathf.Lerp(BallTransform.position.x, targetPos.x,
+                currPos.x = Mathf.Lerp(BasketTransform.position.x, targetPos.x,
                     accel * Time.deltaTime);
                 // Only x is eased here. The y part of targetPos is never applied in this method,
                 // so the basket keeps whatever height it already has.
-                currPos.y = BallTransform.position.y;
-                BallTransform.position = currPos;
+                currPos.y = BasketTransform.position.y;
+                BasketTransform.position = currPos;
 
 
                 // The stand copies the basket's x and keeps its own y, so the two stay lined up
@@ -548,11 +548,11 @@ namespace ZALLEZO.CatchballBasket
             // Clearing prevGo means nothing from the previous round carries over into the next
             // one.
             prevGo = null;
-            BallTransform.position = startPosition;
+            BasketTransform.position = startPosition;
             stand.position = Vector2.zero;
             // Local offset of the net from its parent. It is 0.3 units above the parent's origin.
             netRoot.localPosition = new Vector2(0f, 0.3f);
-            targetPos = BallTransform.position;
+            targetPos = BasketTransform.position;
         }
 
         public void ResetMove() { Reset(); }
@@ -618,7 +618,7 @@ namespace ZALLEZO.CatchballBasket
             BoardTransform().position = startPosition;
             stand.position = Vector2.zero;
             netRoot.localPosition = new Vector2(1356f, 19f);
-            targetPos = BallTransform.position;
+            targetPos = BasketTransform.position;
         }
 
         public void ResetToPositionG()
@@ -800,7 +800,7 @@ namespace ZALLEZO.CatchballBasket
                 {
                     // With tracking on, the target keeps the basket's current height, so
                     // LateUpdate, which only moves x, gives the same result.
-                    targetWorldDomainPos.y = BallTransform.position.y;
+                    targetWorldDomainPos.y = BasketTransform.position.y;
                 }
 
                 targetPos = new Vector2(targetWorldDomainPos.x, targetWorldDomainPos.y);
