@@ -294,9 +294,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyMainSpeed(bool a)
+        public void ApplyMainSpeed(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.Instance2.gameSetting.controlSpeed;
             }
@@ -311,9 +311,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyEubSpeed(bool a)
+        public void ApplyEubSpeed(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.GetInstance().gameSetting.controlSpeed;
             }
@@ -324,9 +324,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyEubSpeedSlow(bool a)
+        public void ApplyEubSpeedSlow(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.GetInstance().gameSetting.controlSpeed;
             }
@@ -337,9 +337,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyEubSpeedMid(bool a)
+        public void ApplyEubSpeedMid(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.GetInstance().gameSetting.controlSpeed;
             }
@@ -350,9 +350,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyEubSpeedAlt(bool a)
+        public void ApplyEubSpeedAlt(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.GetInstance().gameSetting.controlSpeed;
             }
@@ -363,9 +363,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyFwgSpeedWide(bool a)
+        public void ApplyFwgSpeedWide(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.Instance2.gameSetting.controlSpeed;
             }
@@ -376,9 +376,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyFwgSpeedDelta(bool a)
+        public void ApplyFwgSpeedDelta(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.Instance2.gameSetting.controlSpeed;
             }
@@ -389,9 +389,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyFwgSpeedChunk(bool a)
+        public void ApplyFwgSpeedChunk(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.Instance2.gameSetting.controlSpeed;
             }
@@ -402,9 +402,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyEubSpeedPlus(bool a)
+        public void ApplyEubSpeedPlus(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.GetInstance().gameSetting.controlSpeed;
             }
@@ -415,9 +415,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyEubSpeedBoost(bool a)
+        public void ApplyEubSpeedBoost(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.GetInstance().gameSetting.controlSpeed;
             }
@@ -428,9 +428,9 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public void ApplyFwgSpeedLite(bool a)
+        public void ApplyFwgSpeedLite(bool fullSpeed)
         {
-            if (a)
+            if (fullSpeed)
             {
                 accel = GameManager.Instance2.gameSetting.controlSpeed;
             }
