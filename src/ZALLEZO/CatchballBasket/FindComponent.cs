@@ -324,7 +324,7 @@ namespace ZALLEZO.CatchballBasket
                 GroupCanvas.alpha = (visible ? 1f : 0f);
                 // The element can start out visible but not tappable. Visibility and input are set
                 // separately here.
-                GroupCanvas.blocksRaycasts = ((!interactive) ? false : true);
+                GroupCanvas.blocksRaycasts = interactive;
             }
             /// <summary>
             /// Looks up the child by name. If that child or its CanvasGroup is missing, GroupCanvas
@@ -336,7 +336,7 @@ namespace ZALLEZO.CatchballBasket
                 GroupRect = FindComponent.FindComponentByName<RectTransform>(parent, name);
 
                 GroupCanvas.alpha = (visible ? 1f : 0f);
-                GroupCanvas.blocksRaycasts = ((!interactive) ? false : true);
+                GroupCanvas.blocksRaycasts = interactive;
             }
             /// <summary>
             /// Changes visibility and input together. Hidden also means untappable, so a panel that
@@ -355,7 +355,7 @@ namespace ZALLEZO.CatchballBasket
                 GroupRect = FindComponent.GetComponentOf<RectTransform>(target);
                 GroupCanvas = FindComponent.GetComponentOf<CanvasGroup>(target);
                 GroupCanvas.alpha = (visible ? 1f : 0f);
-                GroupCanvas.blocksRaycasts = ((!interactive) ? false : true);
+                GroupCanvas.blocksRaycasts = interactive;
             }
 
             // Other names the game's parts use for the members above.
