@@ -47,8 +47,7 @@ namespace ZALLEZO.CatchballBasket
             // Viewport coordinates run 0..1 from the bottom-left. Subtracting half the canvas size
             // turns them into offsets from the canvas centre, e.g. x 0.75 on an 800-wide canvas
             // gives 200. This only matches anchoredPosition if the icon is anchored at the centre.
-            Vector2 vector2 = new Vector2(vector.x * GameManager.Instance2.canvasRectT.sizeDelta.x - GameManager.Instance2.canvasRectT.sizeDelta.x * 0.5f, vector.y * GameManager.Instance2.canvasRectT.sizeDelta.y - GameManager.Instance2.canvasRectT.sizeDelta.y * 0.5f);
-            startPos = vector2;
+            startPos = new Vector2(vector.x * GameManager.Instance2.canvasRectT.sizeDelta.x - GameManager.Instance2.canvasRectT.sizeDelta.x * 0.5f, vector.y * GameManager.Instance2.canvasRectT.sizeDelta.y - GameManager.Instance2.canvasRectT.sizeDelta.y * 0.5f);
             fader.FaderRect.anchoredPosition3D = startPos;
             fader.FaderRect.rotation = Quaternion.identity;
             travel = targetPos - startPos;
