@@ -43,11 +43,11 @@ namespace ZALLEZO.CatchballBasket
             targetPos = GameManager.Instance2.coinDummyRectT.anchoredPosition;
             offsetIndex = Random.Range(0, 3);
             sideOffset = sideOffsets[offsetIndex];
-            Vector2 vector = GameManager.Instance2.mainCam.WorldToViewportPoint(GameManager.Instance2.coinT01.position);
+            Vector2 viewportPos = GameManager.Instance2.mainCam.WorldToViewportPoint(GameManager.Instance2.coinT01.position);
             // Viewport coordinates run 0..1 from the bottom-left. Subtracting half the canvas size
             // turns them into offsets from the canvas centre, e.g. x 0.75 on an 800-wide canvas
             // gives 200. This only matches anchoredPosition if the icon is anchored at the centre.
-            startPos = new Vector2(vector.x * GameManager.Instance2.canvasRectT.sizeDelta.x - GameManager.Instance2.canvasRectT.sizeDelta.x * 0.5f, vector.y * GameManager.Instance2.canvasRectT.sizeDelta.y - GameManager.Instance2.canvasRectT.sizeDelta.y * 0.5f);
+            startPos = new Vector2(viewportPos.x * GameManager.Instance2.canvasRectT.sizeDelta.x - GameManager.Instance2.canvasRectT.sizeDelta.x * 0.5f, viewportPos.y * GameManager.Instance2.canvasRectT.sizeDelta.y - GameManager.Instance2.canvasRectT.sizeDelta.y * 0.5f);
             fader.FaderRect.anchoredPosition3D = startPos;
             fader.FaderRect.rotation = Quaternion.identity;
             travel = targetPos - startPos;
@@ -86,8 +86,8 @@ namespace ZALLEZO.CatchballBasket
                 // Sideways bend is 3 * sideOffset * p * (1 - p): zero at both ends, peaking at p =
                 // 0.5 with 0.75 * sideOffset, e.g. -93.75 for -125. Start and end points stay
                 // exact.
-                float num = 3f * sideOffset * (progress - progress * progress);
-                fader.FaderRect.anchoredPosition3D = startPos + travel * anim.Evaluate(progress) + num * Vector2.right;
+                float bend = 3f * sideOffset * (progress - progress * progress);
+                fader.FaderRect.anchoredPosition3D = startPos + travel * anim.Evaluate(progress) + bend * Vector2.right;
                 // Reset runs before AddCoin so the flight is over even if the coin callback calls
                 // On again.
                 if (progress >= 1f)
