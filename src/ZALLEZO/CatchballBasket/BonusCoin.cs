@@ -23,7 +23,7 @@ namespace ZALLEZO.CatchballBasket
 
         private TrailRenderer bonusTrail;
 
-        private float crTime;
+        private float screenX;
         private ParticleSystemRenderer star_animation;
         private float startWidth;
         private SpriteRenderer star_sprite;
@@ -119,9 +119,9 @@ namespace ZALLEZO.CatchballBasket
         {
             // Only the horizontal screen coordinate is kept; the lower bound is checked in world
             // space, where y below 0 counts as gone.
-            crTime = GameManager.Instance2.mainCam.WorldToScreenPoint(
+            screenX = GameManager.Instance2.mainCam.WorldToScreenPoint(
                 cachedTransform.position).x;
-            if (cachedTransform.position.y < 0 || crTime > Screen.width || crTime < 0)
+            if (cachedTransform.position.y < 0 || screenX > Screen.width || screenX < 0)
                 OnOutOfScreen();
         }
 
