@@ -11,58 +11,58 @@ namespace ZALLEZO.CatchballBasket
         public bool play;
         public UnityEngine.Video.VideoClip video;
 
-        private UnityEngine.Video.VideoPlayer com;
-        private UnityEngine.UI.RawImage con;
+        private UnityEngine.Video.VideoPlayer player;
+        private UnityEngine.UI.RawImage image;
         bool isPreparing;
 
         private void Awake()
         {
-            com = gameObject.AddComponent<UnityEngine.Video.VideoPlayer>();
-            con = com.gameObject.GetComponent<UnityEngine.UI.RawImage>();
+            player = gameObject.AddComponent<UnityEngine.Video.VideoPlayer>();
+            image = player.gameObject.GetComponent<UnityEngine.UI.RawImage>();
 
             // true:Awakeの開始時に動画を再生する
-            com.playOnAwake = false;
+            player.playOnAwake = false;
 
             // 表示したい動画のファイル
-            com.clip = video;
+            player.clip = video;
 
             // ループ再生
-            com.isLooping = true;
+            player.isLooping = true;
         }
 
         private void OnDisable()
         {
             // Stop also drops a preparation under way, so the next play prepares again.
             isPreparing = false;
-            com.Stop();
+            player.Stop();
         }
 
         private void Update()
         {
             // The player's texture may not exist until prepared, so the image keeps retrying the
             // assignment each frame while it is empty.
-            if (con.texture == null)
+            if (image.texture == null)
             {
-                con.texture = com.texture;
+                image.texture = player.texture;
             }
             if (play)
             {
                 // isPreparing stops Prepare from being called again every frame while preparation
                 // is still running.
-                if (!com.isPrepared && !isPreparing)
+                if (!player.isPrepared && !isPreparing)
                 {
                     isPreparing = true;
-                    com.Prepare();
+                    player.Prepare();
                 }
 
                 // Since the clip loops, playback normally starts once per play session, so the
                 // round result is shown once; Stop() clears isPlaying and a later start shows it
                 // again.
-                if (!com.isPlaying && com.isPrepared)
+                if (!player.isPlaying && player.isPrepared)
                 {
                     // 動画を再生
                     isPreparing = false;
-                    com.Play();
+                    player.Play();
                     // Called right after Play(), so the result appears as soon as playback begins,
                     // not when the clip ends.
                     GameManager.Instance2.GameResult();
@@ -72,7 +72,7 @@ namespace ZALLEZO.CatchballBasket
             {
                 // 動画を停止
                 isPreparing = false;
-                com.Stop();
+                player.Stop();
             }
         }
     }
