@@ -13,9 +13,9 @@ namespace ZALLEZO.CatchballBasket {
         /// Shared by every instance and sized for 40 particles, so at most 40 coins are moved per
         /// flight whatever maxParticles is set to.
         /// </summary>
-        static ParticleSystem.Particle[] p = new ParticleSystem.Particle[40];
-        static Vector2[] v = new Vector2[40];
-        static Vector2[] v2 = new Vector2[40];
+        static ParticleSystem.Particle[] particles = new ParticleSystem.Particle[40];
+        static Vector2[] startPositions = new Vector2[40];
+        static Vector2[] offsets = new Vector2[40];
 
         public int count;
 
@@ -63,15 +63,15 @@ namespace ZALLEZO.CatchballBasket {
 
         /// <summary>
         /// Takes one snapshot of the emitted particles at the start of the flight. Positions are
-        /// kept as Vector2, so z is dropped. v2 holds each particle's offset to Destination.
+        /// kept as Vector2, so z is dropped. offsets holds each particle's offset to Destination.
         /// </summary>
         void go0() {
             // GetParticles returns how many particles were copied, never more than the 40-slot
             // buffer.
-            count = ps.GetParticles(p);
+            count = ps.GetParticles(particles);
             for (int i = 0; i < count; i++) {
-                v[i] = p[i].position;
-                v2[i] = Destination - p[i].position;
+                startPositions[i] = particles[i].position;
+                offsets[i] = Destination - particles[i].position;
             }
         }
 
@@ -104,10 +104,10 @@ namespace ZALLEZO.CatchballBasket {
                     {
                         // anim should give 0 at ratio 0 and 1 at ratio 1. The coins then start at
                         // their snapshot positions and end on Destination.
-                        p[i].position = v[i] + v2[i] * anim.Evaluate(ratio) + h * Vector2.right;
+                        particles[i].position = startPositions[i] + offsets[i] * anim.Evaluate(ratio) + h * Vector2.right;
                     }
 
-                    ps.SetParticles(p, count);
+                    ps.SetParticles(particles, count);
 
                     // The exact comparison still holds, because Clamp01 returns exactly 1 once
                     // tick reaches time.
