@@ -20,7 +20,7 @@ namespace ZALLEZO.CatchballBasket {
         public int count;
 
         bool started;
-        float alarm;
+        float waited;
         float ratio;
         float tick;
         Vector3 destination;
@@ -65,7 +65,7 @@ namespace ZALLEZO.CatchballBasket {
         /// Takes one snapshot of the emitted particles at the start of the flight. Positions are
         /// kept as Vector2, so z is dropped. offsets holds each particle's offset to Destination.
         /// </summary>
-        void go0() {
+        void TakeSnapshot() {
             // GetParticles returns how many particles were copied, never more than the 40-slot
             // buffer.
             count = ps.GetParticles(particles);
@@ -79,15 +79,15 @@ namespace ZALLEZO.CatchballBasket {
             if (this.go)
             {
                 // Waits 0.7 seconds after launch before the flight begins, which gives the system
-                // time to emit the coins that go0 then captures.
-                if (alarm > 0.7f)
+                // time to emit the coins that TakeSnapshot then captures.
+                if (waited > 0.7f)
                 {
                     // The snapshot is taken only once per flight, so every later frame
                     // interpolates from the same start positions.
                     if (!this.started)
                     {
                         this.started = true;
-                        this.go0();
+                        this.TakeSnapshot();
                     }
 
                     this.tick += Time.deltaTime;
@@ -118,7 +118,7 @@ namespace ZALLEZO.CatchballBasket {
                         this.go = false;
                         this.started = false;
                         tick = 0;
-                        alarm = 0;
+                        waited = 0;
                         gameObject.SetActive(false);
                         // The bonus is credited only after the coins arrive and the effect has
                         // been hidden.
@@ -128,7 +128,7 @@ namespace ZALLEZO.CatchballBasket {
                 }
                 else
                 {
-                    alarm += Time.deltaTime;
+                    waited += Time.deltaTime;
                 }
             }
         }
