@@ -22,8 +22,8 @@ namespace ZALLEZO.CatchballBasket
                 TimeSpan timeSpan = DateTime.Now - lastTime;
                 // Convert.ToInt32 rounds to nearest, and the check below uses the same rounded
                 // seconds, so a countdown always starts from at least one second.
-                int subTime = Convert.ToInt32(timeSpan.TotalSeconds);
-                if (subTime >= _rewardTime)
+                int elapsedSeconds = Convert.ToInt32(timeSpan.TotalSeconds);
+                if (elapsedSeconds >= _rewardTime)
                 {
                     GameManager.Instance2.bonusGameActive = true;
                     GameManager.Instance2.CheckBonusGameButton();
@@ -31,7 +31,7 @@ namespace ZALLEZO.CatchballBasket
                 else
                 {
                     timerOn = true;
-                    _rewardTime -= subTime;
+                    _rewardTime -= elapsedSeconds;
                     GameManager.Instance2.bonusGameActive = false;
                     TimeSpan time = TimeSpan.FromSeconds(_rewardTime);
                     GameManager.Instance2.bonusGameTime.time.text = FormatTime(time);
@@ -104,11 +104,11 @@ namespace ZALLEZO.CatchballBasket
             GameManager.Instance2.CheckBonusGameButton();
         }
 
-        private string FormatTime(TimeSpan a)
+        private string FormatTime(TimeSpan time)
         {
             // Only the Hours component is shown, so whole days are dropped: 90000 seconds displays
             // as 1 h, 0 min, 0 s.
-            return GameManager.Instance2.TimeToString(a.Hours) + separator + GameManager.Instance2.TimeToString(a.Minutes) + separator + GameManager.Instance2.TimeToString(a.Seconds);
+            return GameManager.Instance2.TimeToString(time.Hours) + separator + GameManager.Instance2.TimeToString(time.Minutes) + separator + GameManager.Instance2.TimeToString(time.Seconds);
         }
 
         private readonly string separator = ":";
