@@ -16,7 +16,7 @@ namespace ZALLEZO.CatchballBasket
         private static readonly string gameID = "YOUR_UNITY_ADS_GAME_ID";
 
         // 報酬リワード動画広告のプレースメント名
-        private static readonly string bannerPlace = "rewardedVideo";
+        private static readonly string rewardedPlacement = "rewardedVideo";
 
         private static UnityAdsManager instance;
         public static UnityAdsManager Instance { get { return instance; } }
@@ -62,7 +62,7 @@ namespace ZALLEZO.CatchballBasket
         {
             // When no ad is ready, nothing is shown and only the interactable flag changes; the
             // value set differs between methods.
-            if (Advertisement.IsReady(bannerPlace))
+            if (Advertisement.IsReady(rewardedPlacement))
             {
                 if (t == 0)
                 {
@@ -75,7 +75,7 @@ namespace ZALLEZO.CatchballBasket
                     };
                     // Advertisement.Show returns at once; the reward is decided later in
                     // resultCallback.
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
 
                 else if (t == 2)
@@ -84,7 +84,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = luckADClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
             }
             else
@@ -99,7 +99,7 @@ namespace ZALLEZO.CatchballBasket
         /// </summary>
         public void ShowAdAtWithCoin(int t)
         {
-            if (Advertisement.IsReady(bannerPlace))
+            if (Advertisement.IsReady(rewardedPlacement))
             {
                 if (t == 0)
                 {
@@ -108,7 +108,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = ContinueClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
 
                 else if (t == 1)
@@ -117,7 +117,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = GameOverClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
 
                 else if (t == 2)
@@ -126,7 +126,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = luckADClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
             }
             else
@@ -141,7 +141,7 @@ namespace ZALLEZO.CatchballBasket
         /// </summary>
         public void ShowAdAtWithFallback(int t)
         {
-            if (Advertisement.IsReady(bannerPlace))
+            if (Advertisement.IsReady(rewardedPlacement))
             {
                 if (t == 0)
                 {
@@ -150,7 +150,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = StartPlayCloseAlt
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
 
                 else if (t == 1)
@@ -159,7 +159,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = GameOverClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
             }
             else
@@ -174,7 +174,7 @@ namespace ZALLEZO.CatchballBasket
         /// </summary>
         public void ShowRewardedAd(int aase)
         {
-            if (Advertisement.IsReady(bannerPlace))
+            if (Advertisement.IsReady(rewardedPlacement))
             {
                 if (aase == 0)
                 {
@@ -183,7 +183,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = StartPlayClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
                 else if (aase == 1)
                 {
@@ -191,7 +191,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = CoinOneClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
                 else if (aase == 2)
                 {
@@ -199,7 +199,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = luckADClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
             }
             else
@@ -213,7 +213,7 @@ namespace ZALLEZO.CatchballBasket
         /// </summary>
         public void ShowAdSelect(int t)
         {
-            if (Advertisement.IsReady(bannerPlace))
+            if (Advertisement.IsReady(rewardedPlacement))
             {
                 if (t == 0)
                 {
@@ -222,7 +222,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = ContinueClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
 
                 else if (t == 3)
@@ -231,7 +231,7 @@ namespace ZALLEZO.CatchballBasket
                     {
                         resultCallback = luckADClose
                     };
-                    Advertisement.Show(bannerPlace, options);
+                    Advertisement.Show(rewardedPlacement, options);
                 }
             }
             else
