@@ -24,7 +24,7 @@ namespace ZALLEZO.CatchballBasket
         // Start is called before the first frame update
         void Start()
         {
-            AssNomal();
+            InitializeAds();
         }
 
         void Awake()
@@ -32,7 +32,7 @@ namespace ZALLEZO.CatchballBasket
             instance = this;
         }
 
-        void AssNomal()
+        void InitializeAds()
         {
             Advertisement.Initialize(gameID);
             Advertisement.Initialize(gameID);
