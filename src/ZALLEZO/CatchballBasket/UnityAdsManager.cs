@@ -58,13 +58,13 @@ namespace ZALLEZO.CatchballBasket
             return instance;
         }
 
-        public void ShowAdAt(int t)
+        public void ShowAdAt(int adType)
         {
             // When no ad is ready, nothing is shown and only the interactable flag changes; the
             // value set differs between methods.
             if (Advertisement.IsReady(rewardedPlacement))
             {
-                if (t == 0)
+                if (adType == 0)
                 {
                     // The continue timer is switched on before Show, so it runs even if the ad is
                     // skipped or fails.
@@ -78,7 +78,7 @@ namespace ZALLEZO.CatchballBasket
                     Advertisement.Show(rewardedPlacement, options);
                 }
 
-                else if (t == 2)
+                else if (adType == 2)
                 {
                     ShowOptions options = new ShowOptions
                     {
@@ -97,11 +97,11 @@ namespace ZALLEZO.CatchballBasket
         /// Same as ShowAdAt but also accepts 1, which shows the game-over panel on completion; the
         /// not-ready case sets interactable to true.
         /// </summary>
-        public void ShowAdAtWithCoin(int t)
+        public void ShowAdAtWithCoin(int adType)
         {
             if (Advertisement.IsReady(rewardedPlacement))
             {
-                if (t == 0)
+                if (adType == 0)
                 {
                     GameManager.GetInstance().continuetimer.on = true;
                     ShowOptions options = new ShowOptions
@@ -111,7 +111,7 @@ namespace ZALLEZO.CatchballBasket
                     Advertisement.Show(rewardedPlacement, options);
                 }
 
-                else if (t == 1)
+                else if (adType == 1)
                 {
                     ShowOptions options = new ShowOptions
                     {
@@ -120,7 +120,7 @@ namespace ZALLEZO.CatchballBasket
                     Advertisement.Show(rewardedPlacement, options);
                 }
 
-                else if (t == 2)
+                else if (adType == 2)
                 {
                     ShowOptions options = new ShowOptions
                     {
@@ -139,11 +139,11 @@ namespace ZALLEZO.CatchballBasket
         /// Case 0 grants a fresh start through StartPlayCloseAlt rather than a continue; unlisted
         /// values do nothing.
         /// </summary>
-        public void ShowAdAtWithFallback(int t)
+        public void ShowAdAtWithFallback(int adType)
         {
             if (Advertisement.IsReady(rewardedPlacement))
             {
-                if (t == 0)
+                if (adType == 0)
                 {
                     GameManager.GetInstance().continuetimer.on = true;
                     ShowOptions options = new ShowOptions
@@ -153,7 +153,7 @@ namespace ZALLEZO.CatchballBasket
                     Advertisement.Show(rewardedPlacement, options);
                 }
 
-                else if (t == 1)
+                else if (adType == 1)
                 {
                     ShowOptions options = new ShowOptions
                     {
@@ -172,11 +172,11 @@ namespace ZALLEZO.CatchballBasket
         /// Case 0 turns the continue timer off before the ad, unlike the other methods; 1 grants
         /// the first coin reward and 2 the second.
         /// </summary>
-        public void ShowRewardedAd(int aase)
+        public void ShowRewardedAd(int adType)
         {
             if (Advertisement.IsReady(rewardedPlacement))
             {
-                if (aase == 0)
+                if (adType == 0)
                 {
                     GameManager.Instance2.continuetimer.on = false;
                     ShowOptions options = new ShowOptions
@@ -185,7 +185,7 @@ namespace ZALLEZO.CatchballBasket
                     };
                     Advertisement.Show(rewardedPlacement, options);
                 }
-                else if (aase == 1)
+                else if (adType == 1)
                 {
                     ShowOptions options = new ShowOptions
                     {
@@ -193,7 +193,7 @@ namespace ZALLEZO.CatchballBasket
                     };
                     Advertisement.Show(rewardedPlacement, options);
                 }
-                else if (aase == 2)
+                else if (adType == 2)
                 {
                     ShowOptions options = new ShowOptions
                     {
@@ -211,11 +211,11 @@ namespace ZALLEZO.CatchballBasket
         /// <summary>
         /// Here the second-coin ad is selected by 3, not 2; a 2 passed in shows nothing.
         /// </summary>
-        public void ShowAdSelect(int t)
+        public void ShowAdSelect(int adType)
         {
             if (Advertisement.IsReady(rewardedPlacement))
             {
-                if (t == 0)
+                if (adType == 0)
                 {
                     GameManager.GetInstance().continuetimer.on = true;
                     ShowOptions options = new ShowOptions
@@ -225,7 +225,7 @@ namespace ZALLEZO.CatchballBasket
                     Advertisement.Show(rewardedPlacement, options);
                 }
 
-                else if (t == 3)
+                else if (adType == 3)
                 {
                     ShowOptions options = new ShowOptions
                     {
