@@ -143,43 +143,43 @@ namespace ZALLEZO.CatchballBasket
 				horn.Play ();
 		}
 		/// <summary>
-		/// The loop argument is an index into audioclips, which is set in the Inspector. An index
+		/// The clipIndex argument is an index into audioclips, which is set in the Inspector. An index
 		/// outside the array throws instead of being ignored.
 		/// </summary>
-		public void PlayOneShot(int loop)
+		public void PlayOneShot(int clipIndex)
 		{
 			if(this.allowSound)
-				audioSources[0].PlayOneShot (audioclips [loop]);
+				audioSources[0].PlayOneShot (audioclips [clipIndex]);
 		}
-		public void PlayFirstClip(int loop)
+		public void PlayFirstClip(int clipIndex)
 		{
 			if(this.allowSound)
-				audioSources[0].PlayOneShot (audioclips [loop]);
+				audioSources[0].PlayOneShot (audioclips [clipIndex]);
 		}
-		public void PlayFirstClipB(int loop)
+		public void PlayFirstClipB(int clipIndex)
 		{
 			if(this.allowSound)
-				audioSources[1].PlayOneShot (audioclips [loop]);
+				audioSources[1].PlayOneShot (audioclips [clipIndex]);
 		}
-		public void PlaySecondClip(int loop)
+		public void PlaySecondClip(int clipIndex)
 		{
 			if(this.allowSound)
-				audioSources[1].PlayOneShot (audioclips [loop]);
+				audioSources[1].PlayOneShot (audioclips [clipIndex]);
 		}
-		public void PlaySecondClipB(int loop)
+		public void PlaySecondClipB(int clipIndex)
 		{
 			if(this.allowSound)
-				audioSources[1].PlayOneShot (audioclips [loop]);
+				audioSources[1].PlayOneShot (audioclips [clipIndex]);
 		}
-		public void PlaySecondClipC(int loop)
+		public void PlaySecondClipC(int clipIndex)
 		{
 			if(this.allowSound)
-				audioSources[1].PlayOneShot (audioclips [loop]);
+				audioSources[1].PlayOneShot (audioclips [clipIndex]);
 		}
-		public void PlaySecondClipD(int loop)
+		public void PlaySecondClipD(int clipIndex)
 		{
 			if(this.allowSound)
-				audioSources[1].PlayOneShot (audioclips [loop]);
+				audioSources[1].PlayOneShot (audioclips [clipIndex]);
 		}
 		/// <summary>
 		/// Plays the clip on source 0 and blocks further locked clips for a short time so rapid
