@@ -107,40 +107,40 @@ namespace ZALLEZO.CatchballBasket
 		/// The given source plays its own assigned clip and settings. Calling Play again restarts
 		/// it rather than layering a second copy.
 		/// </summary>
-		public void PlayFxAudioClip(AudioSource horn)
+		public void PlayFxAudioClip(AudioSource source)
 		{
 			if (this.allowSound)
-				horn.Play ();
+				source.Play ();
 		}
-		public void PlaySource(AudioSource horn)
+		public void PlaySource(AudioSource source)
 		{
 			if (this.allowSound)
-				horn.Play ();
+				source.Play ();
 		}
-		public void PlaySourceB(AudioSource horn)
+		public void PlaySourceB(AudioSource source)
 		{
 			if (this.allowSound)
-				horn.Play ();
+				source.Play ();
 		}
-		public void PlaySourceC(AudioSource horn)
+		public void PlaySourceC(AudioSource source)
 		{
 			if (this.allowSound)
-				horn.Play ();
+				source.Play ();
 		}
-		public void PlaySourceD(AudioSource horn)
+		public void PlaySourceD(AudioSource source)
 		{
 			if (this.allowSound)
-				horn.Play ();
+				source.Play ();
 		}
-		public void PlaySourceE(AudioSource horn)
+		public void PlaySourceE(AudioSource source)
 		{
 			if (this.allowSound)
-				horn.Play ();
+				source.Play ();
 		}
-		public void PlaySourceF(AudioSource horn)
+		public void PlaySourceF(AudioSource source)
 		{
 			if (this.allowSound)
-				horn.Play ();
+				source.Play ();
 		}
 		/// <summary>
 		/// The clipIndex argument is an index into audioclips, which is set in the Inspector. An index
