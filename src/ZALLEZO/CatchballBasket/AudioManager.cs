@@ -333,7 +333,7 @@ namespace ZALLEZO.CatchballBasket
 		{
 			Invoke (delayFunction.Method.Name, aValue);
 		}
-		public void PerfectScore(bool comp)
+		public void PerfectScore(bool perfect)
 		{
 			// When sound is off the streak index is not updated either, so a streak made while
 			// muted is not reflected later.
@@ -342,7 +342,7 @@ namespace ZALLEZO.CatchballBasket
 				// A good shot moves one step up the table and wraps after the last entry; any
 				// other shot resets to the first. Starting at 0, six good shots reach index 6
 				// (1.75) and the seventh goes back to 0 (0.94).
-				if (comp) {
+				if (perfect) {
 					if (pitch_index == pitch.Length - 1)
 						pitch_index = 0;
 					else
@@ -356,11 +356,11 @@ namespace ZALLEZO.CatchballBasket
 				audioSources[1].PlayOneShot (audioclips [9]);
 			}
 		}
-		public void CyclePitch(bool comp)
+		public void CyclePitch(bool perfect)
 		{
 			if(this.allowSound)
 			{
-				if (comp) {
+				if (perfect) {
 					if (pitch_index == pitch.Length - 1)
 						pitch_index = 0;
 					else
@@ -372,11 +372,11 @@ namespace ZALLEZO.CatchballBasket
 				audioSources[1].PlayOneShot (audioclips [9]);
 			}
 		}
-		public void CyclePitchSecond(bool comp)
+		public void CyclePitchSecond(bool perfect)
 		{
 			if(this.allowSound)
 			{
-				if (comp) {
+				if (perfect) {
 					if (pitch_index == pitch.Length - 1)
 						pitch_index = 0;
 					else
@@ -388,11 +388,11 @@ namespace ZALLEZO.CatchballBasket
 				audioSources[1].PlayOneShot (audioclips [9]);
 			}
 		}
-		public void CyclePitchSecondB(bool comp)
+		public void CyclePitchSecondB(bool perfect)
 		{
 			if(this.allowSound)
 			{
-				if (comp) {
+				if (perfect) {
 					if (pitch_index == pitch.Length - 1)
 						pitch_index = 1;
 					else
@@ -404,11 +404,11 @@ namespace ZALLEZO.CatchballBasket
 				audioSources[1].PlayOneShot (audioclips [9]);
 			}
 		}
-		public void CyclePitchThird(bool comp)
+		public void CyclePitchThird(bool perfect)
 		{
 			if(this.allowSound)
 			{
-				if (comp) {
+				if (perfect) {
 					if (pitch_index == pitch.Length - 0)
 						pitch_index = 0;
 					else
@@ -420,11 +420,11 @@ namespace ZALLEZO.CatchballBasket
 				audioSources[1].PlayOneShot (audioclips [9]);
 			}
 		}
-		public void CyclePitchFourth(bool comp)
+		public void CyclePitchFourth(bool perfect)
 		{
 			if(this.allowSound)
 			{
-				if (comp) {
+				if (perfect) {
 					if (pitch_index == pitch.Length - 1)
 						pitch_index = 1;
 					else
