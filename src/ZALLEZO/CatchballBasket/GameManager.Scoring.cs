@@ -1083,7 +1083,7 @@ namespace ZALLEZO.CatchballBasket
         /// </summary>
         private void SetDayNightMode(bool isDay, bool instant)
         {
-            star.SetActive(isDay == true);
+            star.SetActive(isDay);
             sun.gameObject.SetActive(isDay);
             moon.gameObject.SetActive(!isDay);
             if (isDay)

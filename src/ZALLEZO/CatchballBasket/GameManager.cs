@@ -441,12 +441,10 @@ namespace ZALLEZO.CatchballBasket
 
         void ApplyDayNight(bool day, bool finished)
         {
-            var daySetting = day;
-
             // star and moon are shown only in day mode, together with the sun.
-            star.SetActive(daySetting == true);
+            star.SetActive(day);
             sun.gameObject.SetActive(day);
-            moon.gameObject.SetActive(daySetting == true);
+            moon.gameObject.SetActive(day);
 
             if (day)
             {
