@@ -74,9 +74,7 @@ namespace ZALLEZO.CatchballBasket
 
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Create(path);
-			FindComponent.User data = new FindComponent.User();
-			data = user;
-			bf.Serialize(file, data);
+			bf.Serialize(file, user);
 			file.Close();
 		}
 

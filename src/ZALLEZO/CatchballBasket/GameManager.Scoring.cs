@@ -106,9 +106,7 @@ namespace ZALLEZO.CatchballBasket
             string text = GetSaveFilePath("player.dat");
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             FileStream fileStream = File.Create(text);
-            FindComponent.User user = new FindComponent.User();
-            user = this.user;
-            binaryFormatter.Serialize(fileStream, user);
+            binaryFormatter.Serialize(fileStream, this.user);
             fileStream.Close();
         }
 
