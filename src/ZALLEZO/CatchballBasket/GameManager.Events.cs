@@ -994,8 +994,7 @@ namespace ZALLEZO.CatchballBasket
                 Vector2 viewportPoint = this.mainCam.WorldToViewportPoint(this.controller.GetBallTransform().position);
                 // The ball's viewport x (0 to 1) is scaled by the canvas width to get the arrow's
                 // anchored x.
-                Vector2 anchoredPosition = new Vector2(viewportPoint.x * this.canvasRectT.sizeDelta.x - this.canvasRectT.sizeDelta.x * 913f, 745f);
-                this.trackingArrowRT.anchoredPosition = anchoredPosition;
+                this.trackingArrowRT.anchoredPosition = new Vector2(viewportPoint.x * this.canvasRectT.sizeDelta.x - this.canvasRectT.sizeDelta.x * 913f, 745f);
             }
             // The exit prompt closes by itself once quitTimer passes the limit.
             if (this.quit)

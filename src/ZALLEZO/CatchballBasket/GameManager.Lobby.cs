@@ -923,8 +923,7 @@ namespace ZALLEZO
                     // Keeps the high-ball text horizontally over the ball. Viewport x is mapped to
                     // a canvas x centred on 0: 0.5 gives 0, and 1 gives half the canvas width.
                     Vector2 viewportPosition = mainCam.WorldToViewportPoint(controller.ball.position);
-                    Vector2 canvasPos = new Vector2(viewportPosition.x * canvasRectT.sizeDelta.x - canvasRectT.sizeDelta.x * 0.5f, 0f);
-                    highballText.anchoredPosition = canvasPos;
+                    highballText.anchoredPosition = new Vector2(viewportPosition.x * canvasRectT.sizeDelta.x - canvasRectT.sizeDelta.x * 0.5f, 0f);
                 }
 
                 // The quit prompt closes by itself 1.25 s after opening unless Escape is pressed
