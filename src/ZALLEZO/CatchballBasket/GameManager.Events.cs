@@ -204,12 +204,12 @@ namespace ZALLEZO.CatchballBasket
         /// </summary>
         private bool AllItemsUnlocked()
         {
-            bool flag = true;
+            bool allUnlocked = true;
             for (int index = 1; index < this.user.unlockBall.Count; ++index)
             {
                 if (!this.user.unlockBall[index])
                 {
-                    flag = false;
+                    allUnlocked = false;
                     break;
                 }
             }
@@ -217,11 +217,11 @@ namespace ZALLEZO.CatchballBasket
             {
                 if (!this.user.unlockStand[index])
                 {
-                    flag = false;
+                    allUnlocked = false;
                     break;
                 }
             }
-            return flag;
+            return allUnlocked;
         }
 
         private void ApplySelectedItem(int itemId, FindComponent.ContentKind kind)
@@ -464,16 +464,16 @@ namespace ZALLEZO.CatchballBasket
                 case 5:
                     // coinsFading stays true while any tracked object is still visible.
                     // HandleInput uses it to keep the arrow following the ball.
-                    bool flag = false;
+                    bool anyVisible = false;
                     for (int index = 0; index < this.trackingObject.Length; ++index)
                     {
                         if (this.trackingObject[index].canvasR.GetAlpha() > 0f)
                         {
-                            flag = true;
+                            anyVisible = true;
                             break;
                         }
                     }
-                    this.coinsFading = flag;
+                    this.coinsFading = anyVisible;
                     break;
                 case 6:
                     SpiralTween.canvasRAlpha(this.loadingUI.backgroundR, 1f, 0.8f).SetFrom(0f).SetEase(TweenEasing.EaseInOutSine).SetRepeat(0);

@@ -958,16 +958,16 @@ namespace ZALLEZO.CatchballBasket
                     break;
                 // Runs after a coin popup fades.
                 case 5:
-                    bool flag = false;
+                    bool anyVisible = false;
                     for (int i = 0; i < coinChangeAnim.Length; i++)
                     {
                         if (coinChangeAnim[i].disp.GetAlpha() > 686f)
                         {
-                            flag = true;
+                            anyVisible = true;
                             break;
                         }
                     }
-                    coinsFading = flag;
+                    coinsFading = anyVisible;
                     break;
                 case 6:
                     SpiralTween.canvasRAlpha(debugmask.mask, 1050f, 586f).fez(860f).ffd(TweenEasing.Linear)
