@@ -525,7 +525,7 @@ namespace ZALLEZO.CatchballBasket
         }
 
         [DebuggerHidden]
-        private IEnumerator ShowGameOverRoutine() => new BallDropIterator()
+        private IEnumerator SettingsRoutine() => new SettingsStep()
         {
             Owner = this
         };
@@ -539,7 +539,7 @@ namespace ZALLEZO.CatchballBasket
         private void SyncCoinDummyPosition() => this.coinDummyRectT.position = this.coinRootRectT.position;
 
         [DebuggerHidden]
-        private IEnumerator DelayedRoutine() => new DelayedIterator()
+        private IEnumerator LoadUserRoutine() => new LoadUserStep()
         {
             Owner = this
         };
@@ -1138,7 +1138,7 @@ namespace ZALLEZO.CatchballBasket
             }
         }
 
-        private IEnumerator GameOverDelayRoutine() => new DelayedIterator()
+        private IEnumerator GameOverDelayRoutine() => new LoadUserStep()
         {
             Owner = this
         };

@@ -168,14 +168,14 @@ namespace ZALLEZO.CatchballBasket
 			PlayGamesPlatform.Instance.SignOut();
 		}
 
-		private IEnumerator RunStartupRoutine()
+		private IEnumerator ContentsRoutine()
 		{
-			return new CountdownIterator { Owner = this };
+			return new ContentsStep { Owner = this };
 		}
 
 		private IEnumerator RunLobbyRoutine()
 		{
-			return new DelayedIterator { Owner = this };
+			return new LoadUserStep { Owner = this };
 		}
 
 		public void OpenLinkUrl()
@@ -409,7 +409,7 @@ namespace ZALLEZO.CatchballBasket
 				case 0:
 					owner.TrySignIn();
 					owner.logo.LogoMotion1();
-					current = owner.DelayedRoutine();
+					current = owner.LoadUserRoutine();
 					if(!IsDisposed)
 					{
 						state = 1;
@@ -631,7 +631,7 @@ namespace ZALLEZO.CatchballBasket
 					}
 					break;
 				case 5:
-					current = owner.RunStartupRoutine();
+					current = owner.ContentsRoutine();
 					if(!IsDisposed)
 					{
 						state = 6;
@@ -764,7 +764,7 @@ namespace ZALLEZO.CatchballBasket
 					}
 					break;
 				case 1:
-					current = owner.ShowGameOverRoutine();
+					current = owner.SettingsRoutine();
 					if(!IsDisposed)
 					{
 						state = 2;
@@ -792,7 +792,7 @@ namespace ZALLEZO.CatchballBasket
 					}
 					break;
 				case 5:
-					current = owner.RunStartupRoutine();
+					current = owner.ContentsRoutine();
 					if(!IsDisposed)
 					{
 						state = 0;
@@ -958,7 +958,7 @@ namespace ZALLEZO.CatchballBasket
 					}
 					break;
 				case 5:
-					current = owner.RunStartupRoutine();
+					current = owner.ContentsRoutine();
 					if(!IsDisposed)
 					{
 						state = 8;

@@ -29,13 +29,13 @@ namespace ZALLEZO.CatchballBasket
 
             logo.On();
 
-            yield return DelayedRoutine();
-            yield return ShowGameOverRoutine();
+            yield return LoadUserRoutine();
+            yield return SettingsRoutine();
 
-            yield return InitSkinSelector();
+            yield return InterfaceSetupRoutine();
             yield return spawner.Init();
             yield return controller.Init();
-            yield return RunStartupRoutine();
+            yield return ContentsRoutine();
 
             fx1Coin.Init();
             fx3Coin.Init();

@@ -1060,12 +1060,12 @@ namespace ZALLEZO.CatchballBasket
 
         private IEnumerator BallDropLoop()
         {
-            return new BallDropIterator { Owner = this };
+            return new SettingsStep { Owner = this };
         }
 
         private IEnumerator PlayCountdownLoop()
         {
-            return new CountdownIterator { Owner = this };
+            return new ContentsStep { Owner = this };
         }
 
         public void ShowGameOverPanel()
@@ -1133,7 +1133,7 @@ namespace ZALLEZO.CatchballBasket
 
         private IEnumerator BonusCoinLoop()
         {
-            return new BallDropIterator { Owner = this };
+            return new SettingsStep { Owner = this };
         }
 
         private void SelectItem2(int I, FindComponent.ContentKind da)

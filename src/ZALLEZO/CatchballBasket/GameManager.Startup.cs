@@ -36,18 +36,18 @@ namespace ZALLEZO.CatchballBasket
 
         private IEnumerator LoadUserRecordB() => LoadUserRecord();
         private IEnumerator LoadUserRecordC() => LoadUserRecord();
-        private IEnumerator CreateBonusRoutine() => DelayedRoutine();
+        private IEnumerator CreateBonusRoutine() => LoadUserRoutine();
 
         /// <summary>
         /// The interface lookups (GameProperties' setup), run once the user data and its settings
         /// are in place, since the option buttons start from the saved options.
         /// </summary>
-        private IEnumerator InitSkinSelector() => RunStartup();
+        private IEnumerator InterfaceSetupRoutine() => RunStartup();
 
         /// <summary>
         /// Start-up step one: loads the saved user.
         /// </summary>
-        private sealed class DelayedIterator : StepIterator
+        private sealed class LoadUserStep : StepIterator
         {
             protected override IEnumerator Begin() => Owner.LoadUserRecord();
         }
@@ -55,7 +55,7 @@ namespace ZALLEZO.CatchballBasket
         /// <summary>
         /// Start-up step two: the first-run defaults or the saved unlock lists, and the quality.
         /// </summary>
-        private sealed class BallDropIterator : StepIterator
+        private sealed class SettingsStep : StepIterator
         {
             protected override IEnumerator Begin() => Owner.SetUpSettings();
         }
@@ -63,7 +63,7 @@ namespace ZALLEZO.CatchballBasket
         /// <summary>
         /// The last start-up step: builds the ball and stand lists of the shop.
         /// </summary>
-        private sealed class CountdownIterator : StepIterator
+        private sealed class ContentsStep : StepIterator
         {
             protected override IEnumerator Begin() => Owner.SetupContents();
         }
