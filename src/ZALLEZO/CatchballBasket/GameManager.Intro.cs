@@ -159,7 +159,7 @@ namespace ZALLEZO.CatchballBasket
     	{
 			AuthCallback callback = new AuthCallback();
 			callback.Flag = false;
-			PlayGamesPlatform.Instance.Authenticate(new Action<bool>(callback.FlipStoredFlag));
+			PlayGamesPlatform.Instance.Authenticate(new Action<bool>(callback.StoreResultB));
 			return callback.Flag;
     	}
 

@@ -1232,7 +1232,7 @@ namespace ZALLEZO
             {
                 AuthCallback callback = new AuthCallback();
                 callback.Flag = false;
-                GooglePlayGames.PlayGamesPlatform.Instance.Authenticate(new System.Action<bool>(callback.LowerFlag));
+                GooglePlayGames.PlayGamesPlatform.Instance.Authenticate(new System.Action<bool>(callback.StoreResult));
                 return callback.Flag;
             }
 

@@ -100,12 +100,12 @@ namespace ZALLEZO.CatchballBasket
         {
             public bool Flag;
 
-            public void LowerFlag(bool success)
+            public void StoreResult(bool success)
             {
                 Flag = success;
             }
 
-            public void FlipStoredFlag(bool success) => LowerFlag(success);
+            public void StoreResultB(bool success) => StoreResult(success);
         }
 
         private sealed partial class ExitDelayIterator
