@@ -372,29 +372,29 @@ namespace ZALLEZO
                     // Splits the number into digits, highest first, each step subtracting the
                     // digits already taken. For 4725 this gives 4, 7, 2 and 5, and their words are
                     // joined in that order.
-                    comboCounters[3] = (int)(num * 0.1f * 0.1f * 0.1f);
-                    comboCounters[2] = (int)(num * 0.1f * 0.1f) - comboCounters[3] * 10;
-                    comboCounters[1] = (int)(num * 0.1f) - (comboCounters[3] * 100 + comboCounters[2] * 10);
-                    comboCounters[0] = num - (comboCounters[3] * 1000 + comboCounters[2] * 100 + comboCounters[1] * 10);
+                    digits[3] = (int)(num * 0.1f * 0.1f * 0.1f);
+                    digits[2] = (int)(num * 0.1f * 0.1f) - digits[3] * 10;
+                    digits[1] = (int)(num * 0.1f) - (digits[3] * 100 + digits[2] * 10);
+                    digits[0] = num - (digits[3] * 1000 + digits[2] * 100 + digits[1] * 10);
 
-                    return numberWords[comboCounters[3]] + numberWords[comboCounters[2]] + numberWords[comboCounters[1]] + numberWords[comboCounters[0]];
+                    return numberWords[digits[3]] + numberWords[digits[2]] + numberWords[digits[1]] + numberWords[digits[0]];
                 }
                 else if (num >= 100 && num < 1000)
                 {
                     // Same split for three digits, so 305 gives 3, 0 and 5.
-                    comboCounters[2] = (int)(num * 0.1f * 0.1f);
-                    comboCounters[1] = (int)(num * 0.1f) - comboCounters[2] * 10;
-                    comboCounters[0] = num - (comboCounters[2] * 100 + comboCounters[1] * 10);
+                    digits[2] = (int)(num * 0.1f * 0.1f);
+                    digits[1] = (int)(num * 0.1f) - digits[2] * 10;
+                    digits[0] = num - (digits[2] * 100 + digits[1] * 10);
 
-                    return numberWords[comboCounters[2]] + numberWords[comboCounters[1]] + numberWords[comboCounters[0]];
+                    return numberWords[digits[2]] + numberWords[digits[1]] + numberWords[digits[0]];
                 }
                 else if (num >= 10 && num < 100)
                 {
                     // Two digits, so 58 gives 5 and 8.
-                    comboCounters[1] = (int)(num * 0.1f);
-                    comboCounters[0] = num - comboCounters[1] * 10;
+                    digits[1] = (int)(num * 0.1f);
+                    digits[0] = num - digits[1] * 10;
 
-                    return numberWords[comboCounters[1]] + numberWords[comboCounters[0]];
+                    return numberWords[digits[1]] + numberWords[digits[0]];
                 }
                 else
                 {
@@ -405,9 +405,9 @@ namespace ZALLEZO
                         return num.ToString();
                     }
 
-                    comboCounters[0] = num;
+                    digits[0] = num;
 
-                    return numberWords[comboCounters[0]];
+                    return numberWords[digits[0]];
                 }
             }
 
@@ -470,17 +470,17 @@ namespace ZALLEZO
             {
                 if (num >= 10 && num < 100)
                 {
-                    comboCounters[1] = (int)(num * 0.1f);
-                    comboCounters[0] = num - comboCounters[1] * 10;
+                    digits[1] = (int)(num * 0.1f);
+                    digits[0] = num - digits[1] * 10;
 
-                    return numberWords[comboCounters[1]] + numberWords[comboCounters[0]];
+                    return numberWords[digits[1]] + numberWords[digits[0]];
                 }
                 else
                 {
                     // A single digit is padded with the word for 0 in front.
-                    comboCounters[0] = num;
+                    digits[0] = num;
 
-                    return numberWords[0] + numberWords[comboCounters[0]];
+                    return numberWords[0] + numberWords[digits[0]];
                 }
             }
 

@@ -135,7 +135,7 @@ namespace ZALLEZO.CatchballBasket
         /// </summary>
         static readonly string[] numberWords = {"0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "m", "+", "+1"};
 
-        static readonly int[] comboCounters = new int[9];
+        static readonly int[] digits = new int[9];
 
         static readonly string rateUrl = "https://play.google.com/store/apps/details?id=com.ZALLEZO.CatchballHoop";
 
