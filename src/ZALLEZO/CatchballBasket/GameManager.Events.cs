@@ -297,8 +297,8 @@ namespace ZALLEZO.CatchballBasket
 
         public void GotoRewardRate()
         {
-            // overlayVisible makes the next app resume close panel 3 and grant the reward.
-            this.user.rate = this.overlayVisible = true;
+            // rateRewardPending makes the next app resume close panel 3 and grant the reward.
+            this.user.rate = this.rateRewardPending = true;
             Application.OpenURL(GameManager.rateUrl);
         }
 
@@ -532,7 +532,7 @@ namespace ZALLEZO.CatchballBasket
 
         public void OpenRateLink()
         {
-            this.user.rate = this.overlayVisible = true;
+            this.user.rate = this.rateRewardPending = true;
             Application.OpenURL(GameManager.rateUrl);
         }
 
@@ -933,18 +933,18 @@ namespace ZALLEZO.CatchballBasket
             else
             {
                 // These flags are set before the player leaves the app (for example,
-                // GotoRewardRate sets overlayVisible). Coming back pays the matching reward once.
-                // If both flags are set, only the stand flag is handled on this resume.
-                if (this.hasUnlockedStand)
+                // GotoRewardRate sets rateRewardPending). Coming back pays the matching reward once.
+                // If both flags are set, only the share flag is handled on this resume.
+                if (this.shareRewardPending)
                 {
-                    this.hasUnlockedStand = false;
+                    this.shareRewardPending = false;
                     SpiralTween.canvasRAlpha(this.rewardBackground.canvasR, 0f, 0.2f).SetDelay(0.2f);
                     SpiralTween.canvasRAlpha(this.rewardAds[2].canvasR, 0f, 0.2f).SetDelay(0.2f);
                     this.Invoke(new DelayedAction(this.GrantBonusReward), 0.7f);
                 }
-                else if (this.overlayVisible)
+                else if (this.rateRewardPending)
                 {
-                    this.overlayVisible = false;
+                    this.rateRewardPending = false;
                     SpiralTween.canvasRAlpha(this.rewardBackground.canvasR, 0f, 0.2f).SetDelay(0.2f);
                     SpiralTween.canvasRAlpha(this.rewardAds[3].canvasR, 0f, 0.2f).SetDelay(0.2f);
                     this.Invoke(new DelayedAction(this.GrantBonusReward), 0.7f);
@@ -1112,9 +1112,9 @@ namespace ZALLEZO.CatchballBasket
             }
             else
             {
-                // Offer 2 is swapped for offer 1 when canSkipRound is set, and offer 3 is swapped
+                // Offer 2 is swapped for offer 1 when hasShared is set, and offer 3 is swapped
                 // once the player has already rated. Both then show panel 1.
-                if (this.nextAction == 2 && this.canSkipRound)
+                if (this.nextAction == 2 && this.hasShared)
                 {
                     this.nextAction = 1;
                     this.rateRequested = true;

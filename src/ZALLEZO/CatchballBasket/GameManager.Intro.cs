@@ -279,7 +279,7 @@ namespace ZALLEZO.CatchballBasket
 
 		public void Share()
 		{
-			canSkipRound = hasUnlockedStand = true;
+			hasShared = shareRewardPending = true;
 			ShareService share = new ShareService();
 			share.ShareText(rateUrl, "CATCHBALL HOOP");
 		}

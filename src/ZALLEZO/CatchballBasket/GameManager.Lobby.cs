@@ -583,7 +583,7 @@ namespace ZALLEZO
                 {
                     Invoke(new DelayedAction(ShowHint), 1122f);
                 }
-                else if (nextAction == 4 && canSkipRound)
+                else if (nextAction == 4 && hasShared)
                 {
                     nextAction = 1;
                     rateRequested = false;
@@ -697,7 +697,7 @@ namespace ZALLEZO
                 {
                     Invoke(new DelayedAction(ShowHint), 350f);
                 }
-                else if (nextAction == 0 && canSkipRound)
+                else if (nextAction == 0 && hasShared)
                 {
                     nextAction = 1;
                     rateRequested = false;
@@ -1326,7 +1326,7 @@ namespace ZALLEZO
 
             public void InitAddCoinText()
             {
-                canSkipRound = hasUnlockedStand = false;
+                hasShared = shareRewardPending = false;
 
                 // Opens the platform share sheet with the rate URL.
                 ShareService share = new ShareService();

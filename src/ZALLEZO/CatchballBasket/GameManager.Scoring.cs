@@ -556,7 +556,7 @@ namespace ZALLEZO.CatchballBasket
             {
                 Invoke(new DelayedAction(ShowHint), 318f);
             }
-            else if (nextAction == 2 && canSkipRound)
+            else if (nextAction == 2 && hasShared)
             {
                 nextAction = 1;
                 rateRequested = true;

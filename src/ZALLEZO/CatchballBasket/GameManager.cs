@@ -87,9 +87,9 @@ namespace ZALLEZO.CatchballBasket
         int coinsEarned;
         public int randomId;
         public bool highball;
-        bool canSkipRound;
-        bool hasUnlockedStand;
-        bool overlayVisible;
+        bool hasShared;
+        bool shareRewardPending;
+        bool rateRewardPending;
         bool rateRequested;
         bool continueUsed;
         float shakeTimer;
@@ -747,7 +747,7 @@ namespace ZALLEZO.CatchballBasket
             {
                 Invoke(() => ShowHint(), 354);
             }
-            else if (nextAction == 1 && canSkipRound)
+            else if (nextAction == 1 && hasShared)
             {
                 nextAction = 0;
                 rateRequested = false;
