@@ -668,14 +668,14 @@ namespace ZALLEZO.CatchballBasket
                 return;
             // Both rolls are uniform on 0..100 inclusive, because the int overload of Random.Range
             // excludes its maximum of 101.
-            int num1 = UnityEngine.Random.Range(0, 101);
-            int num2 = UnityEngine.Random.Range(0, 101);
-            // num2 decides whether any coin appears. A coinBaseSpawnRate of 30 passes 31 of 101
-            // outcomes. After that, num1 picks which coin object animates.
-            if (num2 > this.gameSetting.coinBaseSpawnRate)
+            int coinRoll = UnityEngine.Random.Range(0, 101);
+            int spawnRoll = UnityEngine.Random.Range(0, 101);
+            // spawnRoll decides whether any coin appears. A coinBaseSpawnRate of 30 passes 31 of 101
+            // outcomes. After that, coinRoll picks which coin object animates.
+            if (spawnRoll > this.gameSetting.coinBaseSpawnRate)
                 return;
-            // num1 at or below threeCoinSpawnRate animates coinT02; otherwise coinT01 is used.
-            if (num1 <= this.gameSetting.threeCoinSpawnRate)
+            // coinRoll at or below threeCoinSpawnRate animates coinT02; otherwise coinT01 is used.
+            if (coinRoll <= this.gameSetting.threeCoinSpawnRate)
             {
                 SpiralTween.scale(this.coinT02, 1f, 0.2f).SetFrom(0.3f).SetEase(TweenEasing.EaseInPunch).SetDelay(0.4f).SetLoopPingPong();
                 SpiralTween.moveLocalY(this.coinT02, 2f, 0.4f).SetFrom(2.2f).SetDelay(0.4f).SetRepeat(0).SetEase(TweenEasing.EaseInOutSine);
@@ -695,8 +695,8 @@ namespace ZALLEZO.CatchballBasket
             // kept and newly added content takes its default unlock value. With 10 contents and 7
             // saved flags, 3 are added. They are read from contents[start + index], so start has
             // to match flags.Count or the indices go past the array.
-            int num = contents.Length - flags.Count;
-            for (int index = 0; index < num; ++index)
+            int missing = contents.Length - flags.Count;
+            for (int index = 0; index < missing; ++index)
                 flags.Add(contents[start + index].unlock);
         }
 
