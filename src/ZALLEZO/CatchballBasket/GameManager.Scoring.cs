@@ -321,20 +321,20 @@ namespace ZALLEZO.CatchballBasket
         /// </summary>
         private void CreateItemButtons(List<bool> unlockStates, FindComponent.Content[] contents, FindComponent.TwoRendererFader[] slots, GameObject prefab, RectTransform parent)
         {
-            Image image_ = null;
-            UiButton uiButton_ = null;
-            Transform transform = null;
+            Image icon = null;
+            UiButton button = null;
+            Transform standContainer = null;
             // Stands are cloned into one new container and kept inactive, so each slot owns its
             // own Stand instance.
             if (contents == stands)
             {
-                transform = new GameObject("StandContainer").transform;
+                standContainer = new GameObject("StandContainer").transform;
             }
             for (int i = 0; i < contents.Length; i++)
             {
                 if (contents == stands)
                 {
-                    stands[i].stand = UnityEngine.Object.Instantiate(stands[i].stand.gameObject, transform).GetComponent<Stand>();
+                    stands[i].stand = UnityEngine.Object.Instantiate(stands[i].stand.gameObject, standContainer).GetComponent<Stand>();
                     stands[i].stand.gameObject.SetActive(false);
                 }
                 slots[i].TwoRendererRect = FindComponent.GetComponentOf<RectTransform>(Instantiate(prefab, parent).transform);
@@ -360,18 +360,18 @@ namespace ZALLEZO.CatchballBasket
                     Destroy(slots[i].TwoRendererRect.Find("Image_LockRare").gameObject);
                 }
                 slots[i].FirstRenderer = FindComponent.GetComponentOf<CanvasRenderer>(slots[i].TwoRendererRect.Find("Image_Unlock"));
-                image_ = FindComponent.GetComponentOf<Image>(slots[i].FirstRenderer.transform);
-                image_.sprite = contents[i].icon;
-                image_.SetNativeSize();
+                icon = FindComponent.GetComponentOf<Image>(slots[i].FirstRenderer.transform);
+                icon.sprite = contents[i].icon;
+                icon.SetNativeSize();
                 slots[i].TwoRendererStep07(unlockStates[i]);
-                uiButton_ = FindComponent.GetComponentOf<UiButton>(slots[i].TwoRendererRect);
+                button = FindComponent.GetComponentOf<UiButton>(slots[i].TwoRendererRect);
                 // Remembers the button of the ball already equipped, so the lobby pulse tween can
                 // target it.
                 if (contents == balls && i == user.currBallId)
                 {
-                    currBallBtnRectT = uiButton_.GetComponent<RectTransform>();
+                    currBallBtnRectT = button.GetComponent<RectTransform>();
                 }
-                uiButton_.id = i;
+                button.id = i;
             }
             // Two passes move rare items and then epic items to the end. The final order is
             // common, rare, epic, and each rank keeps its original order.
