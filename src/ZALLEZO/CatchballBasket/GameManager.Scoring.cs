@@ -251,22 +251,22 @@ namespace ZALLEZO.CatchballBasket
                 // On iOS, dataPath ends in "/Data" (5 characters). Cutting that and then the
                 // bundle folder leaves the app container, whose Documents folder is writable. For
                 // example, ".../Game.app/Data" becomes ".../Documents/player.dat".
-                string text = Application.dataPath.Substring(0, Application.dataPath.Length - 5);
-                text = text.Substring(0, text.LastIndexOf('/'));
-                return Path.Combine(Path.Combine(text, "Documents"), fileName);
+                string container = Application.dataPath.Substring(0, Application.dataPath.Length - 5);
+                container = container.Substring(0, container.LastIndexOf('/'));
+                return Path.Combine(Path.Combine(container, "Documents"), fileName);
             }
             if (Application.platform == RuntimePlatform.Android)
             {
                 // Appending "/files" and cutting at the last slash returns persistentDataPath
                 // itself.
-                string text2 = Application.persistentDataPath + "/files";
-                text2 = text2.Substring(0, text2.LastIndexOf('/'));
-                return Path.Combine(text2, fileName);
+                string persistentFolder = Application.persistentDataPath + "/files";
+                persistentFolder = persistentFolder.Substring(0, persistentFolder.LastIndexOf('/'));
+                return Path.Combine(persistentFolder, fileName);
             }
             // On other platforms the file sits next to the data folder, in its parent directory.
-            string text3 = Application.dataPath;
-            text3 = text3.Substring(0, text3.LastIndexOf('/'));
-            return Path.Combine(text3, fileName);
+            string parentFolder = Application.dataPath;
+            parentFolder = parentFolder.Substring(0, parentFolder.LastIndexOf('/'));
+            return Path.Combine(parentFolder, fileName);
         }
 
         /// <summary>
