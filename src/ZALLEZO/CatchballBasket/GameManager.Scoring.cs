@@ -216,10 +216,10 @@ namespace ZALLEZO.CatchballBasket
             logoCountText.text = numberWords[0];
         }
 
-        private void ShowScoreChange(int influence, bool goalResult)
+        private void ShowScoreChange(int amount, bool gain)
         {
             AudioManager.Instance.PlayOneShot(8);
-            influStrTxt.text = (goalResult ? "+" : "-") + IntToString(influence);
+            influStrTxt.text = (gain ? "+" : "-") + IntToString(amount);
             SpiralTween.scale(influStr.GroupRect, 1f, 0.25f).ffd(TweenEasing.EaseInPunch)
                 .fel(influStr.GroupCanvas, false);
             SpiralTween.canvasGAlpha(influStr.GroupCanvas, 0f, 0.25f).few(0.5f)
@@ -585,9 +585,9 @@ namespace ZALLEZO.CatchballBasket
 
         /// <summary>
         /// Without sign-in, a successful sign-in opens the generic leaderboard list and the
-        /// requested board is not shown. Only num_ 0 maps to a specific board.
+        /// requested board is not shown. Only board 0 maps to a specific board.
         /// </summary>
-        public void ShowLeaderboardUI(bool defaultLeaderboard, int num_)
+        public void ShowLeaderboardUI(bool defaultLeaderboard, int board)
         {
             if (!Social.localUser.authenticated)
             {
@@ -602,7 +602,7 @@ namespace ZALLEZO.CatchballBasket
                 PlayGamesPlatform.Instance.ShowLeaderboardUI();
                 return;
             }
-            switch (num_)
+            switch (board)
             {
                 case 0:
                     PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
@@ -793,7 +793,7 @@ namespace ZALLEZO.CatchballBasket
         /// Same flow as ShowLeaderboardUI, but it signs in through TrySignIn and case 0 opens a
         /// different board id.
         /// </summary>
-        public void ShowPopupLeaderboard(bool defaultLeaderboard, int NUM_)
+        public void ShowPopupLeaderboard(bool defaultLeaderboard, int board)
         {
             if (!Social.localUser.authenticated)
             {
@@ -808,7 +808,7 @@ namespace ZALLEZO.CatchballBasket
                 PlayGamesPlatform.Instance.ShowLeaderboardUI();
                 return;
             }
-            switch (NUM_)
+            switch (board)
             {
                 case 0:
                     PlayGamesPlatform.Instance.ShowLeaderboardUI("setViewForPopups");
@@ -1018,9 +1018,9 @@ namespace ZALLEZO.CatchballBasket
             }
         }
 
-        public void OnNav(bool n)
+        public void OnNav(bool visible)
         {
-            SpiralTween.canvasRAlpha(basketNav.mask, n ? 1f : 0f, 0.1f).feq(n ? 0f : 1f);
+            SpiralTween.canvasRAlpha(basketNav.mask, visible ? 1f : 0f, 0.1f).feq(visible ? 0f : 1f);
         }
 
         public void ScheduleCoinReward()

@@ -843,9 +843,9 @@ namespace ZALLEZO.CatchballBasket
             }
         }
 
-        public void ReportScore(int valA)
+        public void ReportScore(int score)
         {
-            PlayGamesPlatform.Instance.ReportScore(valA, "YOUR_LEADERBOARD_ID", DoNothing);
+            PlayGamesPlatform.Instance.ReportScore(score, "YOUR_LEADERBOARD_ID", DoNothing);
         }
 
         void SetContentType(FindComponent.ContentKind value)
