@@ -1136,13 +1136,13 @@ namespace ZALLEZO.CatchballBasket
             return new SettingsStep { Owner = this };
         }
 
-        private void SelectItem2(int I, FindComponent.ContentKind da)
+        private void SelectItem2(int index, FindComponent.ContentKind kind)
         {
-            if (da == FindComponent.ContentKind.Ball)
+            if (kind == FindComponent.ContentKind.Ball)
             {
-                if (I == -1)
+                if (index == -1)
                 {
-                    user.currBallId = I;
+                    user.currBallId = index;
                     PushRandomBallId();
                     ballCursor.anchoredPosition3D = randomBallBtnRect.anchoredPosition3D;
                     if (currentState == FindComponent.GameState.Customize)
@@ -1153,8 +1153,8 @@ namespace ZALLEZO.CatchballBasket
                 }
                 else
                 {
-                    user.currBallId = I;
-                    ballCursor.anchoredPosition3D = customizeBallBtns[I].TwoRendererRect.anchoredPosition3D;
+                    user.currBallId = index;
+                    ballCursor.anchoredPosition3D = customizeBallBtns[index].TwoRendererRect.anchoredPosition3D;
                     if (currentState == FindComponent.GameState.Customize)
                     {
                         PulseBallButton2();
@@ -1162,20 +1162,20 @@ namespace ZALLEZO.CatchballBasket
                     }
                 }
             }
-            else if (da == FindComponent.ContentKind.Stand)
+            else if (kind == FindComponent.ContentKind.Stand)
             {
-                if (user.unlockStand[I])
+                if (user.unlockStand[index])
                 {
-                    user.currStandId = I;
-                    standCursor.anchoredPosition3D = customizeStandBtns[I].TwoRendererRect.anchoredPosition3D;
+                    user.currStandId = index;
+                    standCursor.anchoredPosition3D = customizeStandBtns[index].TwoRendererRect.anchoredPosition3D;
                     if (currentState == FindComponent.GameState.Customize)
                     {
                         Invoke(new DelayedAction(UnlockInteraction), 594f);
                     }
                 }
-                else if (!user.unlockStand[I])
+                else if (!user.unlockStand[index])
                 {
-                    UnlockItemByAd(I, FindComponent.ContentKind.Stand, null);
+                    UnlockItemByAd(index, FindComponent.ContentKind.Stand, null);
                 }
             }
         }
